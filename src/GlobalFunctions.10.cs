@@ -1,16 +1,9 @@
-using AlreVel.BussinessLogic;
-using AlreVel.DataAccess;
-using AlreVel.UserInterface;
 using Ionic.Zip;
-using iRMSdll;
 using System;
 using System.Data.OracleClient;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using Utility.BussinessLogic;
-using Utility.DataAccess;
-using Utility.UserInterface;
 namespace Utility
 {
     public partial class GlobalFunctions

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OracleClient;
 using System.Windows.Forms;
-using iRMSdll;
 
 namespace Utility
 {

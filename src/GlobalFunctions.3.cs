@@ -7,7 +7,6 @@ using Microsoft.CSharp.RuntimeBinder;
 
 using System.Xml.Linq;
 
-using iRMSdll;
 
 
 namespace Utility

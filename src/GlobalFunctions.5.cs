@@ -4,10 +4,8 @@ using System.Data;
 using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Utility.AdharVerification;
 
 #region << iRLOS BackOffice References >>
-using iRLOS_BO;
 #endregion
 
 namespace Utility

@@ -2,15 +2,10 @@ using System;
 using System.Data;
 using System.Data.OracleClient;
 using System.Windows.Forms;
-using BoInterface;
-using NDAL;
 using System.Security.Cryptography;
 using System.Drawing.Imaging;
-using Excel;
-using MessageQManager;
 using Newtonsoft.Json.Linq;
 using System.Web;
-using iRMSdll;
 
 
 namespace Utility

@@ -10,7 +10,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using iRMSdll;
+using ZipFile = Ionic.Zip.ZipFile;
 namespace Utility
 {
     public partial class MseiApi : Form

@@ -195,7 +195,7 @@ namespace Utility
             string HoldingData = "";
             string JM = "";
             HoldingResponseBody MyJsonB = new HoldingResponseBody();
-            HoldingData MyJson = new HoldingData();
+            Utility.HoldingData MyJson = new Utility.HoldingData();
             HoldingRecord MyJsonDD = new HoldingRecord();
             IDbCommand cmd = null;
 
@@ -488,7 +488,11 @@ namespace Utility
 
 
 
-        static byte[] Compress(byte[] data)
+    }
+
+    public static class gzCompress
+    {
+        public static byte[] Compress(byte[] data)
         {
             using (MemoryStream ms = new MemoryStream())
             {
@@ -501,7 +505,7 @@ namespace Utility
             }
         }
 
-        static byte[] Decompress(byte[] data)
+        public static byte[] Decompress(byte[] data)
         {
             using (MemoryStream ms = new MemoryStream(data))
             {
