@@ -978,6 +978,10 @@ namespace Utility
                 cmd = GlobalFunctions.CreateCommand();
                 cmd.CommandText = query1;
                 GlobalFunctions.ExecuteNonQuery(cmd);
+                cmd = null;
+                cmd = GlobalFunctions.CreateCommand();
+                cmd.CommandText = query2;
+                GlobalFunctions.ExecuteNonQuery(cmd);
             }
         }
 

@@ -14,6 +14,9 @@ namespace Utility
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             string formName = args.Length > 0 ? args[0] : "ApiData";
+            // The report screens read through the session ApiData opens; started alone, they open it here.
+            if (formName.EndsWith("Report") && !GlobalFunctions.IsDatabaseActive())
+                return;
             Application.Run((Form)Activator.CreateInstance(Type.GetType("Utility." + formName, true)));
         }
     }

@@ -1,0 +1,38 @@
+using System.Data;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Utility.Tests
+{
+    /// <summary>
+    /// The program's shared session against the stand-ins that stubs/start runs, opened once as
+    /// the screens open it; ApiUser.ini comes with the build output.
+    /// </summary>
+    public static class Database
+    {
+        public static void Open()
+        {
+            if (GlobalVariable.GlobalConnection == null)
+                Assert.True(GlobalFunctions.IsDatabaseActive());
+        }
+
+        public static DataTable Query(string sql, params object[] nameValues)
+        {
+            var cmd = GlobalFunctions.CreateCommand();
+            cmd.CommandText = sql;
+            for (int i = 0; i < nameValues.Length; i += 2)
+                GlobalFunctions.AddParameter(cmd, (string)nameValues[i], nameValues[i + 1]);
+            return GlobalFunctions.GetDataTable(cmd);
+        }
+
+        public static int Execute(string sql, params object[] nameValues)
+        {
+            var cmd = GlobalFunctions.CreateCommand();
+            cmd.CommandText = sql;
+            for (int i = 0; i < nameValues.Length; i += 2)
+                GlobalFunctions.AddParameter(cmd, (string)nameValues[i], nameValues[i + 1]);
+            return GlobalFunctions.ExecuteNonQuery(cmd);
+        }
+    }
+}
