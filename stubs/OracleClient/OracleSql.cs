@@ -8,7 +8,7 @@ namespace System.Data.OracleClient
     /// <summary>
     /// Rewrites a statement for MariaDB: `:name` binds, `SCHEMA.TABLE@LINK` as the database
     /// LINK_SCHEMA, `(+)` outer joins as LEFT JOIN in their own SELECT block, `VARCHAR2(n BYTE)`,
-    /// `[name]` identifiers, and TO_DATE with one argument.
+    /// `[name]` identifiers, TO_DATE with one argument, and DELETE without FROM.
     /// </summary>
     internal sealed class OracleSql
     {
@@ -44,6 +44,11 @@ namespace System.Data.OracleClient
             toks = RewriteTokens(toks);
             int pos = 0;
             var items = Nest(toks, ref pos);
+            // DELETE T -> DELETE FROM T
+            int first = NextSignificant(items, 0);
+            int second = NextSignificant(items, first + 1);
+            if (first < items.Count && Is(items[first], "DELETE") && second < items.Count && !Is(items[second], "FROM"))
+                items.Insert(first + 1, new Tok(Kind.Word, " FROM"));
             Process(items);
             return Render(items);
         }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +16,17 @@ namespace Utility.Tests
         {
             if (GlobalVariable.GlobalConnection == null)
                 Assert.True(GlobalFunctions.IsDatabaseActive());
+            // The loader's folders C:\API\TEMP and D:\API\TEMP, below the run folder as Mono maps them.
+            Directory.CreateDirectory("C:/API/TEMP");
+            Directory.CreateDirectory("D:/API/TEMP");
+        }
+
+        /// <summary>Writes lines to a new temporary file and returns its path.</summary>
+        public static string DataFile(params string[] lines)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllLines(path, lines);
+            return path;
         }
 
         public static DataTable Query(string sql, params object[] nameValues)
