@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -50,7 +51,7 @@ namespace Utility
                 byte[] ba = Encoding.UTF8.GetBytes(logincredrntials007);
                 byte[] compressData = gzCompress.Compress(ba);
                 string strPassword = Encoding.UTF8.GetString(compressData);
-                var httpWebRequest = (HttpWebRequest)WebRequest.Create("https://api.nseindia.com/inspectionapi/login");
+                var httpWebRequest = (HttpWebRequest)WebRequest.Create(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login");
                 httpWebRequest.Method = "POST";
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.Accept = "*/*";

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -188,7 +189,7 @@ namespace Utility
             {
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                var client = new RestClient("https://uat.connect2nsccl.com/coll-token");
+                var client = new RestClient(ConfigurationManager.AppSettings["Nsccl"] + "/coll-token");
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("postman-token", "<POSTMAN_TOKEN>");
                 request.AddHeader("cache-control", "no-cache");

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -131,7 +132,7 @@ namespace Utility
 
             string filepath1 = path + "\\" + GZPath1;  // file name which will upload
 
-            var client1 = new RestClient("https://api.nseindia.com/inspectionapi/tradingCashAndCashEquivalentUpload/1.0");
+            var client1 = new RestClient(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0");
             client1.Timeout = -1;
             var request1 = new RestRequest(Method.POST);
             request1.AddHeader("Authorization", "Bearer "+ Token);
@@ -139,7 +140,7 @@ namespace Utility
             request1.AddHeader("Accept", "*");
             request1.AddFile("", filepath1);
 
-            var client = new RestClient("https://api.nseindia.com/inspectionapi/tradingCashAndCashEquivalentUpload/1.0");
+            var client = new RestClient(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0");
             client.Timeout = -1;
             var request = new RestRequest(Method.POST);
             request.AddHeader("Content-Type", "multipart/form-data");
@@ -328,7 +329,7 @@ namespace Utility
 
             if (token != "")
             {
-                var client1 = new RestClient("https://www.devconnect2nse.com/inspectionapi/tradingHoldingUpload/1.0");
+                var client1 = new RestClient(ConfigurationManager.AppSettings["NseDevConnect"] + "/inspectionapi/tradingHoldingUpload/1.0");
                 client1.Timeout = -1;
                 var request1 = new RestRequest(Method.POST);
                 request1.AddHeader("Content-Type", "multipart/form-data");
@@ -509,7 +510,7 @@ namespace Utility
 
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                var client = new RestClient("https://api.nseindia.com/inspectionapi/login");
+                var client = new RestClient(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login");
 
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
@@ -726,7 +727,7 @@ namespace Utility
 
             // This upload uses the token typed in txtToken1, not getToken.
             var Token = txtToken1.Text;
-            var client = new RestClient("https://api.nseindia.com/inspectionapi/tradingEodBalanceUpload");
+            var client = new RestClient(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingEodBalanceUpload");
             client.Timeout = -1;
             var request = new RestRequest(Method.POST);
             request.AddHeader("Content-Type", "multipart/form-data");
@@ -1028,7 +1029,7 @@ namespace Utility
                 // process-wide, it replaces the TLS 1.2-only value the other methods set until
                 // they set it again.
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                var client = new RestClient("https://clientprofilinguat.nseindia.com/inspectionapi/login");
+                var client = new RestClient(ConfigurationManager.AppSettings["NseClientProfiling"] + "/inspectionapi/login");
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Content-Type", "application/json");

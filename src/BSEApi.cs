@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -193,13 +194,13 @@ namespace Utility
             string BSEApiHost = "";
 
             if (cmbAPiTyp.Text == "Holding")
-                BSEApiHost = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/HoldingFileUpload";
+                BSEApiHost = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
 
             if (cmbAPiTyp.Text == "Cash & Cash Equivalent")
-                BSEApiHost = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
+                BSEApiHost = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
 
             if (cmbAPiTyp.Text == "Eod Balance")
-                BSEApiHost = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
+                BSEApiHost = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
 
             var client = new RestClient(BSEApiHost);
             // -1 lets the request wait without a time limit.
@@ -294,7 +295,7 @@ namespace Utility
                 // Process-wide setting; .NET Framework 4.5 does not enable TLS 1.2 by default, and
                 // the later upload request relies on it too.
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-                BSEApiHost = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/login";
+                BSEApiHost = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/login";
 
                 byte[] byte1 = System.Text.Encoding.UTF8.GetBytes(rawstrTokenJson);
                 byte[] byte2 = gzCompress.Compress(byte1);

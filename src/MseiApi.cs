@@ -1,6 +1,7 @@
 using Ionic.Zip;
 using RestSharp;
 using System;
+using System.Configuration;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -191,13 +192,13 @@ namespace Utility
             if (cmbExch.Text == "NSE")
             {
                 if (cmbAPiTyp.Text == "Holding")
-                    TmpLocation = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/HoldingFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
 
                 if (cmbAPiTyp.Text == "Cash & Cash Equivalent")
-                    TmpLocation = "https://api.nseindia.com/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
+                    TmpLocation = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
 
                 if (cmbAPiTyp.Text == "Eod Balance")
-                    TmpLocation = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
 
                 if (cmbAPiTyp.Text != "Holding")
                 {
@@ -215,13 +216,13 @@ namespace Utility
             else
             {
                 if (cmbAPiTyp.Text == "Holding")
-                    TmpLocation = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/HoldingFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
 
                 if (cmbAPiTyp.Text == "Cash & Cash Equivalent")
-                    TmpLocation = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
 
                 if (cmbAPiTyp.Text == "Eod Balance")
-                    TmpLocation = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
 
 
 
@@ -356,11 +357,11 @@ namespace Utility
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 if (cmbExch.Text == "NSE")
                 {
-                    UrlToUbuntu = "https://api.nseindia.com/inspectionapi/login";
+                    UrlToUbuntu = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login";
                 }
                 else
                 {
-                    UrlToUbuntu = "https://befs.bseindia.com/BEFS_Service/BEFS.svc/login";
+                    UrlToUbuntu = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/login";
                 }
 
                 var bytesToEncode = Encoding.UTF8.GetBytes(data);

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -150,9 +151,9 @@ namespace Utility
             if (cmbExch.Text == "NSE")
             {
 
-                if (cmbAPiTyp.Text == "Holding") postUrl ="https://api.nseindia.com/inspectionapi/tradingHoldingUpload/1.0";
-                if (cmbAPiTyp.Text == "Cash & Cash Equivalent") postUrl ="https://api.nseindia.com/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
-                if (cmbAPiTyp.Text == "Eod Balance") postUrl ="https://api.nseindia.com/inspectionapi/tradingEodBalanceUpload/1.0";
+                if (cmbAPiTyp.Text == "Holding") postUrl =ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingHoldingUpload/1.0";
+                if (cmbAPiTyp.Text == "Cash & Cash Equivalent") postUrl =ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
+                if (cmbAPiTyp.Text == "Eod Balance") postUrl =ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingEodBalanceUpload/1.0";
 
 
                 string EncJsonData = "";

@@ -1,0 +1,127 @@
+// Part of the exchanges' stand-in: the NSE inspection service (login, holding, bank and cash
+// uploads). Answers are gzip-compressed JSON without a Content-Encoding header, as the program
+// gunzips them itself.
+using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+
+namespace Exchanges
+{
+    public static class Nse
+    {
+        private static readonly Dictionary<string, JsonNode> Tokens = new Dictionary<string, JsonNode>();
+
+        public static void Register(Dictionary<string, Func<Request, Response>> routes)
+        {
+            routes["/inspectionapi/login"] = Login;
+            routes["/inspectionapi/tradingHoldingUpload/1.0"] = HoldingUpload;
+        }
+
+        /// <summary>
+        /// {"memberCode","loginId","password"}, plain or gzip; the password is base64 of
+        /// AES-256/ECB/PKCS7 under the member's key. A token, or an empty one with the code 701
+        /// (705 for a body without those keys).
+        /// </summary>
+        private static Response Login(Request request)
+        {
+            JsonNode body;
+            try { body = JsonNode.Parse(request.PlainBody); }
+            catch (Exception) { body = null; }
+            string memberCode = body?["memberCode"]?.GetValue<string>();
+            string loginId = body?["loginId"]?.GetValue<string>();
+            string password = body?["password"]?.GetValue<string>();
+            if (memberCode == null || loginId == null || password == null) return Refuse("705");
+
+            var member = Program.Settings["nse"].AsArray().FirstOrDefault(m => (string)m["memberCode"] == memberCode && (string)m["loginId"] == loginId);
+            if (member == null || Decrypt(password, (string)member["key"]) != (string)member["password"]) return Refuse("701");
+
+            string token = Program.NewToken();
+            Tokens[token] = member;
+            return Response.Json(new JsonObject { ["token"] = token, ["code"] = "601", ["errorCode"] = "601" }, gzip: true);
+        }
+
+        private static Response Refuse(string code) =>
+            Response.Json(new JsonObject { ["token"] = "", ["code"] = code, ["errorCode"] = code }, gzip: true);
+
+        private static string Decrypt(string base64, string key)
+        {
+            try
+            {
+                using var aes = Aes.Create();
+                aes.Key = Convert.FromBase64String(key);
+                byte[] cipher = Convert.FromBase64String(base64);
+                return Encoding.UTF8.GetString(aes.DecryptEcb(cipher, PaddingMode.PKCS7));
+            }
+            catch (Exception) { return null; }
+        }
+
+        /// <summary>The member of a "Bearer token" it issued, or null.</summary>
+        public static JsonNode Member(Request request)
+        {
+            string authorization = request.Headers["Authorization"] ?? "";
+            string token = authorization.StartsWith("Bearer ") ? authorization.Substring(7).Trim() : "";
+            return Tokens.TryGetValue(token, out var member) ? member : null;
+        }
+
+        /// <summary>The first file of a multipart upload, gunzipped, or null.</summary>
+        public static (string Name, byte[] Content) Upload(Request request)
+        {
+            var file = request.Files().FirstOrDefault(f => f.FileName != null);
+            return file.Content == null ? (null, null) : (file.FileName, Program.Gunzip(file.Content));
+        }
+
+        private static readonly Regex Pan = new Regex("^[A-Z]{5}[0-9]{4}[A-Z]$");
+        private static readonly Regex Isin = new Regex("^IN[A-Z0-9]{10}$");
+        private static readonly Regex Quantity = new Regex(@"^\d+(\.\d{1,3})?$");
+
+        private static bool IsDate(string text, out DateTime date) =>
+            DateTime.TryParseExact(text ?? "", "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
+
+        /// <summary>
+        /// A .gz of {memberPan, lastWeekDay, weekDay, holdingData:[…]}: the header checked (803 for a
+        /// token it did not issue, 806, 808 to 810), then each record (917 blanks, 905 PAN, 906 ISIN,
+        /// 908/910/912 quantities, 914 total, 918 duplicate); hdrCode 601, 603 partial or 604.
+        /// </summary>
+        private static Response HoldingUpload(Request request)
+        {
+            if (Member(request) == null) return Header("803");
+            var (name, content) = Upload(request);
+            JsonNode data;
+            try { data = JsonNode.Parse(content); }
+            catch (Exception) { return Response.Json(new JsonObject { ["Status"] = "error", ["Code"] = "Invalid Json format" }, gzip: true); }
+
+            if (!Pan.IsMatch((string)data["memberPan"] ?? "")) return Header("806");
+            if (!IsDate((string)data["lastWeekDay"], out DateTime lastWeekDay)) return Header("810");
+            if (lastWeekDay.DayOfWeek != DayOfWeek.Saturday) return Header("809");
+            if (!IsDate((string)data["weekDay"], out _)) return Header("808");
+
+            var statuses = new JsonArray();
+            var seen = new HashSet<string>();
+            int good = 0, total = 0;
+            foreach (JsonNode record in data["holdingData"]?.AsArray() ?? new JsonArray())
+            {
+                total++;
+                string Field(string key) => (string)record[key] ?? "";
+                string status = "601";
+                if (new[] { "dmat", "accountType", "ucc", "clientName", "pan", "isin", "totalPldgQty", "freeBalQty", "totalQty" }.Any(k => Field(k).Trim() == "")) status = "917";
+                else if (!Pan.IsMatch(Field("pan"))) status = "905";
+                else if (!Isin.IsMatch(Field("isin"))) status = "906";
+                else if (!Quantity.IsMatch(Field("totalPldgQty"))) status = "908";
+                else if (!Quantity.IsMatch(Field("freeBalQty"))) status = "910";
+                else if (!Quantity.IsMatch(Field("totalQty"))) status = "912";
+                else if (decimal.Parse(Field("totalQty"), CultureInfo.InvariantCulture) != decimal.Parse(Field("totalPldgQty"), CultureInfo.InvariantCulture) + decimal.Parse(Field("freeBalQty"), CultureInfo.InvariantCulture)) status = "914";
+                else if (!seen.Add(Field("dmat") + "|" + Field("isin"))) status = "918";
+                if (status == "601") good++;
+                statuses.Add(new JsonObject { ["recId"] = Field("recId"), ["status"] = status });
+            }
+            string hdrCode = total > 0 && good == total ? "601" : good > 0 ? "603" : "604";
+            if (good > 0) Program.Keep("nse-holding", name, content);
+            return Response.Json(new JsonObject { ["hdrCode"] = hdrCode, ["holdingData"] = statuses }, gzip: true);
+        }
+
+        private static Response Header(string code) =>
+            Response.Json(new JsonObject { ["hdrCode"] = code, ["holdingData"] = new JsonArray() }, gzip: true);
+    }
+}
