@@ -8,7 +8,7 @@ namespace System.Data.OracleClient
     /// <summary>
     /// Rewrites a statement for MariaDB: `:name` binds, `SCHEMA.TABLE@LINK` as the database
     /// LINK_SCHEMA, `(+)` outer joins as LEFT JOIN in their own SELECT block, `VARCHAR2(n BYTE)`,
-    /// `[name]` identifiers, and TO_DATE with one argument.
+    /// `[name]` identifiers, TO_DATE with one argument, and date texts such as '01apr2000'.
     /// </summary>
     internal sealed class OracleSql
     {
@@ -114,7 +114,10 @@ namespace System.Data.OracleClient
             return i;
         }
 
-        /// <summary>Binds, links, bracketed names and VARCHAR2(n BYTE), token by token.</summary>
+        private static readonly Text.RegularExpressions.Regex OracleDate = new Text.RegularExpressions.Regex(
+            "^'([0-9]{1,2})-?(JAN|FEB|MAR|APR|MAY|JUN|JUL|AUG|SEP|OCT|NOV|DEC)-?([0-9]{4})'$", Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>Binds, links, bracketed names, date texts and VARCHAR2(n BYTE), token by token.</summary>
         private List<Tok> RewriteTokens(List<Tok> toks)
         {
             var result = new List<Tok>();
@@ -148,6 +151,16 @@ namespace System.Data.OracleClient
                     result.RemoveRange(first, result.Count - first);
                     result.Add(new Tok(Kind.Word, toks[i + 1].Text + "_" + schema + "." + table));
                     i++;
+                }
+                // '01apr2000' -> DATE '2000-04-01': a text in Oracle's default date form, which
+                // Oracle turns into a date where a date is wanted (MariaDB would store zeros)
+                else if (t.Kind == Kind.Text && OracleDate.IsMatch(t.Text))
+                {
+                    var m = OracleDate.Match(t.Text);
+                    int month = "JANFEBMARAPRMAYJUNJULAUGSEPOCTNOVDEC".IndexOf(m.Groups[2].Value.ToUpperInvariant()) / 3 + 1;
+                    result.Add(new Tok(Kind.Word, "DATE"));
+                    result.Add(new Tok(Kind.Space, " "));
+                    result.Add(new Tok(Kind.Text, "'" + m.Groups[3].Value + "-" + month.ToString("00") + "-" + int.Parse(m.Groups[1].Value).ToString("00") + "'"));
                 }
                 // VARCHAR2(n BYTE) -> VARCHAR2(n)
                 else if ((Is(t, "BYTE") || Is(t, "CHAR")) && result.Count > 0
