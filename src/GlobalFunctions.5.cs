@@ -1392,6 +1392,7 @@ namespace Utility
                     PARTYMST = "INSERT INTO BANKDETAILS (CLIENTCODE,BANKACNO,BANKNAME,BANKADD1,BANKADD2,BANKADD3,SLNO,AC_TYPE,MICRNO,PROOF,IFCCODE)" +
                     "VALUES (:PCLIENTCODE,:PBANKACNO,:PBANKNAME,:PBANKADD1,:PBANKADD2,:PBANKADD3,:PSLNO,:PAC_TYPE,:PMICRNO,:PPROOF,:PIFCCODE)";
 
+                    objSel1 = CreateCommand();
                     objSel1.CommandText = PARTYMST;
                     AddParameter(objSel1, "PCLIENTCODE", ClientCode);
                     AddParameter(objSel1, "PBANKACNO", GetDatabaseValue(dr["BANK_ACNO2"], 51).Trim());
