@@ -775,8 +775,8 @@ namespace Utility
                 {
                     strmemeber = null;
                     strmemeber = dRow["BANK_ADDRESS1"].ToString();
-                    AddParameter(iDbComm, "PBANKACNO1", GetDatabaseValue(dRow["BANK_ACNO1"], 2));
-                    AddParameter(iDbComm, "PBANKNAME1", GetDatabaseValue(dRow["BANK_NAME1"], 2));
+                    AddParameter(iDbComm, "PBANKACNO1", GetDatabaseValue(dRow["BANK_ACNO1"], 26));
+                    AddParameter(iDbComm, "PBANKNAME1", GetDatabaseValue(dRow["BANK_NAME1"], 51));
                     // The bank address is cut into 20-character pieces. PARTYMST keeps two pieces
                     // and BANKDETAILS keeps three, so a 50-character address goes 0–19 and 20–39
                     // to PARTYMST, with the last 10 characters going only to BANKADD3 in

@@ -584,11 +584,9 @@ namespace Utility
                 xcmd.CommandText = "SELECT NVL(BROK_EQNN_FIX,0)BROK_EQNN_FIX,NVL(BROK_EQNN_MIN,0)BROK_EQNN_MIN,NVL(BROK_EQDL_FIX,0)BROK_EQDL_FIX,NVL(BROK_EQDL_MIN,0)BROK_EQDL_MIN,NVL(BROK_FOFUT_FIX,0)BROK_FOFUT_FIX,NVL(BROK_FOFUT_MIN,0)BROK_FOFUT_MIN,NVL(EqtyFurLot,0)EqtyFurLot,NVL(BROK_FOOPT_FIX,0)BROK_FOOPT_FIX,NVL(BROK_FOOPT_MIN,0)BROK_FOOPT_MIN,NVL(EqtyOptLot,0)EqtyOptLot FROM KYC_MASTER WHERE CLIENT_CODE = :PCLIENTCODE AND SEGMENT_TYPE=:STYPE";
                 AddParameter(xcmd, "PCLIENTCODE", ClientCode);
                 AddParameter(xcmd, "STYPE", scode);
-                dr = null;
                 dt1 = GetDataTable(xcmd);
                 if (dt1.Rows.Count != 0)
                 {
-                    dr = dt1.Rows[0];
                 }
             }
 

@@ -81,8 +81,6 @@ namespace Utility
 
 			DataTable tbl = null;
 			ObjCmd = CreateCommand();
-			// This query does not name the CURR schema, while the bank inserts in UpdateToCurrency
-			// do. Which BANKDETAILS table it reads depends on the connection's default schema.
 			ObjCmd.CommandText = "SELECT * FROM BANKDETAILS WHERE CLIENTCODE=:PCLIENTCODE AND SLNO='1'";
 			AddParameter(ObjCmd, "PCLIENTCODE", Ccode);
 			tbl = GetDataTable(ObjCmd);
@@ -667,9 +665,8 @@ namespace Utility
 					ExecuteNonQuery(objCmdBk1);
 				}
 
-				// Runs after the inserts so that partymst picks up the SLNO '1' row. This read is
-				// not qualified with CURR.
-				UpdateBankPriCapital(ClientCode);
+				// Runs after the inserts so that CUPARTYMST picks up the SLNO '1' row.
+				UpdateBankPriCurrency(ClientCode);
 			}
 			if (ObjRow["CHKFATCA"].ToString() == "Y")
 			{

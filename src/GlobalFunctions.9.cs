@@ -69,8 +69,8 @@ namespace Utility
                 AddParameter(cmdIDN, "PBANKADD12", GetDatabaseValue(dr["BANKADD2"], 70));
                 AddParameter(cmdIDN, "PBANKACNO1", GetDatabaseValue(dr["BANKACNO"], 26));
                 AddParameter(cmdIDN, "PMICRNO", GetDatabaseValue(dr["MICRNO"], 10));
-                // The source column is IFCCODE, but the target column is IFSCCODE.
-                AddParameter(cmdIDN, "PIFSCCODE", GetDatabaseValue(dr["IFCCODE"], 12));
+                // The source column is IFSC, but the target column is IFSCCODE.
+                AddParameter(cmdIDN, "PIFSCCODE", GetDatabaseValue(dr["IFSC"], 12));
                 AddParameter(cmdIDN, "PBANKNAME1", GetDatabaseValue(dr["BANKNAME"], 70));
                 AddParameter(cmdIDN, "PPAR_CODE", Ccode);
 

@@ -49,6 +49,14 @@ namespace Utility.Tests
         {
             Database.Open();
             GlobalFunctions.BeginTransaction();
+            Codes();
+        }
+
+        public void Dispose() { GlobalFunctions.RollbackTransaction(); }
+
+        /// <summary>The firm's code lists and defaults that the transfers read.</summary>
+        internal static void Codes()
+        {
             // Segments (type 01 without PCODE) and their exchanges, as the firm's code list has them.
             foreach (var seg in new[] { "01", "02", "03", "04" })
                 Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, DES) VALUES ('01', :PCODE, :PDES)", "PCODE", seg, "PDES", "SEGMENT " + seg);
@@ -68,10 +76,8 @@ namespace Utility.Tests
             Database.Execute("INSERT INTO COMM.ACFIXES (BROKDEC, CONTNOTE, TAX1) VALUES (2, 'Y', 'Y')");
         }
 
-        public void Dispose() { GlobalFunctions.RollbackTransaction(); }
-
         /// <summary>An individual client's KYC row of a segment type, with its nominee, registration and segments.</summary>
-        private static void Client(string regNo, string segmentType, params string[] segments)
+        internal static void Client(string regNo, string segmentType, params string[] segments)
         {
             Database.Execute("INSERT INTO KYC_MASTER (REG_NO, CLIENT_CODE, SEGMENT_TYPE, CLIENTNAME, PAN, AADHAR, CATEGORY, BRANCH_CODE, BRANCHIND, RMBA_CODE, INTRO_CODE, " +
                 "CADD, CADD2, CADD3, CCITY, CPIN, CSTATE, CCOUNTRY, CADDPRF, PADD, PADD2, PADD3, PCITY, PPIN, PSTATE, PCOUNTRY, ADD_SAME, FATHER_NAME, MOTHER_NAME, CHQ_PRINT_NAME, " +

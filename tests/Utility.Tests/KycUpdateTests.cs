@@ -1,0 +1,124 @@
+using System;
+using Xunit;
+
+namespace Utility.Tests
+{
+    /// <summary>
+    /// An approved modification (KDC_MASTER with CHK* flags) pushed into the back offices for a
+    /// client the KYC transfers made, each in a transaction rolled back after.
+    /// </summary>
+    public class KycUpdateTests : IDisposable
+    {
+        public KycUpdateTests()
+        {
+            Database.Open();
+            GlobalFunctions.BeginTransaction();
+            KycTransferTests.Codes();
+        }
+
+        public void Dispose() { GlobalFunctions.RollbackTransaction(); }
+
+        /// <summary>
+        /// The modification of client K10001: a new address, a new primary first bank (the
+        /// second kept), a new nominee, new trading platforms; the named CHK* flags set.
+        /// </summary>
+        private static void Modification(string regNo, string segmentType, params string[] flags)
+        {
+            Database.Execute("INSERT INTO KDC_MASTER (REG_NO, CLIENT_CODE, SEGMENT_TYPE, CLIENTNAME, AADHAR, CADD, CADD2, CCITY, CPIN, CSTATE, CCOUNTRY, " +
+                "PADD, PCITY, PPIN, PSTATE, ADD_SAME, FATHER_NAME, GENDER, MARRITAL_STATUS, OCCUPATION, MOBILE, EMAIL, REL_MOBILE, REL_EMAIL, BANKPRI, " +
+                "BANK_NAME1, BANK_ADDRESS1, BANK_ACNO1, BANK_ACTYPE1, BANK_MICR1, BANK_IFSC1, BANK_NAME2, BANK_ACNO2, BANK_ACTYPE2, BANK_IFSC2, " +
+                "DP_PRIMERY, DPID1, DP_BEN_ID1, DP_TYPE1, TRD_IBT, ENTRYDATETIME, ADD_USERID) VALUES (:PREG_NO, 'K10001', :PSEG, 'RAHUL KUMAR SHARMA', '123412341234', " +
+                "'45 LINK ROAD', 'MALAD WEST', 'MUMBAI', '400064', '27', '101', '45 LINK ROAD', 'MUMBAI', '400064', '27', 'Y', 'SURESH SHARMA', '01', '02', '02', " +
+                "'9820012345', 'rahul@example.com', '01', '01', '1', 'ICICI BANK', 'MALAD WEST BRANCH, MUMBAI', '60100099998888', '01', '400229011', 'ICIC0000456', " +
+                "'STATE BANK OF INDIA', '30012345678', '01', 'SBIN0000300', '1', '12081600', '00012345', '01', 'Y', DATE '2026-06-01', 'KDCUSER')",
+                "PREG_NO", regNo, "PSEG", segmentType);
+            foreach (var flag in new[] { "CHKADDRESS", "CHKEMAIL", "CHKMOBILE", "CHKBANK", "CHKNOMINEE", "CHKTRDPLTFM", "CHKEXCHANGE", "CHKDP",
+                "CHKAADHAR", "CHKFATCA", "CHKLOA", "CHKPOA", "CHKACTIVE", "CHKCLOSER", "CHKBROKRAGE" })
+                Database.Execute("UPDATE KDC_MASTER SET " + flag + " = :PFLAG WHERE REG_NO = :PREG_NO",
+                    "PFLAG", Array.IndexOf(flags, flag) >= 0 ? "Y" : "N", "PREG_NO", regNo);
+            Database.Execute("INSERT INTO KDC_REG (REG_NO, BENID) VALUES (:PREG_NO, '1208160000012345')", "PREG_NO", regNo);
+            Database.Execute("INSERT INTO KDC_NOMINEEMASTER (REG_NO, NOM_NAME, NOM_RELATIONS, NOM_DOB, NOM_ADDRESS, NOM_PIN, PERCNTAGE) " +
+                "VALUES (:PREG_NO, 'ANITA SHARMA', '02', DATE '1960-01-10', '45 LINK ROAD,MALAD WEST,MUMBAI', '400064', 100)", "PREG_NO", regNo);
+        }
+
+        [Fact]
+        public void UpdateToCapitalChangesAddressBankAndNomineeInCapitalAndCurrency()
+        {
+            KycTransferTests.Client("R10001", "01", "0101");
+            GlobalFunctions.TransferToCapital("K10001", "01", "R10001");
+            Database.Execute("INSERT INTO CURR.CUPARTYMST (PAR_CODE, PAR_NAME, BANKACNO1) VALUES ('K10001', 'RAHUL KUMAR SHARMA', '50100012345678')");
+            Modification("M10001", "01", "CHKADDRESS", "CHKBANK", "CHKNOMINEE");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+
+            var party = Database.Query("SELECT * FROM PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0];
+            Assert.Equal("45 LINK ROAD", party["PAR_ADD1"]);
+            Assert.Equal("60100099998888", party["BANKACNO1"]);
+            Assert.Equal("ANITA SHARMA", party["NOMIEE"]);
+            Assert.Equal("ANITA", Database.Query("SELECT NOM_FNAME FROM NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0][0]);
+            var currency = Database.Query("SELECT * FROM CURR.CUPARTYMST WHERE PAR_CODE = 'K10001'").Rows[0];
+            Assert.Equal("45 LINK ROAD", currency["PAR_ADD1"]);
+            Assert.Equal("60100099998888", currency["BANKACNO1"]);
+            Assert.Equal("ICIC0000456", currency["IFSCCODE"]);
+        }
+
+        [Fact]
+        public void UpdateToCapitalWithBrokerageFlagGoesOnToTheOtherFlags()
+        {
+            KycTransferTests.Client("R10001", "01", "0101");
+            GlobalFunctions.TransferToCapital("K10001", "01", "R10001");
+            Modification("M10001", "01", "CHKBROKRAGE", "CHKTRDPLTFM", "CHKEXCHANGE", "CHKADDRESS");
+            Database.Execute("INSERT INTO KDC_CLIENT_SEGMENTS (REG_NO, SEGMENT, EXCH, EXCH_STATUS) VALUES ('M10001', '03', '01', 'Y')");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+
+            Assert.Equal("Y", Database.Query("SELECT USERDEFINED17 FROM PARTYMST_USERDEF WHERE PARTY_CD = 'K10001'").Rows[0][0]);
+            Assert.Single(Database.Query("SELECT * FROM CLIENTDETAIL WHERE CLIENTCODE = 'K10001' AND EXCHANGE = 'CURR'").Rows);
+            Assert.Equal("K10001", Database.Query("SELECT PCODE FROM MASTER_UPDATE_CALLS").Rows[0][0]);
+            Assert.Equal("45 LINK ROAD", Database.Query("SELECT PAR_ADD1 FROM PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void UpdateToCommodityWritesTheWholePrimaryBankOnTheMaster()
+        {
+            KycTransferTests.Client("R10002", "02", "0401");
+            GlobalFunctions.TransferToCommodity("K10001", "02", "R10002");
+            Modification("M10002", "02", "CHKADDRESS", "CHKBANK", "CHKNOMINEE");
+
+            Assert.True(GlobalFunctions.UpdateToCommodity("K10001", "02", "M10002"));
+
+            var party = Database.Query("SELECT * FROM COMM.PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0];
+            Assert.Equal("45 LINK ROAD", party["PAR_ADD1"]);
+            Assert.Equal("60100099998888", party["BANKACNO1"]);
+            Assert.Equal("ICICI BANK", party["BANKNAME1"]);
+            Assert.Equal("ANITA", Database.Query("SELECT NOM_FNAME FROM COMM.NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void UpdateToCdslRecordsTheModification()
+        {
+            Modification("M10003", "03", "CHKADDRESS", "CHKBANK", "CHKNOMINEE");
+
+            Assert.True(GlobalFunctions.UpdateToCDSL("03", "M10003"));
+
+            var row = Database.Query("SELECT * FROM SYSADM.PARTYMST_MODIFY@CDSLDATA WHERE CLIENTID = '1208160000012345'").Rows[0];
+            Assert.Equal("45 LINK ROAD", row["LADD1"]);
+            Assert.Equal("27", row["LSTATE"]);
+            Assert.Equal("ANITA SHARMA", row["NNAME"]);
+            Assert.Equal("60100099998888", row["DIVBANKAC"]);
+        }
+
+        [Fact]
+        public void UpdateToNsdlRecordsTheModification()
+        {
+            Modification("M10003", "03", "CHKADDRESS", "CHKBANK");
+
+            Assert.True(GlobalFunctions.UpdateToNSDL("03", "M10003"));
+
+            var row = Database.Query("SELECT * FROM SYSADM.PARTYMST_MODIFY@DPDATA WHERE CLIENTID = '1208160000012345'").Rows[0];
+            Assert.Equal("45 LINK ROAD", row["LADD1"]);
+            Assert.Equal("MAHARASHTRA", row["STATE"]);
+            Assert.Equal("60100099998888", row["BKACNO"]);
+        }
+    }
+}
