@@ -255,20 +255,18 @@ namespace Utility
                 int i = 1;
                 int m = 1;
 
-                // Rows[1] is the first data row, since row 0 is the header; the table needs at
-                // least two rows or this throws IndexOutOfRangeException.
-                holdingRecord.memberPan = dtrec.Rows[1]["MPAN"].ToString();
+                // The loader has already removed the header row, so Rows[0] is the first record.
+                holdingRecord.memberPan = dtrec.Rows[0]["MPAN"].ToString();
                 // The service's lastWeekDay takes the Saturday and weekDay the Monday, both as
                 // dd-MM-yyyy.
                 holdingRecord.lastWeekDay = lastSaturday.ToString("dd-MM-yyyy");
                 holdingRecord.weekDay = lastMonday.ToString("dd-MM-yyyy");
 
-                // Row index 0 is the header row and is skipped (i == 1). m numbers the data rows
-                // from 1 and becomes recId, which the service sends back and getUpdateData matches
-                // on. With three table rows, two records go out with recId 1 and 2.
+                // Every row is a record. m numbers them from 1 and becomes recId, which the
+                // service sends back and getUpdateData matches on.
                 foreach (DataRow dr in dtrec.Rows)
                 {
-                    if (i != 1)
+                    if (i >= 1)
                     {
                         V = dr["WDATE"].ToString();
                         holdingData.recId = m.ToString();
@@ -288,7 +286,10 @@ namespace Utility
                         // are joined without a trailing comma. The same holdingData object is
                         // reused; each pass serializes it before the next overwrites it.
                         s = s + X + JsonConvert.SerializeObject(holdingData);
-                        if (i != 1) X = ",";
+                        X = ",";
+                        // Today's report rows were cleared above; each record sent goes back in
+                        // under its recId, so the service's statuses can be written to it.
+                        getInsertData(holdingData.recId, dr["MPAN"].ToString(), V, holdingData.dmat, holdingData.accountType, holdingData.ucc, holdingData.clientName, holdingData.pan, holdingData.isin, holdingData.securityType, holdingData.nameOfCommodity, holdingData.unitType, holdingData.totalPldgQty, holdingData.freeBalQty, holdingData.totalQty, null);
                         m++;
                     }
                     i++;
@@ -334,7 +335,7 @@ namespace Utility
                 var request1 = new RestRequest(Method.POST);
                 request1.AddHeader("Content-Type", "multipart/form-data");
                 request1.AddHeader("Authorization", "Bearer " + token ?? "");
-                request1.AddFile("File", path + "\\" + fileName1);
+                request1.AddFile("File", Path.Combine(path, fileName1));
 
                 IRestResponse response = client1.Execute(request1);
 
@@ -733,7 +734,7 @@ namespace Utility
             request.AddHeader("Content-Type", "multipart/form-data");
             request.AddHeader("Authorization", "Bearer " + Token ?? "");
 
-            request.AddFile("File", path + "\\" + fileName1);
+            request.AddFile("File", Path.Combine(path, fileName1));
 
             IRestResponse response = client.Execute(request);
             Console.WriteLine(response.Content);
@@ -1038,6 +1039,11 @@ namespace Utility
 
                 IRestResponse response = client.Execute(request);
                 Console.WriteLine(response.Content);
+                // The reply is gzip-compressed JSON, read as getToken reads it; its token goes to the
+                // boxes the Cash and Bank submits send it from.
+                var reply = JsonConvert.DeserializeObject<Dictionary<string, string>>(Encoding.UTF8.GetString(gzCompress.Decompress(response.RawBytes)).Replace("[", "").Replace("]", ""));
+                txtToken.Text = reply["token"];
+                txtToken1.Text = reply["token"];
             }
             catch(Exception)
             {

@@ -31,7 +31,8 @@ BEGIN
   SET f = REPLACE(f, 'DD', '%d');
   SET f = REPLACE(f, 'AM', '%p');
   SET f = REPLACE(f, 'PM', '%p');
-  RETURN STR_TO_DATE(TRIM(s), f);
+  -- As Oracle does, any of - / . stands for another in the text.
+  RETURN STR_TO_DATE(REPLACE(REPLACE(TRIM(s), '/', '-'), '.', '-'), REPLACE(REPLACE(f, '/', '-'), '.', '-'));
 END //
 
 -- TRUNC(date): the day, time cut off.
