@@ -96,6 +96,7 @@ namespace Exchanges
             Store = args[2];
             Directory.CreateDirectory(Store);
             Nse.Register(Routes);
+            Collateral.Register(Routes);
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
