@@ -158,8 +158,25 @@ namespace Utility
                     cmiAlocation.Action = dt.Rows[i]["Action"].ToString();
                     sReq1 = sReq1 + ","+JsonConvert.SerializeObject(cmiAlocation);
                 }
-                allocationRequest = allocationRequest + sReq1;
+                allocationRequest = allocationRequest + sReq1.TrimStart(',');
                 allocationRequest = allocationRequest + " ] } }";
+
+                var client = new RestClient(ConfigurationManager.AppSettings["NscclAllocation"]);
+                var request = new RestRequest(Method.POST);
+                request.AddHeader("authorization", "Bearer " + access_token);
+                request.AddHeader("accept", "application/json");
+                request.AddParameter("application/json", allocationRequest, ParameterType.RequestBody);
+                IRestResponse response = client.Execute(request);
+                addLog(response.Content, "getCmiAllocation");
+                if (response.StatusCode == HttpStatusCode.OK)
+                {
+                    // The rows this request carried: the same filter as the select above.
+                    cmd = GlobalFunctions.CreateCommand();
+                    cmd.CommandText = "UPDATE CmiAllocation SET IS_DATA_SENT = :PSENT WHERE Action <> :PACTION and IS_DATA_SENT is null";
+                    GlobalFunctions.AddParameter(cmd, "PSENT", "Y");
+                    GlobalFunctions.AddParameter(cmd, "PACTION", "Del");
+                    GlobalFunctions.ExecuteNonQuery(cmd);
+                }
             }
         }
         private string getNounce()
@@ -177,6 +194,7 @@ namespace Utility
         {
             try
             {
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + func + ": " + str);
             }
             catch (Exception)
             {
@@ -193,7 +211,7 @@ namespace Utility
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("postman-token", "<POSTMAN_TOKEN>");
                 request.AddHeader("cache-control", "no-cache");
-                request.AddHeader("authorization", "Basic <BASE64_CLIENT_CREDENTIALS>");
+                request.AddHeader("authorization", "Basic " + ConfigurationManager.AppSettings["NscclClientCredentials"]);
                 request.AddHeader("accept", "application/json");
                 request.AddHeader("nonce", "MjAwMTIwMTcxNjEyMjE1OTE6ODk0MjY3");
                 request.AddHeader("content-type", "application/x-www-form-urlencoded");
