@@ -97,6 +97,7 @@ namespace Exchanges
             Directory.CreateDirectory(Store);
             Nse.Register(Routes);
             Bse.Register(Routes);
+            Collateral.Register(Routes);
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
