@@ -8,7 +8,8 @@ namespace System.Data.OracleClient
     /// <summary>
     /// Rewrites a statement for MariaDB: `:name` binds, `SCHEMA.TABLE@LINK` as the database
     /// LINK_SCHEMA, `(+)` outer joins as LEFT JOIN in their own SELECT block, `VARCHAR2(n BYTE)`,
-    /// `[name]` identifiers, and TO_DATE with one argument.
+    /// `[name]` identifiers, TO_DATE with one argument, TO_CHAR as the stand-in's and `date - date`
+    /// as days.
     /// </summary>
     internal sealed class OracleSql
     {
@@ -215,13 +216,17 @@ namespace System.Data.OracleClient
             for (int i = 0; i < items.Count; i++)
             {
                 int next = NextSignificant(items, i + 1);
-                if (Is(items[i], "TO_DATE") && next < items.Count && items[next] is Group args
+                if ((Is(items[i], "TO_DATE") || Is(items[i], "TO_CHAR")) && next < items.Count && items[next] is Group args
                     && Split(args.Items, x => Is(x, ",")).Count == 1)
                 {
                     args.Items.Add(new Tok(Kind.Punct, ","));
                     args.Items.Add(new Tok(Kind.Word, " NULL"));
                 }
+                // MariaDB's own TO_CHAR takes no numbers and writes MON as Dec.
+                if (Is(items[i], "TO_CHAR") && next < items.Count && items[next] is Group)
+                    items[i] = new Tok(Kind.Word, defaultSchema + ".TO_CHAR");
             }
+            DateDifferences(items);
             var starts = new List<int>();
             for (int i = 0; i < items.Count; i++)
                 if (Is(items[i], "SELECT")) starts.Add(i);
@@ -233,6 +238,39 @@ namespace System.Data.OracleClient
                 RewriteOuterJoins(items, starts[b], end);
             }
         }
+
+        /// <summary>
+        /// `date - date` as the days between (MariaDB subtracts the two as numbers), where both
+        /// are TO_DATE, TRUNC or SYSDATE.
+        /// </summary>
+        private static void DateDifferences(List<object> items)
+        {
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (!Is(items[i], "-")) continue;
+                int leftEnd = PreviousSignificant(items, i - 1), rightStart = NextSignificant(items, i + 1);
+                int leftStart = leftEnd, rightEnd = rightStart;
+                if (leftEnd >= 0 && items[leftEnd] is Group) leftStart = PreviousSignificant(items, leftEnd - 1);
+                if (rightStart < items.Count && !Is(items[rightStart], "SYSDATE")) rightEnd = NextSignificant(items, rightStart + 1);
+                if (leftStart < 0 || rightEnd >= items.Count || !IsDate(items, leftStart, leftEnd) || !IsDate(items, rightStart, rightEnd)) continue;
+                var days = new Group();
+                days.Items.Add(new Tok(Kind.Word, "TO_SECONDS"));
+                days.Items.Add(new Group { Items = items.GetRange(leftStart, leftEnd - leftStart + 1) });
+                days.Items.Add(new Tok(Kind.Punct, "-"));
+                days.Items.Add(new Tok(Kind.Word, "TO_SECONDS"));
+                days.Items.Add(new Group { Items = items.GetRange(rightStart, rightEnd - rightStart + 1) });
+                var result = new Group();
+                result.Items.AddRange(new object[] { days, new Tok(Kind.Punct, "/"), new Tok(Kind.Word, "86400e0") });
+                items.RemoveRange(leftStart, rightEnd - leftStart + 1);
+                items.Insert(leftStart, result);
+                i = leftStart;
+            }
+        }
+
+        /// <summary>Whether items[first..last] is SYSDATE or a TO_DATE or TRUNC call.</summary>
+        private static bool IsDate(List<object> items, int first, int last) =>
+            (first == last && Is(items[first], "SYSDATE"))
+            || (first != last && (Is(items[first], "TO_DATE") || Is(items[first], "TRUNC")) && items[last] is Group);
 
         private sealed class TableRef
         {

@@ -34,6 +34,32 @@ BEGIN
   RETURN STR_TO_DATE(TRIM(s), f);
 END //
 
+-- TO_CHAR(value, mask), called as SYSADM.TO_CHAR since MariaDB's own takes no numbers and
+-- writes MON as Dec: a date by its mask, the month name in the mask's case (MON: DEC), or with
+-- no mask as DD-MON-YY; a number as Oracle writes it (12.5, .5, 25000).
+CREATE FUNCTION TO_CHAR(v VARCHAR(4000), fmt VARCHAR(100)) RETURNS VARCHAR(4000) DETERMINISTIC
+BEGIN
+  DECLARE r VARCHAR(4000);
+  DECLARE d DATETIME;
+  IF v IS NULL THEN RETURN NULL; END IF;
+  IF v REGEXP '^[0-9]{4}-[0-9]{2}-[0-9]{2}( [0-9]{2}:[0-9]{2}:[0-9]{2})?$' THEN
+    SET d = CAST(v AS DATETIME);
+    IF fmt IS NULL THEN RETURN UPPER(DATE_FORMAT(d, '%d-%b-%y')); END IF;
+    SET r = TO_CHAR(d, fmt);
+    IF BINARY fmt LIKE '%MON%' THEN
+      SET r = REPLACE(REPLACE(r, MONTHNAME(d), UPPER(MONTHNAME(d))), LEFT(MONTHNAME(d), 3), UPPER(LEFT(MONTHNAME(d), 3)));
+    ELSEIF BINARY fmt LIKE '%mon%' THEN
+      SET r = REPLACE(REPLACE(r, MONTHNAME(d), LOWER(MONTHNAME(d))), LEFT(MONTHNAME(d), 3), LOWER(LEFT(MONTHNAME(d), 3)));
+    END IF;
+    RETURN r;
+  END IF;
+  IF fmt IS NOT NULL THEN RETURN TO_CHAR(v, fmt); END IF;
+  IF v REGEXP '^-?[0-9]*\\.[0-9]+$' THEN
+    RETURN REGEXP_REPLACE(TRIM(TRAILING '.' FROM TRIM(TRAILING '0' FROM v)), '^(-?)0\\.', '\\1.');
+  END IF;
+  RETURN v;
+END //
+
 -- TRUNC(date): the day, time cut off.
 CREATE FUNCTION TRUNC(d DATETIME) RETURNS DATETIME DETERMINISTIC
   RETURN CAST(DATE(d) AS DATETIME) //
