@@ -11,8 +11,8 @@ namespace Utility.Tests
         [Fact]
         public void SessionTakesLinksAndMemberCodesStnmastBeforeCupara()
         {
-            Database.Execute("INSERT INTO CURR.CUPARA@SISLDATA VALUES ('NSE', '11111')");
-            Database.Execute("INSERT INTO CURR.CUPARA@SISLDATA VALUES ('MCX', '7001')");
+            Database.Execute("INSERT INTO CURR.CUPARA@SISLDATA (EXCHANGE, NSETRDID) VALUES ('NSE', '11111')");
+            Database.Execute("INSERT INTO CURR.CUPARA@SISLDATA (EXCHANGE, NSETRDID) VALUES ('MCX', '7001')");
             Database.Execute("INSERT INTO COMM.PARA@COMDATA VALUES ('NCDEX', '8801')");
             GlobalVariable.NSE_MEMBER_CODE = GlobalVariable.MCX_MEMBER_CODE = null;
             try
