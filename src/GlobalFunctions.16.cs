@@ -531,6 +531,8 @@ namespace Utility
         public static void DisplayData(DataGridView grid, XElement data)
         {
             DataSet ds = new DataSet();
+            ds.ReadXml(new StringReader(data.ToString()));
+            grid.DataSource = ds.Tables[0];
         }
     }
 }

@@ -750,9 +750,11 @@ namespace Utility
                 cmb.Items.Clear();
                 cmb.DisplayMember = "Name";
                 cmb.ValueMember = "Value";
-                // A blank row is appended so that the user can pick an empty choice. It is added
-                // to the DataTable before binding, so it appears as the last item.
-                dt.Rows.Add(new object[] { string.Empty, string.Empty });
+                // A blank first row, so that the combo starts empty and the user can pick an
+                // empty choice.
+                DataRow blank = dt.NewRow();
+                blank.ItemArray = new object[] { string.Empty, string.Empty };
+                dt.Rows.InsertAt(blank, 0);
                 cmb.DataSource = dt;
             }
             else

@@ -45,9 +45,9 @@ namespace Utility.Tests
             GlobalFunctions.BeginTransaction();
             try
             {
-                Database.Execute("INSERT INTO KYC_CODES VALUES ('01', '01', NULL, 'CASH')");
-                Database.Execute("INSERT INTO KYC_CODES VALUES ('01', '01', '01', 'NSE')");
-                Database.Execute("INSERT INTO KYC_CODES VALUES ('01', '02', '01', 'BSE')");
+                Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, PCODE, DES) VALUES ('01', '01', NULL, 'CASH')");
+                Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, PCODE, DES) VALUES ('01', '01', '01', 'NSE')");
+                Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, PCODE, DES) VALUES ('01', '02', '01', 'BSE')");
                 Database.Execute("INSERT INTO KYC_CLIENT_SEGMENTS VALUES ('R1', '01', '01', 'Y', SYSDATE)");
 
                 // TransferToCapital's segment query.
