@@ -105,7 +105,7 @@ namespace Utility
                     // coordinator table up to three times.
                     if (GetCooridnatorEmail(Branch) != "")
                     {
-                        msg.CC.Add(new MailAddress(GetCooridnatorEmail(Branch)));
+                        msg.CC.Add(GetCooridnatorEmail(Branch));
                     }
                     bool retstatus = GlobalFunctions.SendMail(msg);
 
@@ -170,7 +170,7 @@ namespace Utility
                     msg.CC.Add(new MailAddress(toID));
                     if (GetCooridnatorEmail(Branch) != "")
                     {
-                        msg.CC.Add(new MailAddress(GetCooridnatorEmail(Branch)));
+                        msg.CC.Add(GetCooridnatorEmail(Branch));
                     }
                     bool retstatus = GlobalFunctions.SendMail(msg);
 
@@ -292,7 +292,7 @@ namespace Utility
                     msg.Bcc.Add(new MailAddress("kycsupervisor@brokerage.example"));
                     if (GetCooridnatorEmail(Branch) != "")
                     {
-                        msg.CC.Add(new MailAddress(GetCooridnatorEmail(Branch)));
+                        msg.CC.Add(GetCooridnatorEmail(Branch));
                     }
                     bool retstatus = GlobalFunctions.SendMail(msg);
 
@@ -426,7 +426,7 @@ namespace Utility
             if (sCC.Trim() != "")
                 msg.Bcc.Add(new MailAddress(sCC));
             if (CC.Trim() != "")
-                msg.CC.Add(new MailAddress(CC));
+                msg.CC.Add(CC);
             msg.Subject = sSubject;
             msg.IsBodyHtml = true;
             msg.Body = sText;

@@ -170,9 +170,9 @@ namespace Utility.Tests
                 Database.Execute("INSERT INTO RMMASTER VALUES ('RM1', 'rm1@broker.example', 'PUNE')");
                 Database.Execute("INSERT INTO FRANMASTER VALUES ('BA1', 'ba1@broker.example', 'NASHIK')");
                 Database.Execute("INSERT INTO KYC_REG VALUES ('R100', 'BA1')");
-                Database.Execute("INSERT INTO KYC_MASTER VALUES ('R100', 'C100', 'AAAPA1111A', '01', NULL)");
-                Database.Execute("INSERT INTO KYC_MASTER VALUES ('R101', 'C101', 'AAAPA2222A', '01', 'GOLD')");
-                Database.Execute("INSERT INTO KDC_MASTER VALUES ('K100', 'D100', 'AAAPK1111K')");
+                Database.Execute("INSERT INTO KYC_MASTER (REG_NO, CLIENT_CODE, PAN, SEGMENT_TYPE) VALUES ('R100', 'C100', 'AAAPA1111A', '01')");
+                Database.Execute("INSERT INTO KYC_MASTER (REG_NO, CLIENT_CODE, PAN, SEGMENT_TYPE, OPTIONAL_SCHEME) VALUES ('R101', 'C101', 'AAAPA2222A', '01', 'GOLD')");
+                Database.Execute("INSERT INTO KDC_MASTER (REG_NO, CLIENT_CODE, PAN) VALUES ('K100', 'D100', 'AAAPK1111K')");
                 Database.Execute("INSERT INTO MASTER_LOG VALUES (1, 'KYC_MASTER', 'R100')");
                 Database.Execute("INSERT INTO MASTER_LOG_DETAIL VALUES (1, 'EMAIL', 'old@mail.example', 'new@mail.example')");
                 Database.Execute("INSERT INTO PARTYMST (PAR_CODE, SHORTNM) VALUES ('C100', 'ASHA')");
