@@ -64,7 +64,8 @@ namespace Utility.Tests
                 "0204NCOM", "0205BCOM", "0301NSE-SX", "0302BSE-SX", "0303MCX-SX", "0304USE-SX", "0401MCX", "0402NCDEX" })
                 Database.Execute("INSERT INTO KYC_CODES (TYPE, PCODE, CODE, DES) VALUES ('01', :PPCODE, :PCODE, :PDES)",
                     "PPCODE", code.Substring(0, 2), "PCODE", code.Substring(2, 2), "PDES", code.Substring(4));
-            foreach (var code in new[] { "02|01|Individual|", "11|27|Maharashtra|27", "10|101|India|IN", "19|01|Savings|", "12|01|Passport|" })
+            // The country, state, address-proof and account-type lists come with sql/.
+            foreach (var code in new[] { "02|01|Individual|" })
             {
                 var f = code.Split('|');
                 Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, DES, CKYC) VALUES (:PTYPE, :PCODE, :PDES, :PCKYC)",
@@ -135,7 +136,7 @@ namespace Utility.Tests
             Assert.Equal(2, parties.Count);
             Assert.Equal("K10001", parties[0]["SHORTNM"]);
             Assert.Equal("K10001M", parties[1]["PAR_CODE"]);
-            Assert.Equal("Maharashtra", parties[0]["STATE"]);
+            Assert.Equal("MAHARASHTRA", parties[0]["STATE"]);
             Assert.Equal(2, Database.Query("SELECT * FROM COMM.BANKDETAILS WHERE CLIENTCODE = 'K10001'").Rows.Count);
             Assert.Equal("MCX", Database.Query("SELECT EXCHANGE FROM COMM.PARTYMST_FIXES WHERE PARTY_CD = 'K10001'").Rows[0][0]);
         }
@@ -149,7 +150,7 @@ namespace Utility.Tests
 
             var account = Database.Query("SELECT * FROM SYSADM.PARTYACCOUNT@CDSLDATA WHERE FORMNO = 'CDSLR10003'").Rows[0];
             Assert.Equal("RAHUL", account["NAME"]);
-            Assert.Equal("27-Maharashtra", account["CSTATE"]);
+            Assert.Equal("MH-MAHARASHTRA", account["CSTATE"]);
             Assert.Equal("50100012345678", account["BKACNO"]);
             Assert.Equal("PRIYA SHARMA", Database.Query("SELECT NNAME FROM SYSADM.NOMINEE@CDSLDATA WHERE CONTROLNO = 'CDSLR10003'").Rows[0][0]);
         }

@@ -103,7 +103,7 @@ namespace Utility.Tests
 
             var row = Database.Query("SELECT * FROM SYSADM.PARTYMST_MODIFY@CDSLDATA WHERE CLIENTID = '1208160000012345'").Rows[0];
             Assert.Equal("45 LINK ROAD", row["LADD1"]);
-            Assert.Equal("27", row["LSTATE"]);
+            Assert.Equal("MH", row["LSTATE"]);
             Assert.Equal("ANITA SHARMA", row["NNAME"]);
             Assert.Equal("60100099998888", row["DIVBANKAC"]);
         }
