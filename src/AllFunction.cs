@@ -31,9 +31,9 @@ namespace Utility
                 sutdevei = dStudevui.Split('|');
                 if (sutdevei.Length > 3)
                 {
-                    memberCode = sutdevei[0].ToString();
+                    memberCode = sutdevei[1].ToString();
                     password = sutdevei[2].ToString();
-                    loginId = sutdevei[1].ToString();
+                    loginId = sutdevei[0].ToString();
                     mystring = sutdevei[3].ToString();
                 }
             }
@@ -47,7 +47,7 @@ namespace Utility
                 byte[] cipher_text = PaswordGenrator.Encrypt(passwordbytes, buffers);
                 //covert to base64
                 string base64encryt = Convert.ToBase64String(cipher_text);
-                string logincredrntials007 ="{\"memberCode\":\"00000\",\"loginId\":\"sampleuser\",\"password\":\"<ENCRYPTED_PASSWORD>\"}";
+                string logincredrntials007 ="{\"memberCode\":\"" + memberCode + "\",\"loginId\":\"" + loginId + "\",\"password\":\"" + base64encryt + "\"}";
                 byte[] ba = Encoding.UTF8.GetBytes(logincredrntials007);
                 byte[] compressData = gzCompress.Compress(ba);
                 string strPassword = Encoding.UTF8.GetString(compressData);

@@ -130,7 +130,7 @@ namespace Utility
             //API Upload
             ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-            string filepath1 = path + "\\" + GZPath1;  // file name which will upload
+            string filepath1 = Path.Combine(path, GZPath1);  // file name which will upload
 
             var client1 = new RestClient(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0");
             client1.Timeout = -1;
@@ -144,8 +144,8 @@ namespace Utility
             client.Timeout = -1;
             var request = new RestRequest(Method.POST);
             request.AddHeader("Content-Type", "multipart/form-data");
-            request.AddHeader("Authorization", "Bearer YOUR_ACCESS_TOKEN");
-            request.AddFile("File", "D:/Alrilio/Utility/Utility/bin/Debug/CASH/ABCDE1234F_CE_23072022_01.csv.gz");
+            request.AddHeader("Authorization", "Bearer " + Token);
+            request.AddFile("File", filepath1);
 
             IRestResponse response = client1.Execute(request);
             Console.WriteLine(response.Content);

@@ -386,6 +386,8 @@ namespace Utility
                 string resultcompresed = response.Content;
 
                 byte[] responseResult = client.DownloadData(request);
+                // NSE's reply is gzip-compressed JSON.
+                if (cmbExch.Text == "NSE") responseResult = gzCompress.Decompress(responseResult);
                 // Brackets are stripped so a one-element JSON array parses as a flat object; a
                 // bracket inside any value is removed too.
                 string retvalue = System.Text.Encoding.UTF8.GetString(responseResult).Replace("[", "").Replace("]", "");

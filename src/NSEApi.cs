@@ -227,13 +227,13 @@ namespace Utility
                 int i1 = 1;
                 int i = 1;
 
-                MyJsonDD.memberPan = dt.Rows[2]["MPAN"].ToString();
+                MyJsonDD.memberPan = dt.Rows[0]["MPAN"].ToString();
                 MyJsonDD.lastWeekDay = lastweekday;
                 MyJsonDD.weekDay = lastweekday;
 
                 foreach (DataRow dr in dt.Rows)
                 {
-                    if (i1 != 1)
+                    if (i1 >= 1)
                     {
                         Wdate= dr["WDATE"].ToString(); 
                        
@@ -252,7 +252,7 @@ namespace Utility
                             MyJson.totalQty = dr["TOTAL"].ToString();
 
                             postApiResult = postApiResult + JM + JsonConvert.SerializeObject(MyJson);
-                            if (i1 != 1) JM = ",";
+                            JM = ",";
                             i++;
                         
 
@@ -295,7 +295,7 @@ namespace Utility
             string postApiResult = string.Empty;
             string HoldingData = "";
             string JM = "";
-            string sDir = "CASH";
+            string sDir = "NSECASH";
 
             string fileName = txtFilePath.Text;
 

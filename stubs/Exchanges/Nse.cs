@@ -2,6 +2,7 @@
 // uploads). Answers are gzip-compressed JSON without a Content-Encoding header, as the program
 // gunzips them itself.
 using System.Globalization;
+using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -17,6 +18,9 @@ namespace Exchanges
         {
             routes["/inspectionapi/login"] = Login;
             routes["/inspectionapi/tradingHoldingUpload/1.0"] = HoldingUpload;
+            routes["/inspectionapi/tradingEodBalanceUpload"] = BankUpload;
+            routes["/inspectionapi/tradingEodBalanceUpload/1.0"] = BankUpload;
+            routes["/inspectionapi/tradingCashAndCashEquivalentUpload/1.0"] = CashUpload;
         }
 
         /// <summary>
@@ -119,6 +123,82 @@ namespace Exchanges
             string hdrCode = total > 0 && good == total ? "601" : good > 0 ? "603" : "604";
             if (good > 0) Program.Keep("nse-holding", name, content);
             return Response.Json(new JsonObject { ["hdrCode"] = hdrCode, ["holdingData"] = statuses }, gzip: true);
+        }
+
+        private static readonly Regex Ifsc = new Regex("^[A-Z]{4}0[A-Z0-9]{6}$");
+        private static readonly Regex Amount = new Regex(@"^-?\d+(\.\d{1,2})?$");
+
+        private static Response Code(string code) => Response.Json(new JsonObject { ["Code"] = code }, gzip: true);
+
+        /// <summary>
+        /// A .gz of {"BankBalanceData":[…]}, each account with its number, IFSC, type and one
+        /// balance (keyed Day1 or by its day): an array of each account's status, or {"Code"} for
+        /// a token it did not issue (803) or a file that is not that JSON (922).
+        /// </summary>
+        private static Response BankUpload(Request request)
+        {
+            if (Member(request) == null) return Code("803");
+            var (name, content) = Upload(request);
+            JsonArray accounts;
+            try { accounts = JsonNode.Parse(content)["BankBalanceData"].AsArray(); }
+            catch (Exception) { return Code("922"); }
+
+            var answer = new JsonArray();
+            foreach (JsonObject account in accounts.OfType<JsonObject>())
+            {
+                string Field(params string[] keys) => keys.Select(k => (string)account[k]).FirstOrDefault(v => v != null) ?? "";
+                string number = Field("Bank Account No", "Bank_Account_No");
+                string ifsc = Field("IFSC");
+                string type = Field("Bank Account Type", "Bank_Account_Type");
+                string balance = account.Where(p => !new[] { "Bank Account No", "Bank_Account_No", "IFSC", "Bank Account Type", "Bank_Account_Type" }.Contains(p.Key))
+                    .Select(p => (string)p.Value).FirstOrDefault() ?? "";
+                string status = number.Trim() == "" ? "Invalid Bank Account No"
+                    : !Ifsc.IsMatch(ifsc) ? "Invalid IFSC"
+                    : !Amount.IsMatch(balance) ? "Invalid Balance"
+                    : "Success";
+                answer.Add(new JsonObject { ["Bank Account No"] = number, ["IFSC"] = ifsc, ["Bank Account Type"] = type, ["Status"] = status });
+            }
+            Program.Keep("nse-bank", name, content);
+            return Response.Json(answer, gzip: true);
+        }
+
+        /// <summary>
+        /// A .gz (or a zip) of the cash and cash equivalent CSV, header line first: each record's
+        /// member PAN, date, client PAN and balances checked; {"Code"} 601, 603 partial or 604 with
+        /// the rows in error, or 803 / 922 for the token or the file.
+        /// </summary>
+        private static Response CashUpload(Request request)
+        {
+            if (Member(request) == null) return Code("803");
+            var (name, content) = Upload(request);
+            if (content != null && content.Length > 1 && content[0] == 'P' && content[1] == 'K')
+            {
+                using var zip = new ZipArchive(new MemoryStream(content));
+                var entry = zip.Entries.FirstOrDefault();
+                var csv = new MemoryStream();
+                entry?.Open().CopyTo(csv);
+                content = csv.ToArray();
+            }
+            var lines = Encoding.UTF8.GetString(content ?? Array.Empty<byte>()).Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "").ToList();
+            if (lines.Count < 2) return Code("922");
+
+            var errors = new JsonArray();
+            int good = 0;
+            for (int i = 1; i < lines.Count; i++)
+            {
+                string[] f = lines[i].Split(',');
+                string error = f.Length < 6 ? "NOT_VALID_RECORD_BLANKNULL_VALUES_NOT_ALLOWED"
+                    : !Pan.IsMatch(f[0]) ? "MEMBER_PAN_NO_NOT_PROPER"
+                    : !IsDate(f[1], out _) ? "DATE_FORMAT_NOT_PROPER"
+                    : !Pan.IsMatch(f[3]) ? "CLIENT_PAN_NOT_PROPER"
+                    : f.Skip(5).Take(6).Any(v => v != "" && !Amount.IsMatch(v)) ? "BALANCE_NOT_PROPER"
+                    : null;
+                if (error == null) good++;
+                else errors.Add(new JsonObject { ["row"] = i, ["error"] = error });
+            }
+            if (good > 0) Program.Keep("nse-cash", name, content);
+            string code = errors.Count == 0 ? "601" : good > 0 ? "603" : "604";
+            return Response.Json(new JsonObject { ["Code"] = code, ["records"] = lines.Count - 1, ["errors"] = errors }, gzip: true);
         }
 
         private static Response Header(string code) =>

@@ -17,6 +17,8 @@ namespace Utility.Tests
         {
             Database.Execute("DELETE FROM HOLDING_APIRECORD");
             Database.Execute("DELETE FROM HOLDING_APIRECORD_REPORT");
+            Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORT");
+            Database.Execute("DELETE FROM PARTYMST WHERE PAR_CODE = '90001'");
         }
 
         const string HoldingHeader = "Sr No,Trading member PAN,Date,Demat account number,Account type,UCC,Client name,Client PAN,ISIN,Security/Commodity type,Name of commodities,Unit type,Pledge balance quantity,Free balance quantity,Total";
@@ -83,6 +85,70 @@ namespace Utility.Tests
                 Assert.False(string.IsNullOrEmpty(token));
                 Assert.Equal(token, form.Controls.Find("txtToken1", true)[0].Text);
             }
+        }
+    
+        [Fact]
+        public void BankSubmitWritesEachAccountsStatusAndRefusesAWrongToken()
+        {
+            Database.Execute("INSERT INTO PARTYMST (PAR_CODE, SHORTNM, ITAXNO) VALUES ('90001', '90001', 'AAACS1234F')");
+            Loader.FileBankLoading(Database.DataFile("Bank Account No,IFSC,Bank Account Type,30-11-2026,01-12-2026,02-12-2026,03-12-2026,04-12-2026,05-12-2026",
+                "50100012345678,HDFC0000123,Current,1500000.50,1400000,1300000,1200000,1100000,1000000",
+                "000405012345,ICIC000004,Current,25000,26000,27000,28000,29000,30000"));
+
+            using (var dialogs = new Dialogs())
+            using (var form = new ApiData())
+            {
+                Click(form, "btnToken_Click");
+                Click(form, "btnAPIBank_Click");
+                form.Controls.Find("txtToken1", true)[0].Text = "expired";
+                Click(form, "btnAPIBank_Click");
+
+                Assert.Equal(new[] { "Successfully Submited", "Kindly check Auth token. Token is wrong or Token has expired" }, dialogs.Texts);
+            }
+            var rows = Database.Query("SELECT BANCKACNO, STATUS FROM EODBALANCE_UPLOAD_REPORT WHERE IFSC != 'IFSC' ORDER BY BANCKACNO").Rows;
+            Assert.Equal("Invalid IFSC", rows[0]["STATUS"]);
+            Assert.Equal("Success", rows[1]["STATUS"]);
+            Assert.True(File.Exists(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz")));
+        }
+
+        [Fact]
+        public void CashSubmitSendsTheUploadedFileWithTheTypedTokenAndKeepsTheReply()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "AAACS1234F_CE_05122026_01.csv");
+            File.WriteAllLines(file, new[] { "Trading member PAN,Date,UCC,Client PAN,Client name,Ledger A", "AAACS1234F,05-12-2026,C001,ABCPK1234D,RAVI KUMAR,1000" });
+            using (var dialogs = new Dialogs())
+            using (var form = new ApiData())
+            {
+                form.Controls.Find("txtCashEq", true)[0].Text = file;
+                Click(form, "btnCashUpload_Click");
+                Click(form, "btnToken_Click");
+                form.getCashdata();
+
+                Assert.Equal("Response File Downloaded", dialogs.Texts.Last());
+            }
+            string reply = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("CASH", "success.csv.gz"))));
+            Assert.StartsWith("{\"Code\":\"601\"", reply);
+        }
+
+        [Fact]
+        public void NseApiGetsItsTokenAndGeneratesTheBankFileKeyedByTheDay()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "AAACS1234F_BA_05122026.csv");
+            File.WriteAllLines(file, new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026", "50100012345678,HDFC0000123,Current,1000000" });
+            using (var dialogs = new Dialogs())
+            using (var form = new NSEApi())
+            {
+                Click(form, "btnGetToken_Click");
+                Assert.False(string.IsNullOrEmpty(form.Controls.Find("txtToken", true)[0].Text));
+
+                form.Controls.Find("cmbAPiTyp", true)[0].Text = "Eod Balance";
+                form.Controls.Find("txtFilePath", true)[0].Text = file;
+                Click(form, "btnUpload_Click");
+                Click(form, "btnAPIHolding_Click");
+                Assert.Equal(new[] { "Eod Balance File Uploaded", "Bank File Genrated" }, dialogs.Texts);
+            }
+            string json = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz"))));
+            Assert.Equal("{\"BankBalanceData\":[{\"Bank Account No\":\"50100012345678\",\"IFSC\":\"HDFC0000123\",\"Bank Account Type\":\"Current\",\"05-12-2026\":\"1000000\"}]}", json);
         }
     }
 }
