@@ -822,7 +822,7 @@ namespace Utility
             // File.Copy without overwrite throws IOException when the target exists, so an earlier
             // copy with the same name is deleted first. CASH is where getCashdata reads the file
             // from.
-            File.Delete(path + "\\" + CSVFile);
+            File.Delete(Path.Combine(path, CSVFile));
             File.Copy(CsvPath, path + "\\" + CSVFile);
 
       

@@ -18,6 +18,7 @@ namespace Utility.Tests
             Database.Execute("DELETE FROM HOLDING_APIRECORD");
             Database.Execute("DELETE FROM HOLDING_APIRECORD_REPORT");
             Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORT");
+            Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORTNEW");
             Database.Execute("DELETE FROM PARTYMST WHERE PAR_CODE = '90001'");
         }
 
