@@ -64,13 +64,8 @@ namespace Utility.Tests
                 "0204NCOM", "0205BCOM", "0301NSE-SX", "0302BSE-SX", "0303MCX-SX", "0304USE-SX", "0401MCX", "0402NCDEX" })
                 Database.Execute("INSERT INTO KYC_CODES (TYPE, PCODE, CODE, DES) VALUES ('01', :PPCODE, :PCODE, :PDES)",
                     "PPCODE", code.Substring(0, 2), "PCODE", code.Substring(2, 2), "PDES", code.Substring(4));
-            // The country, state, address-proof and account-type lists come with sql/.
-            foreach (var code in new[] { "02|01|Individual|" })
-            {
-                var f = code.Split('|');
-                Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, DES, CKYC) VALUES (:PTYPE, :PCODE, :PDES, :PCKYC)",
-                    "PTYPE", f[0], "PCODE", f[1], "PDES", f[2], "PCKYC", f[3]);
-            }
+            // The client category; the country, state, address-proof and account-type lists come with sql/.
+            Database.Execute("INSERT INTO KYC_CODES (TYPE, CODE, DES) VALUES ('02', '01', 'Individual')");
             Database.Execute("INSERT INTO STATEMST (CODE, STATEID, NAME) VALUES ('MH', '27', 'MAHARASHTRA')");
             Database.Execute("INSERT INTO CITYSTATE (CODE, CITY, STATE) VALUES ('400', 'MUMBAI', 'MAHARASHTRA')");
             Database.Execute("INSERT INTO ACCOUNTFIX (FOBROKUPTODEC, CAPBROKUPTODEC, CAPTURNTAX, RSTAX_CAPNSETAX, STAX_CAPSTAMP, FOSTAX, FOSTT, STKVARPER, MINDELVBROK) VALUES (2, 4, 'Y', 'Y', 'N', 'Y', 'Y', 20, 25)");
