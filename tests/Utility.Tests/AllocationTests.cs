@@ -25,7 +25,7 @@ namespace Utility.Tests
             TextWriter console = Console.Out;
             var log = new StringWriter();
             Console.SetOut(log);
-            try { typeof(Allocation_of_collateral).GetMethod("btnAPIHolding_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }); }
+            try { Database.Click(form, "btnAPIHolding_Click"); }
             finally { Console.SetOut(console); }
             return log.ToString();
         }

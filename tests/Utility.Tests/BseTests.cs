@@ -14,22 +14,12 @@ namespace Utility.Tests
         /// <summary>Runs a form's handlers, answering each message box and returning its text.</summary>
         static List<string> Click(Form form, params string[] handlers)
         {
-            var shown = new List<string>();
-            using (var timer = new Timer { Interval = 100 })
+            using (var dialogs = new Dialogs())
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
                 foreach (string handler in handlers)
-                    form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Database.Click(form, handler);
+                return dialogs.Texts;
             }
-            return shown;
         }
 
         static Form Screen(Form form, string exchange, string type, string file)

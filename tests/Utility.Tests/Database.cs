@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +26,10 @@ namespace Utility.Tests
             Directory.CreateDirectory("D:/API/TEMP");
         }
 
+        /// <summary>Runs a form's click handler as its button does.</summary>
+        public static void Click(Form form, string handler) =>
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
         /// <summary>Writes lines to a new temporary file and returns its path.</summary>
         public static string DataFile(params string[] lines)
         {
@@ -29,22 +38,50 @@ namespace Utility.Tests
             return path;
         }
 
-        public static DataTable Query(string sql, params object[] nameValues)
+        public static DataTable Query(string sql, params object[] nameValues) => GlobalFunctions.GetDataTable(Command(sql, nameValues));
+
+        public static int Execute(string sql, params object[] nameValues) => GlobalFunctions.ExecuteNonQuery(Command(sql, nameValues));
+
+        /// <summary>The statement with its binds, given as name, value, name, value…</summary>
+        private static IDbCommand Command(string sql, object[] nameValues)
         {
             var cmd = GlobalFunctions.CreateCommand();
             cmd.CommandText = sql;
             for (int i = 0; i < nameValues.Length; i += 2)
                 GlobalFunctions.AddParameter(cmd, (string)nameValues[i], nameValues[i + 1]);
-            return GlobalFunctions.GetDataTable(cmd);
+            return cmd;
+        }
+    }
+
+    /// <summary>
+    /// Closes the message boxes the next call shows (from a timer ticking in their modal loop)
+    /// and keeps their texts.
+    /// </summary>
+    public sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly Timer timer = new Timer { Interval = 50 };
+
+        public Dialogs()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Texts.Add(string.Join(" ", GetTexts(form)));
+                    form.Close();
+                }
+            };
+            timer.Start();
         }
 
-        public static int Execute(string sql, params object[] nameValues)
+        private static IEnumerable<string> GetTexts(Control control)
         {
-            var cmd = GlobalFunctions.CreateCommand();
-            cmd.CommandText = sql;
-            for (int i = 0; i < nameValues.Length; i += 2)
-                GlobalFunctions.AddParameter(cmd, (string)nameValues[i], nameValues[i + 1]);
-            return GlobalFunctions.ExecuteNonQuery(cmd);
+            foreach (var field in control.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (field.FieldType == typeof(string) && field.GetValue(control) is string text)
+                    yield return text;
         }
+
+        public void Dispose() { timer.Dispose(); }
     }
 }

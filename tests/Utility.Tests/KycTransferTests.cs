@@ -8,38 +8,6 @@ using Xunit;
 namespace Utility.Tests
 {
     /// <summary>
-    /// Closes the message boxes the next call shows (from a timer ticking in their modal loop)
-    /// and keeps their texts.
-    /// </summary>
-    public sealed class Dialogs : IDisposable
-    {
-        public readonly List<string> Texts = new List<string>();
-        private readonly Timer timer = new Timer { Interval = 50 };
-
-        public Dialogs()
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    Texts.Add(string.Join(" ", GetTexts(form)));
-                    form.Close();
-                }
-            };
-            timer.Start();
-        }
-
-        private static IEnumerable<string> GetTexts(Control control)
-        {
-            foreach (var field in control.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-                if (field.FieldType == typeof(string) && field.GetValue(control) is string text)
-                    yield return text;
-        }
-
-        public void Dispose() { timer.Dispose(); }
-    }
-
-    /// <summary>
     /// The KYC transfer of a new individual client (one nominee, two bank accounts) into the
     /// capital, commodity, CDSL and NSDL back offices, each in a transaction rolled back after.
     /// </summary>

@@ -24,9 +24,6 @@ namespace Utility.Tests
 
         const string HoldingHeader = "Sr No,Trading member PAN,Date,Demat account number,Account type,UCC,Client name,Client PAN,ISIN,Security/Commodity type,Name of commodities,Unit type,Pledge balance quantity,Free balance quantity,Total";
 
-        static void Click(Form form, string handler) =>
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-
         [Fact]
         public void HoldingSubmitSendsEveryRecordAndWritesTheirStatuses()
         {
@@ -80,7 +77,7 @@ namespace Utility.Tests
         {
             using (var form = new ApiData())
             {
-                Click(form, "btnToken_Click");
+                Database.Click(form, "btnToken_Click");
 
                 string token = form.Controls.Find("txtToken", true)[0].Text;
                 Assert.False(string.IsNullOrEmpty(token));
@@ -99,10 +96,10 @@ namespace Utility.Tests
             using (var dialogs = new Dialogs())
             using (var form = new ApiData())
             {
-                Click(form, "btnToken_Click");
-                Click(form, "btnAPIBank_Click");
+                Database.Click(form, "btnToken_Click");
+                Database.Click(form, "btnAPIBank_Click");
                 form.Controls.Find("txtToken1", true)[0].Text = "expired";
-                Click(form, "btnAPIBank_Click");
+                Database.Click(form, "btnAPIBank_Click");
 
                 Assert.Equal(new[] { "Successfully Submited", "Kindly check Auth token. Token is wrong or Token has expired" }, dialogs.Texts);
             }
@@ -121,8 +118,8 @@ namespace Utility.Tests
             using (var form = new ApiData())
             {
                 form.Controls.Find("txtCashEq", true)[0].Text = file;
-                Click(form, "btnCashUpload_Click");
-                Click(form, "btnToken_Click");
+                Database.Click(form, "btnCashUpload_Click");
+                Database.Click(form, "btnToken_Click");
                 form.getCashdata();
 
                 Assert.Equal("Response File Downloaded", dialogs.Texts.Last());
@@ -139,13 +136,13 @@ namespace Utility.Tests
             using (var dialogs = new Dialogs())
             using (var form = new NSEApi())
             {
-                Click(form, "btnGetToken_Click");
+                Database.Click(form, "btnGetToken_Click");
                 Assert.False(string.IsNullOrEmpty(form.Controls.Find("txtToken", true)[0].Text));
 
                 form.Controls.Find("cmbAPiTyp", true)[0].Text = "Eod Balance";
                 form.Controls.Find("txtFilePath", true)[0].Text = file;
-                Click(form, "btnUpload_Click");
-                Click(form, "btnAPIHolding_Click");
+                Database.Click(form, "btnUpload_Click");
+                Database.Click(form, "btnAPIHolding_Click");
                 Assert.Equal(new[] { "Eod Balance File Uploaded", "Bank File Genrated" }, dialogs.Texts);
             }
             string json = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz"))));
