@@ -161,19 +161,22 @@ namespace System.Data.OracleClient
         public void Cancel() { }
         public void Dispose() { }
 
+        /// <summary>An output cursor, which a MariaDB procedure fills by the rows it selects.</summary>
+        private static bool IsCursor(OracleParameter p) => p.OracleType == OracleType.Cursor && p.Direction != ParameterDirection.Input;
+
         /// <summary>
         /// The MariaDB statement: the SQL rewritten, each name bound once (the program adds some
         /// twice with equal values); a stored procedure becomes a CALL with its parameters in the
-        /// order added.
+        /// order added, output cursors left out.
         /// </summary>
         private MySqlCommand Build()
         {
             string sql = CommandType == CommandType.StoredProcedure
-                ? "CALL " + CommandText + "(" + string.Join(", ", Parameters.Select(p => ":" + p.BareName)) + ")"
+                ? "CALL " + CommandText + "(" + string.Join(", ", Parameters.Where(p => !IsCursor(p)).Select(p => ":" + p.BareName)) + ")"
                 : CommandText;
             var cmd = new MySqlCommand(Connection.Sql.Translate(sql), Connection.Inner, (Transaction ?? Connection.CurrentTransaction)?.Inner);
             cmd.CommandTimeout = CommandTimeout;
-            foreach (var p in Parameters)
+            foreach (var p in Parameters.Where(p => !IsCursor(p)))
             {
                 if (!cmd.Parameters.Contains("@" + p.BareName))
                     cmd.Parameters.AddWithValue("@" + p.BareName, p.BindValue);
@@ -181,8 +184,15 @@ namespace System.Data.OracleClient
             return cmd;
         }
 
+        /// <summary>A procedure with an output cursor gets a reader over the rows it selects there.</summary>
         public int ExecuteNonQuery()
         {
+            var cursor = CommandType == CommandType.StoredProcedure ? Parameters.FirstOrDefault(IsCursor) : null;
+            if (cursor != null)
+            {
+                cursor.Value = new OracleDataReader(Fill());
+                return -1;
+            }
             using (var cmd = Build())
                 return cmd.ExecuteNonQuery();
         }
@@ -195,8 +205,8 @@ namespace System.Data.OracleClient
 
         /// <summary>
         /// The rows are read at once, so a reader left open does not hold the connection, as
-        /// Oracle's does not. Columns are named in upper case and numbers come as decimal, as
-        /// Oracle gives them.
+        /// Oracle's does not. Columns are named in upper case and numbers come as decimal without
+        /// trailing zeros, as Oracle gives them.
         /// </summary>
         public OracleDataReader ExecuteReader() => new OracleDataReader(Fill());
         public OracleDataReader ExecuteReader(CommandBehavior behavior) => ExecuteReader();
@@ -226,7 +236,7 @@ namespace System.Data.OracleClient
                     reader.GetValues(values);
                     for (int i = 0; i < values.Length; i++)
                         if (values[i] != DBNull.Value && table.Columns[i].DataType == typeof(decimal))
-                            values[i] = Convert.ToDecimal(values[i]);
+                            values[i] = Convert.ToDecimal(values[i]) / 1.000000000000000000000000000000000m;
                     table.Rows.Add(values);
                 }
             }

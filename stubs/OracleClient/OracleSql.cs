@@ -9,7 +9,7 @@ namespace System.Data.OracleClient
     /// Rewrites a statement for MariaDB: `:name` binds, `SCHEMA.TABLE@LINK` as the database
     /// LINK_SCHEMA, `(+)` outer joins as LEFT JOIN in their own SELECT block, `VARCHAR2(n BYTE)`,
     /// `[name]` identifiers, TO_DATE with one argument, DELETE without FROM, date texts such as
-    /// '01apr2000', TO_CHAR as the stand-in's and `date - date` as days.
+    /// '01apr2000', TO_CHAR as the stand-in's, `date - date` as days and `date + n` as n days on.
     /// </summary>
     internal sealed class OracleSql
     {
@@ -258,17 +258,29 @@ namespace System.Data.OracleClient
         }
 
         /// <summary>
-        /// `date - date` as the days between (MariaDB subtracts the two as numbers), where both
-        /// are TO_DATE, TRUNC or SYSDATE.
+        /// `date - date` as the days between and `date + n` / `date - n` as n days later or
+        /// earlier (MariaDB adds and subtracts them as numbers), where a date is TO_DATE, TRUNC
+        /// or SYSDATE and n a whole number.
         /// </summary>
         private static void DateDifferences(List<object> items)
         {
             for (int i = 0; i < items.Count; i++)
             {
-                if (!Is(items[i], "-")) continue;
+                if (!Is(items[i], "-") && !Is(items[i], "+")) continue;
                 int leftEnd = PreviousSignificant(items, i - 1), rightStart = NextSignificant(items, i + 1);
                 int leftStart = leftEnd, rightEnd = rightStart;
                 if (leftEnd >= 0 && items[leftEnd] is Group) leftStart = PreviousSignificant(items, leftEnd - 1);
+                if (leftStart >= 0 && IsDate(items, leftStart, leftEnd) && rightStart < items.Count
+                    && items[rightStart] is Tok n && n.Kind == Kind.Word && n.Text.All(char.IsDigit))
+                {
+                    var moved = new Group { Items = items.GetRange(leftStart, leftEnd - leftStart + 1) };
+                    moved.Items.AddRange(new object[] { items[i], new Tok(Kind.Word, " INTERVAL " + n.Text + " DAY") });
+                    items.RemoveRange(leftStart, rightStart - leftStart + 1);
+                    items.Insert(leftStart, moved);
+                    i = leftStart;
+                    continue;
+                }
+                if (!Is(items[i], "-")) continue;
                 if (rightStart < items.Count && !Is(items[rightStart], "SYSDATE")) rightEnd = NextSignificant(items, rightStart + 1);
                 if (leftStart < 0 || rightEnd >= items.Count || !IsDate(items, leftStart, leftEnd) || !IsDate(items, rightStart, rightEnd)) continue;
                 var days = new Group();

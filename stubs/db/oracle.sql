@@ -6,11 +6,14 @@ SET sql_mode = DEFAULT;
 DELIMITER //
 
 -- TO_DATE(text, mask): Oracle masks (DD, MM, MON, YYYY, RR, HH24, MI, SS...); with no mask the
--- text is a date as MariaDB writes it, or Oracle's default DD-MON-YY(YY).
+-- text is a date as MariaDB writes it, or Oracle's default DD-MON-YY(YY). A date handed in
+-- (MariaDB passes it as text as it writes it) is that date, mask or not: Oracle writes it by the
+-- session's format, which the program's masks agree with, and reads it back.
 CREATE FUNCTION TO_DATE(s VARCHAR(100), fmt VARCHAR(100)) RETURNS DATETIME DETERMINISTIC
 BEGIN
   DECLARE f VARCHAR(200);
   IF s IS NULL THEN RETURN NULL; END IF;
+  IF s REGEXP '^[0-9]{4}-[0-9]{2}-[0-9]{2}( [0-9]{2}:[0-9]{2}:[0-9]{2}(\\.[0-9]+)?)?$' THEN RETURN CAST(s AS DATETIME); END IF;
   IF fmt IS NULL THEN
     IF s REGEXP '^[0-9]{4}-' THEN RETURN CAST(s AS DATETIME); END IF;
     RETURN COALESCE(STR_TO_DATE(s, '%d-%b-%Y'), STR_TO_DATE(s, '%d-%b-%y'));

@@ -1,6 +1,7 @@
 // Stand-in for the SQL*Loader library (iRMSdll) that Loader.cs calls: SQL*Loader and that library
 // can't be had here, so this reads the control file Loader writes and loads the data file's lines
 // itself, through the Oracle stand-in with bound values.
+using System;
 using System.Collections.Generic;
 using System.Data.OracleClient;
 using System.IO;
@@ -29,7 +30,8 @@ namespace iRMSdll
         /// Runs folder/NAME.CTL: infile, into table (TRUNCATE clears it first), fields terminated
         /// by / optionally enclosed by, trailing nullcols, and the field list with its
         /// NULLIF (col = BLANKS) and "EXPR(:COL)" forms. Skips the first skip records, and
-        /// rejects a record the table refuses, as SQL*Loader does. Returns the rows loaded.
+        /// rejects a record the table refuses, as SQL*Loader does. Returns the rows loaded; a
+        /// data file it cannot open loads none and leaves the table as it is.
         /// </summary>
         public int execsqlldr(string name, int skip, bool wait)
         {
@@ -57,6 +59,15 @@ namespace iRMSdll
                 blanksNull.Add(Regex.IsMatch(spec, @"NULLIF\s*\(.*=\s*BLANKS\s*\)", RegexOptions.IgnoreCase));
             }
 
+            // As SQL*Loader, one that cannot open its data file says so and loads nothing.
+            string[] lines;
+            try { lines = File.ReadAllLines(infile); }
+            catch (Exception e) when (e is IOException || e is ArgumentException || e is UnauthorizedAccessException)
+            {
+                Console.Error.WriteLine("SQL*Loader-500: Unable to open file (" + infile + "): " + e.Message);
+                return 0;
+            }
+
             int loaded = 0;
             using (var connection = new OracleConnection("User ID=" + user + ";PASSWORD=" + password + ";Data Source=" + database + ";"))
             {
@@ -68,7 +79,7 @@ namespace iRMSdll
                     truncate.ExecuteNonQuery();
                 }
                 string insert = "INSERT INTO " + into.Groups[1].Value + " (" + string.Join(",", columns) + ") VALUES (" + string.Join(",", values) + ")";
-                foreach (string line in File.ReadLines(infile).Skip(skip))
+                foreach (string line in lines.Skip(skip))
                 {
                     string record = line.TrimEnd('\r');
                     if (record.Length == 0) continue;

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -77,6 +79,28 @@ namespace Utility.Tests
             GlobalFunctions.RollbackTransaction();
 
             Assert.Empty(Database.Query("SELECT * FROM STNMAST WHERE STN_CODE = :PCODE", "PCODE", "X").Rows);
+        }
+
+        [Fact]
+        public void ProcedureRowsComeThroughItsOutputCursor()
+        {
+            Database.Execute("CREATE PROCEDURE MEMBER_OF_STATION(PSTN VARCHAR2) AS BEGIN SELECT MEMBERID FROM STNMAST WHERE STN_CODE = PSTN; END;");
+            try
+            {
+                var cmd = GlobalFunctions.CreateCommand();
+                cmd.CommandText = "MEMBER_OF_STATION";
+                cmd.CommandType = CommandType.StoredProcedure;
+                GlobalFunctions.AddParameter(cmd, "PSTN", "N");
+                GlobalFunctions.AddParameter(cmd, "PROWS", DbType.Object, ParameterDirection.Output, null);
+
+                var rows = GlobalFunctions.GetDataTable(cmd, "PROWS").Rows;
+
+                Assert.Equal("90001", Assert.Single(rows.Cast<DataRow>())["MEMBERID"]);
+            }
+            finally
+            {
+                Database.Execute("DROP PROCEDURE MEMBER_OF_STATION");
+            }
         }
 
         [Fact]

@@ -203,6 +203,28 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void ClosingRmDetailsAddsAWwwwRowStartingTomorrow()
+        {
+            GlobalFunctions.BeginTransaction();
+            try
+            {
+                Database.Execute("INSERT INTO CLIENTDETAIL (CONTROLNO, TRCODE, CLIENTCODE, CLIENTNAME, EXCHANGE, RMCODE, RMSHARE) VALUES (1, 'T1', 'C400', 'ASHA PATIL', 'NSE', 'RM1', '50')");
+
+                new GlobalFunctions().CloseRMDetails("C400", "NSE");
+
+                var row = Database.Query("SELECT * FROM CLIENTDETAIL WHERE RMCODE = 'WWWW'").Rows[0];
+                Assert.Equal(new object[] { "C400", "ASHA PATIL", "50", "Y" }, new[] { row["CLIENTCODE"], row["CLIENTNAME"], row["RMSHARE"], row["ISTRANSFER"] });
+                Assert.Equal(DateTime.Today.AddDays(1), row["ACTDATE"]);
+                Assert.Equal(DateTime.Today.AddDays(1), row["STARTDATE"]);
+                Assert.Equal(new DateTime(2999, 12, 31), row["ENDDATE"]);
+            }
+            finally
+            {
+                GlobalFunctions.RollbackTransaction();
+            }
+        }
+
+        [Fact]
         public void RemarksAreWrittenAndRolledBack()
         {
             GlobalVariable.LoginUserID = "KYCDESK";

@@ -42,6 +42,18 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void UploadWithNoFileLoadsNothingAndCountsZero()
+        {
+            using (var form = new ApiData())
+            {
+                form.Controls.Find("txtFilePath", true)[0].Text = "";
+                Database.Click(form, "btnUpload_Click");
+
+                Assert.Equal("0", form.Controls.Find("lblTotalHolding", true)[0].Text);
+            }
+        }
+
+        [Fact]
         public void BankFilesLoadStampedAndCopiedToTheirReports()
         {
             string six = Database.DataFile("Bank Account No,IFSC,Bank Account Type,30-11-2026,01-12-2026,02-12-2026,03-12-2026,04-12-2026,05-12-2026",
