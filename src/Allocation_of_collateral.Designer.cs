@@ -34,6 +34,7 @@ namespace Utility
             {
                 MessageBox.Show("Database Not Running");
                 Application.Exit();
+                return;
             }
             GetNoRecord(); 
         }

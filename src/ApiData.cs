@@ -31,6 +31,7 @@ namespace Utility
             {
                 MessageBox.Show("Database Not Running");
                 Application.Exit();
+                return;
             }
             // Needs the labels built by InitializeComponent, so it must follow it.
             GetNoRecord();
@@ -73,6 +74,12 @@ namespace Utility
             {
                 lblBank.Text = "0";
             }
+
+            //Cash
+            cmd = GlobalFunctions.CreateCommand();
+            cmd.CommandText = "SELECT COUNT(*) TOTAL from CashAndCashEquivalent_Upload ";
+            // COUNT(*) always gives one row.
+            lblCash.Text = GlobalFunctions.GetDataTable(cmd).Rows[0]["TOTAL"].ToString();
         }
 
         private void btnExport_Click(object sender, EventArgs e)
@@ -824,6 +831,7 @@ namespace Utility
             // from.
             File.Delete(Path.Combine(path, CSVFile));
             File.Copy(CsvPath, path + "\\" + CSVFile);
+            Loader.FileCashLoading(CsvPath);
 
       
             MessageBox.Show("Cash and Cash Equivalent Data Uploaded");

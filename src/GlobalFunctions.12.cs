@@ -29,7 +29,6 @@ namespace Utility
             AddParameter(cmd, "PREG_NO", RegNo);
             DataTable dtReg = GetDataTable(cmd);
 
-            STR = dtReg.Rows[0]["BENID"].ToString();
             string snologin = string.Empty;
 
             // When the registration has no master row, the user sees a message and the method
@@ -42,6 +41,7 @@ namespace Utility
 
 
 
+            STR = dtReg.Rows[0]["BENID"].ToString();
             DataRow dr = dt.Rows[0];
             CMD = null;
             bln = true;
@@ -367,7 +367,6 @@ namespace Utility
             AddParameter(cmd, "PREG_NO", RegNo);
             DataTable dtReg = GetDataTable(cmd);
 
-            STR = dtReg.Rows[0]["BENID"].ToString();
             string snologin = string.Empty;
 
             if (dt.Rows.Count == 0)
@@ -377,6 +376,7 @@ namespace Utility
             }
 
 
+            STR = dtReg.Rows[0]["BENID"].ToString();
             DataRow dr = dt.Rows[0];
             CMD = null;
             bln = true;

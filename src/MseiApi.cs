@@ -198,7 +198,7 @@ namespace Utility
                     TmpLocation = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
 
                 if (cmbAPiTyp.Text == "Eod Balance")
-                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
+                    TmpLocation = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingEodBalanceUpload/1.0";
 
                 if (cmbAPiTyp.Text != "Holding")
                 {

@@ -131,36 +131,64 @@ namespace Exchanges
         private static Response Code(string code) => Response.Json(new JsonObject { ["Code"] = code }, gzip: true);
 
         /// <summary>
-        /// A .gz of {"BankBalanceData":[…]}, each account with its number, IFSC, type and one
-        /// balance (keyed Day1 or by its day): an array of each account's status, or {"Code"} for
-        /// a token it did not issue (803) or a file that is not that JSON (922).
+        /// A .gz of {"BankBalanceData":[…]}, each account with its number, IFSC, type and its
+        /// balances (keyed Day1 or by their days), or a zip of the CSV of those columns, header
+        /// line first: an array of each account's status, or {"Code"} for a token it did not issue
+        /// (803) or a file that is neither (922). It keeps the JSON, or the CSV's accepted lines.
         /// </summary>
         private static Response BankUpload(Request request)
         {
             if (Member(request) == null) return Code("803");
-            var (name, content) = Upload(request);
+            var (name, content) = Unzip(Upload(request));
             JsonArray accounts;
+            List<string> lines = null;
             try { accounts = JsonNode.Parse(content)["BankBalanceData"].AsArray(); }
-            catch (Exception) { return Code("922"); }
+            catch (Exception)
+            {
+                lines = Lines(content);
+                if (lines.Count < 2 || lines[0].Split(',').Length < 4) return Code("922");
+                string[] header = lines[0].Split(',');
+                accounts = new JsonArray(lines.Skip(1).Select(l => (JsonNode)new JsonObject(
+                    l.Split(',').Take(header.Length).Select((v, i) => KeyValuePair.Create(header[i], (JsonNode)v)))).ToArray());
+            }
 
             var answer = new JsonArray();
+            var kept = lines?.Take(1).ToList();
             foreach (JsonObject account in accounts.OfType<JsonObject>())
             {
                 string Field(params string[] keys) => keys.Select(k => (string)account[k]).FirstOrDefault(v => v != null) ?? "";
                 string number = Field("Bank Account No", "Bank_Account_No");
                 string ifsc = Field("IFSC");
                 string type = Field("Bank Account Type", "Bank_Account_Type");
-                string balance = account.Where(p => !new[] { "Bank Account No", "Bank_Account_No", "IFSC", "Bank Account Type", "Bank_Account_Type" }.Contains(p.Key))
-                    .Select(p => (string)p.Value).FirstOrDefault() ?? "";
+                var balances = account.Where(p => !new[] { "Bank Account No", "Bank_Account_No", "IFSC", "Bank Account Type", "Bank_Account_Type" }.Contains(p.Key))
+                    .Select(p => (string)p.Value ?? "").ToList();
                 string status = number.Trim() == "" ? "Invalid Bank Account No"
                     : !Ifsc.IsMatch(ifsc) ? "Invalid IFSC"
-                    : !Amount.IsMatch(balance) ? "Invalid Balance"
+                    : balances.Count == 0 || !balances.All(Amount.IsMatch) ? "Invalid Balance"
                     : "Success";
+                if (status == "Success") kept?.Add(lines[answer.Count + 1]);
                 answer.Add(new JsonObject { ["Bank Account No"] = number, ["IFSC"] = ifsc, ["Bank Account Type"] = type, ["Status"] = status });
             }
-            Program.Keep("nse-bank", name, content);
+            if (kept == null) Program.Keep("nse-bank", name, content);
+            else if (kept.Count > 1) Program.Keep("nse-bank", name, Encoding.UTF8.GetBytes(string.Join("\n", kept) + "\n"));
             return Response.Json(answer, gzip: true);
         }
+
+        /// <summary>A zip's first entry by its name, or the upload as it is.</summary>
+        private static (string Name, byte[] Content) Unzip((string Name, byte[] Content) upload)
+        {
+            var (name, content) = upload;
+            if (content == null || content.Length < 2 || content[0] != 'P' || content[1] != 'K') return upload;
+            using var zip = new ZipArchive(new MemoryStream(content));
+            var entry = zip.Entries.FirstOrDefault();
+            var data = new MemoryStream();
+            entry?.Open().CopyTo(data);
+            return (entry?.Name ?? name, data.ToArray());
+        }
+
+        /// <summary>A CSV's non-blank lines.</summary>
+        private static List<string> Lines(byte[] content) =>
+            Encoding.UTF8.GetString(content ?? Array.Empty<byte>()).Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "").ToList();
 
         /// <summary>
         /// A .gz (or a zip) of the cash and cash equivalent CSV, header line first: each record's
@@ -170,16 +198,8 @@ namespace Exchanges
         private static Response CashUpload(Request request)
         {
             if (Member(request) == null) return Code("803");
-            var (name, content) = Upload(request);
-            if (content != null && content.Length > 1 && content[0] == 'P' && content[1] == 'K')
-            {
-                using var zip = new ZipArchive(new MemoryStream(content));
-                var entry = zip.Entries.FirstOrDefault();
-                var csv = new MemoryStream();
-                entry?.Open().CopyTo(csv);
-                content = csv.ToArray();
-            }
-            var lines = Encoding.UTF8.GetString(content ?? Array.Empty<byte>()).Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "").ToList();
+            var (name, content) = Unzip(Upload(request));
+            var lines = Lines(content);
             if (lines.Count < 2) return Code("922");
 
             var errors = new JsonArray();

@@ -120,5 +120,17 @@ namespace Utility.Tests
             Assert.Equal("MAHARASHTRA", row["STATE"]);
             Assert.Equal("60100099998888", row["BKACNO"]);
         }
+
+        [Fact]
+        public void UnknownRegistrationIsReportedForCdslAndNsdl()
+        {
+            using (var dialogs = new Dialogs())
+            {
+                Assert.False(GlobalFunctions.UpdateToCDSL("03", "M19999"));
+                Assert.False(GlobalFunctions.UpdateToNSDL("03", "M19999"));
+
+                Assert.Equal(new[] { "Registration M19999 Not Found in KDC Master", "Registration M19999 Not Found in KDC Master" }, dialogs.Texts);
+            }
+        }
     }
 }

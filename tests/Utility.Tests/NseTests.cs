@@ -19,7 +19,6 @@ namespace Utility.Tests
             Database.Execute("DELETE FROM HOLDING_APIRECORD_REPORT");
             Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORT");
             Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORTNEW");
-            Database.Execute("DELETE FROM PARTYMST WHERE PAR_CODE = '90001'");
         }
 
         const string HoldingHeader = "Sr No,Trading member PAN,Date,Demat account number,Account type,UCC,Client name,Client PAN,ISIN,Security/Commodity type,Name of commodities,Unit type,Pledge balance quantity,Free balance quantity,Total";
@@ -88,7 +87,6 @@ namespace Utility.Tests
         [Fact]
         public void BankSubmitWritesEachAccountsStatusAndRefusesAWrongToken()
         {
-            Database.Execute("INSERT INTO PARTYMST (PAR_CODE, SHORTNM, ITAXNO) VALUES ('90001', '90001', 'AAACS1234F')");
             Loader.FileBankLoading(Database.DataFile("Bank Account No,IFSC,Bank Account Type,30-11-2026,01-12-2026,02-12-2026,03-12-2026,04-12-2026,05-12-2026",
                 "50100012345678,HDFC0000123,Current,1500000.50,1400000,1300000,1200000,1100000,1000000",
                 "000405012345,ICIC000004,Current,25000,26000,27000,28000,29000,30000"));
@@ -119,6 +117,7 @@ namespace Utility.Tests
             {
                 form.Controls.Find("txtCashEq", true)[0].Text = file;
                 Database.Click(form, "btnCashUpload_Click");
+                Assert.Equal("1", form.Controls.Find("lblCash", true)[0].Text);
                 Database.Click(form, "btnToken_Click");
                 form.getCashdata();
 
@@ -147,6 +146,25 @@ namespace Utility.Tests
             }
             string json = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz"))));
             Assert.Equal("{\"BankBalanceData\":[{\"Bank Account No\":\"50100012345678\",\"IFSC\":\"HDFC0000123\",\"Bank Account Type\":\"Current\",\"05-12-2026\":\"1000000\"}]}", json);
+        }
+
+        [Fact]
+        public void MseiEodSubmitToNseHasItsGoodAccountsKept()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "BANK_" + DateTime.Now.Ticks + ".csv");
+            File.WriteAllLines(file, new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026",
+                "50100012345678,HDFC0000123,Current,1000000", "000405012345,ICIC000004,Current,30000" });
+            using (var dialogs = new Dialogs())
+            using (var form = new MseiApi())
+            {
+                form.Controls.Find("cmbExch", true)[0].Text = "NSE";
+                form.Controls.Find("cmbAPiTyp", true)[0].Text = "Eod Balance";
+                form.Controls.Find("txtFilePath", true)[0].Text = file;
+                Database.Click(form, "btnUpload_Click");
+                Database.Click(form, "btnAPIHolding_Click");
+            }
+            string kept = Path.Combine(Environment.GetEnvironmentVariable("UTILITY_STUBS") ?? "/tmp/utility-stubs", "exchanges", "nse-bank", Path.GetFileName(file));
+            Assert.Equal(new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026", "50100012345678,HDFC0000123,Current,1000000" }, File.ReadAllLines(kept));
         }
     }
 }
