@@ -146,8 +146,8 @@ namespace Exchanges
             catch (Exception)
             {
                 lines = Lines(content);
-                if (lines.Count < 2 || lines[0].Split(',').Length < 4) return Code("922");
-                string[] header = lines[0].Split(',');
+                string[] header = lines.FirstOrDefault()?.Split(',');
+                if (lines.Count < 2 || header.Length < 4) return Code("922");
                 accounts = new JsonArray(lines.Skip(1).Select(l => (JsonNode)new JsonObject(
                     l.Split(',').Take(header.Length).Select((v, i) => KeyValuePair.Create(header[i], (JsonNode)v)))).ToArray());
             }

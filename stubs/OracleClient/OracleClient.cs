@@ -171,12 +171,13 @@ namespace System.Data.OracleClient
         /// </summary>
         private MySqlCommand Build()
         {
+            var bound = Parameters.Where(p => !IsCursor(p)).ToList();
             string sql = CommandType == CommandType.StoredProcedure
-                ? "CALL " + CommandText + "(" + string.Join(", ", Parameters.Where(p => !IsCursor(p)).Select(p => ":" + p.BareName)) + ")"
+                ? "CALL " + CommandText + "(" + string.Join(", ", bound.Select(p => ":" + p.BareName)) + ")"
                 : CommandText;
             var cmd = new MySqlCommand(Connection.Sql.Translate(sql), Connection.Inner, (Transaction ?? Connection.CurrentTransaction)?.Inner);
             cmd.CommandTimeout = CommandTimeout;
-            foreach (var p in Parameters.Where(p => !IsCursor(p)))
+            foreach (var p in bound)
             {
                 if (!cmd.Parameters.Contains("@" + p.BareName))
                     cmd.Parameters.AddWithValue("@" + p.BareName, p.BindValue);

@@ -59,9 +59,10 @@ namespace iRMSdll
                 blanksNull.Add(Regex.IsMatch(spec, @"NULLIF\s*\(.*=\s*BLANKS\s*\)", RegexOptions.IgnoreCase));
             }
 
-            // As SQL*Loader, one that cannot open its data file says so and loads nothing.
-            string[] lines;
-            try { lines = File.ReadAllLines(infile); }
+            // As SQL*Loader, one that cannot open its data file says so and loads nothing. ReadLines
+            // opens the file here and reads it line by line in the loop below.
+            IEnumerable<string> lines;
+            try { lines = File.ReadLines(infile); }
             catch (Exception e) when (e is IOException || e is ArgumentException || e is UnauthorizedAccessException)
             {
                 Console.Error.WriteLine("SQL*Loader-500: Unable to open file (" + infile + "): " + e.Message);
