@@ -740,19 +740,19 @@ namespace Utility
                             delCommand.CommandText = @"SELECT * FROM " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " WHERE CLIENTID=:PCLIENTID  ";
                             AddParameter(delCommand, "PCLIENTID", "NSDL" + GetDatabaseValue(dRow["REG_NO"], 11));
                             Dt3 = GetDataTable(delCommand);
-                            if (Dt3.Rows.Count == 0)
+                            if (Dt3.Rows.Count != 0)
                             {
                                 delCommand = null;
                                 delCommand = CreateCommand();
-                                delCommand.CommandText = "UPDATE " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " SET SEC_NNAME=:PSEC_NNAME,SEC_NADD1=:PSEC_NADD1,SEC_NADD2=:PSEC_NADD2,SEC_NADD3=:PSEC_NADD3,SEC_NADD4=:PSEC_NADD4,SEC_NPAN=:PSEC_NPAN,SEC_NAADHAR=:PSEC_NAADHAR,SEC_NPINCODE=:PSEC_NPINCODE,SEC_NMOBILE=:PSEC_NMOBILE  SEC_NEMAIL=:PSEC_NEMAIL,SEC_NG_ADD1=:PSEC_NG_ADD1,SEC_NG_ADD2=:PSEC_NG_ADD2,SEC_NG_ADD3=:PSEC_NG_ADD3,SEC_NG_ADD4=:PSEC_NG_ADD4,  SEC_NG_PINCODE=:PSEC_NG_PINCODE,SEC_NGMOBILE=:PSEC_NGMOBILE,SEC_NGEMAIL=:PSEC_NGEMAIL,SEC_NOM_SHARE=:PSEC_NOM_SHARE,  SEC_MINOR_N_GNAME=:PSEC_MINOR_N_GNAME WHERE CLIENTID=:PCLIENTID";
+                                delCommand.CommandText = "UPDATE " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " SET SEC_NNAME=:PSEC_NNAME,SEC_NADD1=:PSEC_NADD1,SEC_NADD2=:PSEC_NADD2,SEC_NADD3=:PSEC_NADD3,SEC_NADD4=:PSEC_NADD4,SEC_NPAN=:PSEC_NPAN,SEC_NAADHAR=:PSEC_NAADHAR,SEC_NPINCODE=:PSEC_NPINCODE,SEC_NMOBILE=:PSEC_NMOBILE,  SEC_NEMAIL=:PSEC_NEMAIL,SEC_NG_ADD1=:PSEC_NG_ADD1,SEC_NG_ADD2=:PSEC_NG_ADD2,SEC_NG_ADD3=:PSEC_NG_ADD3,SEC_NG_ADD4=:PSEC_NG_ADD4,  SEC_NG_PINCODE=:PSEC_NG_PINCODE,SEC_NGMOBILE=:PSEC_NGMOBILE,SEC_NGEMAIL=:PSEC_NGEMAIL,SEC_NOM_SHARE=:PSEC_NOM_SHARE,  SEC_MINOR_N_GNAME=:PSEC_MINOR_N_GNAME WHERE CLIENTID=:PCLIENTID";
                                 AddParameter(delCommand, "PCLIENTID", "NSDL" + RegNo);
-                                AddParameter(delCommand, "PSEC_NNAME", DR["NOM_NAME"].ToString());
+                                AddParameter(delCommand, "PSEC_NNAME", dr2["NOM_NAME"].ToString());
 
                                 string nomAdd1 = "";
                                 string nomAdd2 = "";
                                 string nomAdd3 = "";
                                 string nomAdd4 = "";
-                                string nomAddress = DR["NOM_ADDRESS"].ToString().Trim();
+                                string nomAddress = dr2["NOM_ADDRESS"].ToString().Trim();
                                 string[] nomAddressParts = nomAddress.Split(',');
                                 int nomIndex = 0;
 
@@ -785,19 +785,19 @@ namespace Utility
                                 AddParameter(delCommand, "PSEC_NADD2", nomAdd2);
                                 AddParameter(delCommand, "PSEC_NADD3", nomAdd3);
                                 AddParameter(delCommand, "PSEC_NADD4", nomAdd4);
-                                AddParameter(delCommand, "PSEC_NPINCODE", DR["NOM_PIN"].ToString());
-                                AddParameter(delCommand, "PSEC_NAADHAR", DR["NOM_AADHAR"].ToString());
-                                AddParameter(delCommand, "PSEC_NPAN", DR["NOM_PAN"].ToString());
-                                AddParameter(delCommand, "PSEC_NMOBILE", DR["NOM_MOBILE"].ToString());
-                                AddParameter(delCommand, "PSEC_NEMAIL", DR["NOM_EMAIL"].ToString());
-                                AddParameter(delCommand, "PSEC_NOM_SHARE", DR["PERCNTAGE"].ToString());
-                                AddParameter(delCommand, "PSEC_MINOR_N_GNAME", GetDatabaseValue(DR["GRDN_NAME"], 21));
+                                AddParameter(delCommand, "PSEC_NPINCODE", dr2["NOM_PIN"].ToString());
+                                AddParameter(delCommand, "PSEC_NAADHAR", dr2["NOM_AADHAR"].ToString());
+                                AddParameter(delCommand, "PSEC_NPAN", dr2["NOM_PAN"].ToString());
+                                AddParameter(delCommand, "PSEC_NMOBILE", dr2["NOM_MOBILE"].ToString());
+                                AddParameter(delCommand, "PSEC_NEMAIL", dr2["NOM_EMAIL"].ToString());
+                                AddParameter(delCommand, "PSEC_NOM_SHARE", dr2["PERCNTAGE"].ToString());
+                                AddParameter(delCommand, "PSEC_MINOR_N_GNAME", GetDatabaseValue(dr2["GRDN_NAME"], 21));
 
                                 string grdnAdd1 = "";
                                 string grdnAdd2 = "";
                                 string grdnAdd3 = "";
                                 string grdnAdd4 = "";
-                                string grdnAddress = DR["GRDN_ADDRESS"].ToString().Trim();
+                                string grdnAddress = dr2["GRDN_ADDRESS"].ToString().Trim();
                                 string[] grdnAddressParts = grdnAddress.Split(',');
                                 int grdnIndex = 0;
 
@@ -830,112 +830,114 @@ namespace Utility
                                 AddParameter(delCommand, "PSEC_NG_ADD2", grdnAdd2);
                                 AddParameter(delCommand, "PSEC_NG_ADD3", grdnAdd3);
                                 AddParameter(delCommand, "PSEC_NG_ADD4", grdnAdd4);
-                                AddParameter(delCommand, "PSEC_NG_PINCODE", DR["GRDN_PIN"].ToString());
-                                AddParameter(delCommand, "PSEC_NGEMAIL", DR["GRDN_EMAIL"].ToString());
-                                AddParameter(delCommand, "PSEC_NGMOBILE", DR["GRDN_MOBILE"].ToString());
+                                AddParameter(delCommand, "PSEC_NG_PINCODE", dr2["GRDN_PIN"].ToString());
+                                AddParameter(delCommand, "PSEC_NGEMAIL", dr2["GRDN_EMAIL"].ToString());
+                                AddParameter(delCommand, "PSEC_NGMOBILE", dr2["GRDN_MOBILE"].ToString());
+                                ExecuteNonQuery(delCommand);
                             }
-                            if (dr2["NOM_TYPE"].ToString() == "Nominee 3")
+                        }
+                        if (dr2["NOM_TYPE"].ToString() == "Nominee 3")
+                        {
+                            Dt3 = null;
+                            delCommand = null;
+                            delCommand = CreateCommand();
+                            delCommand.CommandText = @"SELECT * FROM " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " WHERE CLIENTID=:PCLIENTID  ";
+                            AddParameter(delCommand, "PCLIENTID", "NSDL" + GetDatabaseValue(dRow["REG_NO"], 11));
+                            Dt3 = GetDataTable(delCommand);
+                            if (Dt3.Rows.Count != 0)
                             {
-                                Dt3 = null;
                                 delCommand = null;
                                 delCommand = CreateCommand();
-                                delCommand.CommandText = @"SELECT * FROM " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " WHERE CLIENTID=:PCLIENTID  ";
-                                AddParameter(delCommand, "PCLIENTID", "NSDL" + GetDatabaseValue(dRow["REG_NO"], 11));
-                                Dt3 = GetDataTable(delCommand);
-                                if (Dt3.Rows.Count == 0)
+                                delCommand.CommandText = "UPDATE " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " SET THIRD_NNAME=:PTHIRD_NNAME,THIRD_NADD1=:PTHIRD_NADD1,THIRD_NADD2=:PTHIRD_NADD2,THIRD_NADD3=:PTHIRD_NADD3,THIRD_NADD4=:PTHIRD_NADD4,THIRD_NPAN=:PTHIRD_NPAN,THIRD_NAADHAR=:PTHIRD_NAADHAR,THIRD_NPINCODE=:PTHIRD_NPINCODE,THIRD_NMOBILE=:PTHIRD_NMOBILE,  THIRD_NEMAIL=:PTHIRD_NEMAIL,THIRD_NG_ADD1=:PTHIRD_NG_ADD1,THIRD_NG_ADD2=:PTHIRD_NG_ADD2,THIRD_NG_ADD3=:PTHIRD_NG_ADD3,THIRD_NG_ADD4=:PTHIRD_NG_ADD4,  THIRD_NG_PINCODE=:PTHIRD_NG_PINCODE,THIRD_NGMOBILE=:PTHIRD_NGMOBILE,THIRD_NGEMAIL=:PTHIRD_NGEMAIL,THIRD_NOM_SHARE=:PTHIRD_NOM_SHARE,  THIRD_MINOR_N_GNAME=:PTHIRD_MINOR_N_GNAME WHERE CLIENTID=:PCLIENTID";
+                                AddParameter(delCommand, "PTHIRD_NNAME", dr2["NOM_NAME"].ToString());
+                                AddParameter(delCommand, "PCLIENTID", "NSDL" + RegNo);
+
+                                string nomAdd1 = "";
+                                string nomAdd2 = "";
+                                string nomAdd3 = "";
+                                string nomAdd4 = "";
+                                string nomAddress = dr2["NOM_ADDRESS"].ToString().Trim();
+                                string[] nomAddressParts = nomAddress.Split(',');
+                                int nomIndex = 0;
+
+                                foreach (string InxnomADDRESS in nomAddressParts)
                                 {
-                                    delCommand = null;
-                                    delCommand = CreateCommand();
-                                    delCommand.CommandText = "UPDATE " + GlobalVariable.NsdlUser + ".NOMINEE@" + GlobalVariable.NsdlLink + " SET THIRD_NNAME=:PTHIRD_NNAME,THIRD_NADD1=:PTHIRD_NADD1,THIRD_NADD2=:PTHIRD_NADD2,THIRD_NADD3=:PTHIRD_NADD3,THIRD_NADD4=:PTHIRD_NADD4,THIRD_NPAN=:PTHIRD_NPAN,THIRD_NAADHAR=:PTHIRD_NAADHAR,THIRD_NPINCODE=:PTHIRD_NPINCODE,THIRD_NMOBILE=:PTHIRD_NMOBILE  THIRD_NEMAIL=:PTHIRD_NEMAIL,THIRD_NG_ADD1=:PTHIRD_NG_ADD1,THIRD_NG_ADD2=:PTHIRD_NG_ADD2,THIRD_NG_ADD3=:PTHIRD_NG_ADD3,THIRD_NG_ADD4=:PTHIRD_NG_ADD4,  THIRD_NG_PINCODE=:PTHIRD_NG_PINCODE,THIRD_NGMOBILE=:PTHIRD_NGMOBILE,SEC_NGEMAIL=:PSEC_NGEMAIL,THIRD_NOM_SHARE=:PTHIRD_NOM_SHARE,  THIRD_MINOR_N_GNAME=:PTHIRD_MINOR_N_GNAME WHERE CLIENTID=:PCLIENTID";
-                                    AddParameter(delCommand, "PTHIRD_NNAME", DR["NOM_NAME"].ToString());
-                                    AddParameter(delCommand, "PCLIENTID", "NSDL" + RegNo);
+                                    nomIndex = 1 + nomIndex;
 
-                                    string nomAdd1 = "";
-                                    string nomAdd2 = "";
-                                    string nomAdd3 = "";
-                                    string nomAdd4 = "";
-                                    string nomAddress = DR["NOM_ADDRESS"].ToString().Trim();
-                                    string[] nomAddressParts = nomAddress.Split(',');
-                                    int nomIndex = 0;
-
-                                    foreach (string InxnomADDRESS in nomAddressParts)
+                                    if (nomIndex == 1)
                                     {
-                                        nomIndex = 1 + nomIndex;
-
-                                        if (nomIndex == 1)
-                                        {
-                                            nomAdd1 = InxnomADDRESS;
-                                        }
-
-                                        if (nomIndex == 2)
-                                        {
-                                            nomAdd2 = InxnomADDRESS;
-                                        }
-
-                                        if (nomIndex == 3)
-                                        {
-                                            nomAdd3 = InxnomADDRESS;
-                                        }
-
-                                        if (nomIndex == 4)
-                                        {
-                                            nomAdd4 = InxnomADDRESS;
-                                        }
+                                        nomAdd1 = InxnomADDRESS;
                                     }
 
-                                    AddParameter(delCommand, "PTHIRD_NADD1", nomAdd1);
-                                    AddParameter(delCommand, "PTHIRD_NADD2", nomAdd2);
-                                    AddParameter(delCommand, "PTHIRD_NADD3", nomAdd3);
-                                    AddParameter(delCommand, "PTHIRD_NADD4", nomAdd4);
-                                    AddParameter(delCommand, "PTHIRD_NPINCODE", DR["NOM_PIN"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NAADHAR", DR["NOM_AADHAR"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NPAN", DR["NOM_PAN"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NMOBILE", DR["NOM_MOBILE"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NEMAIL", DR["NOM_EMAIL"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NOM_SHARE", DR["PERCNTAGE"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_MINOR_N_GNAME", GetDatabaseValue(DR["GRDN_NAME"], 21));
-
-                                    string grdnAdd1 = "";
-                                    string grdnAdd2 = "";
-                                    string grdnAdd3 = "";
-                                    string grdnAdd4 = "";
-                                    string grdnAddress = DR["GRDN_ADDRESS"].ToString().Trim();
-                                    string[] grdnAddressParts = grdnAddress.Split(',');
-                                    int grdnIndex = 0;
-
-                                    foreach (string InxmngADDRESS in grdnAddressParts)
+                                    if (nomIndex == 2)
                                     {
-                                        grdnIndex = 1 + grdnIndex;
-
-                                        if (grdnIndex == 1)
-                                        {
-                                            grdnAdd1 = InxmngADDRESS;
-                                        }
-
-                                        if (grdnIndex == 2)
-                                        {
-                                            grdnAdd2 = InxmngADDRESS;
-                                        }
-
-                                        if (grdnIndex == 3)
-                                        {
-                                            grdnAdd3 = InxmngADDRESS;
-                                        }
-
-                                        if (grdnIndex == 4)
-                                        {
-                                            grdnAdd4 = InxmngADDRESS;
-                                        }
+                                        nomAdd2 = InxnomADDRESS;
                                     }
 
-                                    AddParameter(delCommand, "PTHIRD_NG_ADD1", grdnAdd1);
-                                    AddParameter(delCommand, "PTHIRD_NG_ADD2", grdnAdd2);
-                                    AddParameter(delCommand, "PTHIRD_NG_ADD3", grdnAdd3);
-                                    AddParameter(delCommand, "PTHIRD_NG_ADD4", grdnAdd4);
-                                    AddParameter(delCommand, "PTHIRD_NG_PINCODE", DR["GRDN_PIN"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NGEMAIL", DR["GRDN_EMAIL"].ToString());
-                                    AddParameter(delCommand, "PTHIRD_NGMOBILE", DR["GRDN_MOBILE"].ToString());
+                                    if (nomIndex == 3)
+                                    {
+                                        nomAdd3 = InxnomADDRESS;
+                                    }
+
+                                    if (nomIndex == 4)
+                                    {
+                                        nomAdd4 = InxnomADDRESS;
+                                    }
                                 }
+
+                                AddParameter(delCommand, "PTHIRD_NADD1", nomAdd1);
+                                AddParameter(delCommand, "PTHIRD_NADD2", nomAdd2);
+                                AddParameter(delCommand, "PTHIRD_NADD3", nomAdd3);
+                                AddParameter(delCommand, "PTHIRD_NADD4", nomAdd4);
+                                AddParameter(delCommand, "PTHIRD_NPINCODE", dr2["NOM_PIN"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NAADHAR", dr2["NOM_AADHAR"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NPAN", dr2["NOM_PAN"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NMOBILE", dr2["NOM_MOBILE"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NEMAIL", dr2["NOM_EMAIL"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NOM_SHARE", dr2["PERCNTAGE"].ToString());
+                                AddParameter(delCommand, "PTHIRD_MINOR_N_GNAME", GetDatabaseValue(dr2["GRDN_NAME"], 21));
+
+                                string grdnAdd1 = "";
+                                string grdnAdd2 = "";
+                                string grdnAdd3 = "";
+                                string grdnAdd4 = "";
+                                string grdnAddress = dr2["GRDN_ADDRESS"].ToString().Trim();
+                                string[] grdnAddressParts = grdnAddress.Split(',');
+                                int grdnIndex = 0;
+
+                                foreach (string InxmngADDRESS in grdnAddressParts)
+                                {
+                                    grdnIndex = 1 + grdnIndex;
+
+                                    if (grdnIndex == 1)
+                                    {
+                                        grdnAdd1 = InxmngADDRESS;
+                                    }
+
+                                    if (grdnIndex == 2)
+                                    {
+                                        grdnAdd2 = InxmngADDRESS;
+                                    }
+
+                                    if (grdnIndex == 3)
+                                    {
+                                        grdnAdd3 = InxmngADDRESS;
+                                    }
+
+                                    if (grdnIndex == 4)
+                                    {
+                                        grdnAdd4 = InxmngADDRESS;
+                                    }
+                                }
+
+                                AddParameter(delCommand, "PTHIRD_NG_ADD1", grdnAdd1);
+                                AddParameter(delCommand, "PTHIRD_NG_ADD2", grdnAdd2);
+                                AddParameter(delCommand, "PTHIRD_NG_ADD3", grdnAdd3);
+                                AddParameter(delCommand, "PTHIRD_NG_ADD4", grdnAdd4);
+                                AddParameter(delCommand, "PTHIRD_NG_PINCODE", dr2["GRDN_PIN"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NGEMAIL", dr2["GRDN_EMAIL"].ToString());
+                                AddParameter(delCommand, "PTHIRD_NGMOBILE", dr2["GRDN_MOBILE"].ToString());
+                                ExecuteNonQuery(delCommand);
                             }
                         }
                     }

@@ -133,6 +133,23 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void TransferToNsdlWritesTheSecondAndThirdNominees()
+        {
+            Client("R10004", "03");
+            foreach (var nominee in new[] { "Nominee 2|AMIT SHARMA|amit@example.com", "Nominee 3|NEHA SHARMA|neha@example.com" })
+            {
+                var parts = nominee.Split('|');
+                Database.Execute("INSERT INTO KYC_NOMINEEMASTER (REG_NO, NOM_TYPE, NOM_NAME, NOM_ADDRESS, NOM_EMAIL, GRDN_EMAIL, PERCNTAGE) " +
+                    "VALUES ('R10004', :PTYPE, :PNAME, '12 MG ROAD,ANDHERI EAST,MUMBAI', :PEMAIL, :PEMAIL, 25)", "PTYPE", parts[0], "PNAME", parts[1], "PEMAIL", parts[2]);
+            }
+
+            Assert.True(GlobalFunctions.TransferToNSDL("03", "R10004"));
+
+            var row = Database.Query("SELECT FIRST_NNAME, SEC_NNAME, SEC_NEMAIL, SEC_NGEMAIL, THIRD_NNAME, THIRD_NEMAIL, THIRD_NGEMAIL FROM SYSADM.NOMINEE@DPDATA WHERE CLIENTID = 'NSDLR10004'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA SHARMA", "AMIT SHARMA", "amit@example.com", "amit@example.com", "NEHA SHARMA", "neha@example.com", "neha@example.com" }, row.ItemArray);
+        }
+
+        [Fact]
         public void AClientAlreadyTransferredIsReportedAndLeftAlone()
         {
             Client("R10001", "01", "0101");
