@@ -110,8 +110,6 @@ namespace Utility
                cmd.CommandText = sqlstr;
                AddParameter(cmd, "PPARTY_CD", ccode);
                // USERDEFINED2 comes from KYC_MASTER rather than from an argument.
-               // GETOptionalScheme throws when the client has no segment "01" KYC row, and in that
-               // case no insert happens.
                if (GETOptionalScheme(ccode) == "Y") {
                    AddParameter(cmd, "PUSERDEFINED2", "Y");
                }
@@ -144,9 +142,7 @@ namespace Utility
             AddParameter(cmd, "PCODE", CCode);
             AddParameter(cmd, "PEXCHANGE", "01");
             DataTable t = GetDataTable(cmd);
-            // Rows[0] assumes a KYC row exists. When none is found this line throws instead of
-            // returning "N".
-            if (t.Rows[0]["OPTIONAL_SCHEME"].ToString() != "")
+            if (t.Rows.Count > 0 && t.Rows[0]["OPTIONAL_SCHEME"].ToString() != "")
             {
                 HaveOptionalScheme = "Y";
             }
@@ -650,7 +646,7 @@ namespace Utility
                     sqlCom = CreateCommand();
                     sqlCom.CommandText = " INSERT INTO " + GlobalVariable.CdslUser + ".NOMINEE@" + GlobalVariable.CdslLink + "  (CONTROLNO,NGFLAG,NOMSLNO,NNAME,NDOB,NADD1,NADD2,NADD3,NADD4,NSTATE,NPINCODE,  NCOUNTRY,RELATION,PERCENTAGE,RESIDUAL_SEC_FLAG,NGNAME,NGADD1,NGADD2,NGADD3,NGADD4,NGPINCODE,   NGSTATE,NGCOUNTRY,NGRELATION, NEMAILNO,NMOBILENO ) VALUES " +
                                         " (:PCONTROLNO,'N',:PNOMSLNO,:PNNAME,:PNDOB,:PNADD1,:PNADD2,:PNADD3,:PNADD4,:PNSTATE,:PNPINCODE,   :PNCOUNTRY,:PRELATION,:PPERCENTAGE,'Y',:PNGNAME,:PNGADD1,:PNGADD2,:PNGADD3,:PNGADD4,:PNGPINCODE,:PNGSTATE,:PNGCOUNTRY,:PNGRELATION, :PNEMAILNO,:PNMOBILENO )  ";
-                    AddParameter(sqlCom, "PCONTROLNO", "CDSL" + GetDatabaseValue(xlwr["REG_NO"], 11));
+                    AddParameter(sqlCom, "PCONTROLNO", GetDatabaseValue(xlwr["REG_NO"], 11));
                     AddParameter(sqlCom, "PNNAME", drDatarow["NOM_NAME"].ToString());
                     // NOMSLNO is "0" followed by the counter: "01", "02" and so on. A tenth
                     // nominee would give "010".

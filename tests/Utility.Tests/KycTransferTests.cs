@@ -115,7 +115,7 @@ namespace Utility.Tests
             Assert.Equal("RAHUL", account["NAME"]);
             Assert.Equal("MH-MAHARASHTRA", account["CSTATE"]);
             Assert.Equal("50100012345678", account["BKACNO"]);
-            Assert.Equal("PRIYA SHARMA", Database.Query("SELECT NNAME FROM SYSADM.NOMINEE@CDSLDATA WHERE CONTROLNO = 'CDSLR10003'").Rows[0][0]);
+            Assert.Equal("PRIYA SHARMA", Database.Query("SELECT NNAME FROM SYSADM.NOMINEE@CDSLDATA WHERE CONTROLNO = :PCONTROLNO", "PCONTROLNO", account["CONTROLNO"]).Rows[0][0]);
         }
 
         [Fact]
@@ -130,6 +130,14 @@ namespace Utility.Tests
             Assert.Equal("MUMBAI(MAHARASHTRA)", account["LOCAL_ADD4"]);
             Assert.Equal("PRIYA SHARMA", account["NG_NAME"]);
             Assert.Equal("MUMBAI", Database.Query("SELECT FIRST_NADD3 FROM SYSADM.NOMINEE@DPDATA WHERE CLIENTID = 'NSDLR10004'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void UserDefinedRowOfAClientWithoutCapitalKycRowHasNoOptionalScheme()
+        {
+            GlobalFunctions.updateUSERDEF("K20001", "Y", "N", "Y", "Y", "Y", "N", "Y", "Y");
+
+            Assert.Equal("N", Database.Query("SELECT USERDEFINED2 FROM PARTYMST_USERDEF WHERE PARTY_CD = 'K20001'").Rows[0][0]);
         }
 
         [Fact]
