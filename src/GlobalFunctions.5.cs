@@ -1148,13 +1148,13 @@ namespace Utility
                 //BSE-COMMODITY 
                 else if (obj["SEG_CODE"].ToString() + obj["EXCH_CODE"].ToString() == "0205")
                 {
-                    AddParameter(objSel, "PNCOM_DATE", GetDatabaseValue(obj["ACTIVE_DATE"], GlobalVariable.DateFormat));
+                    AddParameter(objSel, "PBCOM_DATE", GetDatabaseValue(obj["ACTIVE_DATE"], GlobalVariable.DateFormat));
                 }
 
                 //NSE-COMMODITY  
                 else if (obj["SEG_CODE"].ToString() + obj["EXCH_CODE"].ToString() == "0204")
                 {
-                    AddParameter(objSel, "PBCOM_DATE", GetDatabaseValue(obj["ACTIVE_DATE"], GlobalVariable.DateFormat));
+                    AddParameter(objSel, "PNCOM_DATE", GetDatabaseValue(obj["ACTIVE_DATE"], GlobalVariable.DateFormat));
                 }
             }
 

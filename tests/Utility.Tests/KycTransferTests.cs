@@ -133,6 +133,18 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void TransferToCapitalDatesTheNseCommoditySegmentInItsOwnColumn()
+        {
+            Client("R10001", "01", "0204");
+
+            Assert.True(GlobalFunctions.TransferToCapital("K10001", "01", "R10001"));
+
+            var personal = Database.Query("SELECT NCOM_DATE, BCOM_DATE FROM PERSONAL_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new DateTime(2026, 5, 4), personal["NCOM_DATE"]);
+            Assert.Equal(DBNull.Value, personal["BCOM_DATE"]);
+        }
+
+        [Fact]
         public void UserDefinedRowOfAClientWithoutCapitalKycRowHasNoOptionalScheme()
         {
             GlobalFunctions.updateUSERDEF("K20001", "Y", "N", "Y", "Y", "Y", "N", "Y", "Y");
