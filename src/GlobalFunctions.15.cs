@@ -679,9 +679,9 @@ namespace Utility
                     {
                         foreach (DataRow Dr1 in dtPartyMstFIXES.Rows)
                         {
-                            // ACTDATE comes from TRUNC(ACTIVE_DATE). A null value would become
-                            // DateTime.MinValue through Convert.ToDateTime.
-                            DateTime ACTIVEDATE = Convert.ToDateTime(Dr1["ACTDATE"]);
+                            // ACTDATE comes from TRUNC(ACTIVE_DATE). A null value becomes
+                            // DateTime.MinValue.
+                            DateTime ACTIVEDATE = Dr1["ACTDATE"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(Dr1["ACTDATE"]);
                             String EXCHCODE = Dr1["DES"].ToString();
                             updateCOMPARTYMSTFIXES(ClientCode, EXCHCODE, ACTIVEDATE);
                         }
@@ -753,17 +753,13 @@ namespace Utility
                             counter1 = counter1 + 1;
                             if (counter1 == 1) { NIFNM = wrd; }
                             if (counter1 == 2) { NMNM = wrd; }
-                            // Unlike the client name, this else branch runs for the first and
-                            // second words too. A two-word name therefore ends as first plus last
-                            // with an empty middle, and a one-word name gets the first word as
-                            // first and an empty last. Words after the second are prepended, so "A
-                            // B C D" gives first "A", middle "" and last "D C B"... but only after
-                            // B was moved by the second pass.
+                            // Words after the second make up the last name in their order. A
+                            // two-word name ends as first plus last with an empty middle.
                             if (counter1 > 2)
                             {
-                                NLNM = wrd + " " + NLNM;
+                                NLNM = (NLNM + " " + wrd).Trim();
                             }
-                            else
+                            else if (counter1 == NomineeNameParts.Length)
                             { NLNM = NMNM; NMNM = ""; }
 
                         }
@@ -782,9 +778,9 @@ namespace Utility
                             if (y == 2) { NDGMNM = wrd; }
                             if (y > 2)
                             {
-                                NDGLNM = wrd + " " + NDGLNM;
+                                NDGLNM = (NDGLNM + " " + wrd).Trim();
                             }
-                            else
+                            else if (y == GuardianNameParts.Length)
                             { NDGLNM = NDGMNM; NDGMNM = ""; }
 
                         }

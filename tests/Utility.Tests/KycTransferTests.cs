@@ -153,6 +153,20 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void TransferToCommodityTakesAnUndatedSegmentAndSplitsLongNomineeNames()
+        {
+            Client("R10002", "02", "0401");
+            Database.Execute("UPDATE KYC_CLIENT_SEGMENTS SET ACTIVE_DATE = NULL WHERE REG_NO = 'R10002'");
+            Database.Execute("UPDATE KYC_NOMINEEMASTER SET NOM_NAME = 'PRIYA KUMARI DEVI SHARMA', GRDN_NAME = 'SURESH KUMAR SHARMA' WHERE REG_NO = 'R10002'");
+
+            Assert.True(GlobalFunctions.TransferToCommodity("K10001", "02", "R10002"));
+
+            Assert.Single(Database.Query("SELECT * FROM COMM.PARTYMST_FIXES WHERE PARTY_CD = 'K10001'").Rows);
+            var nominee = Database.Query("SELECT NOM_FNAME, NOM_MNAME, NOM_LNAME, NOM_GUR_FNAME, NOM_GUR_MNAME, NOM_GUR_LNAME FROM COMM.NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA", "KUMARI", "DEVI SHARMA", "SURESH", "KUMAR", "SHARMA" }, nominee.ItemArray);
+        }
+
+        [Fact]
         public void TransferToNsdlWritesTheSecondAndThirdNominees()
         {
             Client("R10004", "03");
