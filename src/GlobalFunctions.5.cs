@@ -1182,8 +1182,8 @@ namespace Utility
                 string NOM_FNAME = "";
                 string NOM_MNAME = "";
                 string NOM_LNAME = "";
-                // The nominee and guardian names use the same split as the client name: first
-                // word, second word, then the remaining words reversed into the last name.
+                // The nominee and guardian names are split into first word, second word, then the
+                // remaining words in their order as the last name.
                 string NAMEAS = dtNom.Rows[0]["NOM_NAME"].ToString().Trim();
                 string[] InNAME2 = NAMEAS.Split(' ');
                 int ev = 0;
@@ -1200,7 +1200,7 @@ namespace Utility
                     }
                     if (ev > 2)
                     {
-                        NOM_LNAME = ch + " " + NOM_LNAME;
+                        NOM_LNAME = (NOM_LNAME + " " + ch).Trim();
                     }
                 }
                 if (NOM_LNAME == "")
@@ -1228,7 +1228,7 @@ namespace Utility
                     }
                     if (gw > 2)
                     {
-                        NOM_GUR_LNAME = ch + " " + NOM_GUR_LNAME;
+                        NOM_GUR_LNAME = (NOM_GUR_LNAME + " " + ch).Trim();
                     }
                 }
                 if (NOM_GUR_LNAME == "")

@@ -133,15 +133,18 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void TransferToCapitalDatesTheNseCommoditySegmentInItsOwnColumn()
+        public void TransferToCapitalDatesTheNseCommoditySegmentAndSplitsLongNomineeNames()
         {
             Client("R10001", "01", "0204");
+            Database.Execute("UPDATE KYC_NOMINEEMASTER SET NOM_NAME = 'PRIYA KUMARI DEVI SHARMA', GRDN_NAME = 'SURESH KUMAR RAO SHARMA' WHERE REG_NO = 'R10001'");
 
             Assert.True(GlobalFunctions.TransferToCapital("K10001", "01", "R10001"));
 
             var personal = Database.Query("SELECT NCOM_DATE, BCOM_DATE FROM PERSONAL_DETAIL WHERE CODE = 'K10001'").Rows[0];
             Assert.Equal(new DateTime(2026, 5, 4), personal["NCOM_DATE"]);
             Assert.Equal(DBNull.Value, personal["BCOM_DATE"]);
+            var nominee = Database.Query("SELECT NOM_FNAME, NOM_MNAME, NOM_LNAME, NOM_GUR_FNAME, NOM_GUR_MNAME, NOM_GUR_LNAME FROM NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA", "KUMARI", "DEVI SHARMA", "SURESH", "KUMAR", "RAO SHARMA" }, nominee.ItemArray);
         }
 
         [Fact]
