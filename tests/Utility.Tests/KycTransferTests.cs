@@ -115,7 +115,7 @@ namespace Utility.Tests
             Assert.Equal("RAHUL", account["NAME"]);
             Assert.Equal("MH-MAHARASHTRA", account["CSTATE"]);
             Assert.Equal("50100012345678", account["BKACNO"]);
-            Assert.Equal("PRIYA SHARMA", Database.Query("SELECT NNAME FROM SYSADM.NOMINEE@CDSLDATA WHERE CONTROLNO = 'CDSLR10003'").Rows[0][0]);
+            Assert.Equal("PRIYA SHARMA", Database.Query("SELECT NNAME FROM SYSADM.NOMINEE@CDSLDATA WHERE CONTROLNO = :PCONTROLNO", "PCONTROLNO", account["CONTROLNO"]).Rows[0][0]);
         }
 
         [Fact]
@@ -130,6 +130,60 @@ namespace Utility.Tests
             Assert.Equal("MUMBAI(MAHARASHTRA)", account["LOCAL_ADD4"]);
             Assert.Equal("PRIYA SHARMA", account["NG_NAME"]);
             Assert.Equal("MUMBAI", Database.Query("SELECT FIRST_NADD3 FROM SYSADM.NOMINEE@DPDATA WHERE CLIENTID = 'NSDLR10004'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void TransferToCapitalDatesTheNseCommoditySegmentAndSplitsLongNomineeNames()
+        {
+            Client("R10001", "01", "0204");
+            Database.Execute("UPDATE KYC_NOMINEEMASTER SET NOM_NAME = 'PRIYA KUMARI DEVI SHARMA', GRDN_NAME = 'SURESH KUMAR RAO SHARMA' WHERE REG_NO = 'R10001'");
+
+            Assert.True(GlobalFunctions.TransferToCapital("K10001", "01", "R10001"));
+
+            var personal = Database.Query("SELECT NCOM_DATE, BCOM_DATE FROM PERSONAL_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new DateTime(2026, 5, 4), personal["NCOM_DATE"]);
+            Assert.Equal(DBNull.Value, personal["BCOM_DATE"]);
+            var nominee = Database.Query("SELECT NOM_FNAME, NOM_MNAME, NOM_LNAME, NOM_GUR_FNAME, NOM_GUR_MNAME, NOM_GUR_LNAME FROM NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA", "KUMARI", "DEVI SHARMA", "SURESH", "KUMAR", "RAO SHARMA" }, nominee.ItemArray);
+        }
+
+        [Fact]
+        public void UserDefinedRowOfAClientWithoutCapitalKycRowHasNoOptionalScheme()
+        {
+            GlobalFunctions.updateUSERDEF("K20001", "Y", "N", "Y", "Y", "Y", "N", "Y", "Y");
+
+            Assert.Equal("N", Database.Query("SELECT USERDEFINED2 FROM PARTYMST_USERDEF WHERE PARTY_CD = 'K20001'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void TransferToCommodityTakesAnUndatedSegmentAndSplitsLongNomineeNames()
+        {
+            Client("R10002", "02", "0401");
+            Database.Execute("UPDATE KYC_CLIENT_SEGMENTS SET ACTIVE_DATE = NULL WHERE REG_NO = 'R10002'");
+            Database.Execute("UPDATE KYC_NOMINEEMASTER SET NOM_NAME = 'PRIYA KUMARI DEVI SHARMA', GRDN_NAME = 'SURESH KUMAR SHARMA' WHERE REG_NO = 'R10002'");
+
+            Assert.True(GlobalFunctions.TransferToCommodity("K10001", "02", "R10002"));
+
+            Assert.Single(Database.Query("SELECT * FROM COMM.PARTYMST_FIXES WHERE PARTY_CD = 'K10001'").Rows);
+            var nominee = Database.Query("SELECT NOM_FNAME, NOM_MNAME, NOM_LNAME, NOM_GUR_FNAME, NOM_GUR_MNAME, NOM_GUR_LNAME FROM COMM.NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA", "KUMARI", "DEVI SHARMA", "SURESH", "KUMAR", "SHARMA" }, nominee.ItemArray);
+        }
+
+        [Fact]
+        public void TransferToNsdlWritesTheSecondAndThirdNominees()
+        {
+            Client("R10004", "03");
+            foreach (var nominee in new[] { "Nominee 2|AMIT SHARMA|amit@example.com", "Nominee 3|NEHA SHARMA|neha@example.com" })
+            {
+                var parts = nominee.Split('|');
+                Database.Execute("INSERT INTO KYC_NOMINEEMASTER (REG_NO, NOM_TYPE, NOM_NAME, NOM_ADDRESS, NOM_EMAIL, GRDN_EMAIL, PERCNTAGE) " +
+                    "VALUES ('R10004', :PTYPE, :PNAME, '12 MG ROAD,ANDHERI EAST,MUMBAI', :PEMAIL, :PEMAIL, 25)", "PTYPE", parts[0], "PNAME", parts[1], "PEMAIL", parts[2]);
+            }
+
+            Assert.True(GlobalFunctions.TransferToNSDL("03", "R10004"));
+
+            var row = Database.Query("SELECT FIRST_NNAME, SEC_NNAME, SEC_NEMAIL, SEC_NGEMAIL, THIRD_NNAME, THIRD_NEMAIL, THIRD_NGEMAIL FROM SYSADM.NOMINEE@DPDATA WHERE CLIENTID = 'NSDLR10004'").Rows[0];
+            Assert.Equal(new object[] { "PRIYA SHARMA", "AMIT SHARMA", "amit@example.com", "amit@example.com", "NEHA SHARMA", "neha@example.com", "neha@example.com" }, row.ItemArray);
         }
 
         [Fact]
