@@ -401,9 +401,6 @@ namespace Utility
                     // 0 with PNMINBROK = 5 writes 5 and 'Value'; PNLOT = 10 writes 10 and 'Unit'.
                     strSql += " SELECT :PCODE,'AllTyp','NN',:PNFIXBROK,DECODE(DECODE(SIGN(:PNLOT),0,'Value','Unit'),'Value',:PNMINBROK,:PNLOT),:PFIXMIN,DECODE(SIGN(:PNLOT),0,'Value','Unit'),'01apr2000','31dec2050','MCX',0,0,0 FROM DUAL\r\n ";
                     strSql += " UNION ALL\r\n ";
-                    // The option rows bind PNOPTMIN and POPTFIX, and both are set from OPTFIX, so
-                    // with an option lot of 0 these rows store OPTFIX as the minimum rather than
-                    // OPTMIN.
                     strSql += " SELECT :PCODE,'OPTFUT','NN',:POPTFIX,DECODE(DECODE(SIGN(:POPTLOT),0,'Value','Unit'),'Value',:PNOPTMIN,:POPTLOT),:POPTFIX,DECODE(SIGN(:POPTLOT),0,'Value','Unit'),'01apr2000','31dec2050','MCX',0,0,0 FROM DUAL\r\n ";
                     strSql += " UNION ALL\r\n ";
                     strSql += " SELECT :PCODE,'AllTyp','NN',:PNFIXBROK,DECODE(DECODE(SIGN(:PNLOT),0,'Value','Unit'),'Value',:PNMINBROK,:PNLOT),:PFIXMIN,DECODE(SIGN(:PNLOT),0,'Value','Unit'),'01apr2000','31dec2050','NCDEX',0,0,0 FROM DUAL\r\n ";
@@ -442,7 +439,7 @@ namespace Utility
                     AddParameter(cmd3, "PDLFIXMIN", DELVFIX, DbType.Double);
                     AddParameter(cmd3, "PDLLOT", DELVLOT, DbType.Double);
                     AddParameter(cmd3, "POPTFIX", OPTFIX, DbType.Double);
-                    AddParameter(cmd3, "PNOPTMIN", OPTFIX, DbType.Double);
+                    AddParameter(cmd3, "PNOPTMIN", OPTMIN, DbType.Double);
                     AddParameter(cmd3, "POPTMIN", OPTMIN, DbType.Double);
                     AddParameter(cmd3, "POPTLOT", OPTLOT, DbType.Double);
 

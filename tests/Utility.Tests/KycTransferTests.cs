@@ -92,6 +92,8 @@ namespace Utility.Tests
         public void TransferToCommodityWritesTheMasterItsMarginCopyAndBanks()
         {
             Client("R10002", "02", "0401");
+            // Option brokerage by value (lot 0): its own minimum.
+            Database.Execute("UPDATE KYC_MASTER SET BROK_COMOP_FIX = 50, BROK_COMOP_MIN = 20 WHERE REG_NO = 'R10002'");
 
             Assert.True(GlobalFunctions.TransferToCommodity("K10001", "02", "R10002"));
 
@@ -102,6 +104,7 @@ namespace Utility.Tests
             Assert.Equal("MAHARASHTRA", parties[0]["STATE"]);
             Assert.Equal(2, Database.Query("SELECT * FROM COMM.BANKDETAILS WHERE CLIENTCODE = 'K10001'").Rows.Count);
             Assert.Equal("MCX", Database.Query("SELECT EXCHANGE FROM COMM.PARTYMST_FIXES WHERE PARTY_CD = 'K10001'").Rows[0][0]);
+            Assert.Equal(new[] { 20.0 }, Database.Query("SELECT DISTINCT FIXMIN FROM COMM.COBROKSLAB WHERE SLB_CLIENTCD = 'K10001' AND SLB_INSTRUMENT = 'OPTFUT'").Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r[0])));
         }
 
         [Fact]
