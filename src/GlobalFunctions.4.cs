@@ -161,7 +161,8 @@ namespace Utility
                     MailMessage msg = new MailMessage();
                     msg.From = new MailAddress("kycdesk@brokerage.example");
                     // In this branch the client's address comes from partymst by PAN, and toID is
-                    // moved into CC. GetClientEmail throws when the PAN has no partymst row.
+                    // moved into CC. With no partymst row for the PAN the address is empty, and
+                    // MailAddress throws.
                     msg.To.Add(new MailAddress(GetClientEmail(dtb.Rows[0]["PAN"].ToString())));
                     msg.Subject = subject;
                     msg.IsBodyHtml = true;
@@ -387,7 +388,7 @@ namespace Utility
         }
 
         /// <summary>
-        /// Returns EMAILNO from the first matching partymst row. It throws if the PAN matches
+        /// Returns EMAILNO from the first matching partymst row, or "" when the PAN matches
         /// nothing. Party codes starting "M-" are excluded only in the local table.
         /// </summary>
         public static string GetClientEmail(string Pan)
@@ -409,7 +410,8 @@ namespace Utility
             objDM.CommandText = strQry;
             GlobalFunctions.AddParameter(objDM, "PITAXNO", Pan);
             DataTable dtb = GlobalFunctions.GetDataTable(objDM);
-            emailcc = dtb.Rows[0]["EMAILNO"].ToString();
+            if (dtb.Rows.Count > 0)
+                emailcc = dtb.Rows[0]["EMAILNO"].ToString();
             return emailcc;
         }
 

@@ -102,6 +102,10 @@ namespace Utility.Tests
 
                 GlobalFunctions.sendMail("1", "rm1@brokerage.example", "K601", "PUNE", "");
                 GlobalFunctions.sendMail("2", "vijay@client.example", "K602", "PUNE", "");
+                // A client with no party row in either back office yet.
+                Database.Execute("INSERT INTO KDC_MASTER (REG_NO, CLIENT_CODE, PAN, SEGMENT_TYPE, CLIENTNAME, EMAIL, ENTRYDATETIME) VALUES ('K603', 'D603', 'AAAPK6003K', '03', 'ANIL RAO', 'anil@client.example', DATE '2026-04-03')");
+                using (new Dialogs())
+                    GlobalFunctions.sendMail("2", "anil@client.example", "K603", "PUNE", "");
 
                 var registration = Received("K601");
                 Assert.Equal("KDC registration Reg No.K601 (MEERA RAO, AAAPK6001K, D601)", registration["Subject"]);
@@ -121,6 +125,8 @@ namespace Utility.Tests
                 Assert.False(process.ContainsKey("Bcc"));
                 Assert.Equal("vijay.bo@client.example", Logged("KYC_MAILINGLOG", "REG_NO", "K602")["TOMAIL"]);
                 Assert.Equal("UnderProcess", Logged("KYC_EMAILLOG", "TOID", "vijay@client.example")["BODYTEMP"]);
+                Received("K603");
+                Assert.Equal("Send Mail", Logged("KYC_MAILINGLOG", "REG_NO", "K603")["STATUS"]);
             }
             finally
             {
