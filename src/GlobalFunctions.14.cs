@@ -62,8 +62,8 @@ namespace Utility
             return sRet;
         }
         /// <summary>
-        /// Unlike the state lookups, nothing is caught here. With no matching row, Rows[0] throws
-        /// IndexOutOfRangeException, and a NULL DES comes back as an empty string.
+        /// Unlike the state lookups, nothing is caught here. No matching row, or a NULL DES, comes
+        /// back as an empty string.
         /// </summary>
         public static string GetValueByCode(string Type, string Code)
         {
@@ -77,7 +77,8 @@ namespace Utility
             AddParameter(cmd, "PCODE", Code);
             AddParameter(cmd, "PTYPE", Type);
             Myrst = GetDataTable(cmd);
-            sRet = Myrst.Rows[0]["DES"].ToString();
+            if (Myrst.Rows.Count > 0)
+                sRet = Myrst.Rows[0]["DES"].ToString();
             return sRet;
         }
         //function for update equity brokrage for individual client from rms software

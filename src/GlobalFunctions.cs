@@ -745,8 +745,9 @@ namespace Utility
             DataTable dt = GetStaticData(Code, PCode, CodeType);
             if (string.IsNullOrEmpty(Code) && string.IsNullOrEmpty(PCode))
             {
-                // Items are cleared before DataSource is set, because the two ways of filling a
-                // ComboBox cannot be mixed.
+                // Any earlier DataSource is released and Items are cleared before DataSource is
+                // set, because the two ways of filling a ComboBox cannot be mixed.
+                cmb.DataSource = null;
                 cmb.Items.Clear();
                 cmb.DisplayMember = "Name";
                 cmb.ValueMember = "Value";
@@ -759,9 +760,12 @@ namespace Utility
             }
             else
             {
-                // Lookup mode expects at least one matching row, and it selects by the value
-                // column of the first match.
-                cmb.SelectedValue = dt.Rows[0][0];
+                // Lookup mode selects by the value column of the first match, and leaves the
+                // combo unselected when nothing matches.
+                if (dt.Rows.Count > 0)
+                    cmb.SelectedValue = dt.Rows[0][0];
+                else
+                    cmb.SelectedIndex = -1;
             }           
         }
         public static void GetSetStaticData(ComboBox cmb, StaticDataType CodeType)
@@ -771,7 +775,7 @@ namespace Utility
         }
         /// <summary>
         /// Returns the description for one code within a category, or an empty string when cvalue
-        /// is empty or the stored description is NULL.
+        /// is empty, not found, or the stored description is NULL.
         /// </summary>
         public static string GetSetcmboName(StaticDataType CodeType,string cvalue)
         {
@@ -1018,9 +1022,7 @@ namespace Utility
                 // text above shows.
                 AddParameter(cmd, "PCODE",cvalue);
                 dt = GetDataTable(cmd);
-                // The code must exist in kyc_codes for this type, because row 0 is read without a
-                // count check.
-                if (dt.Rows[0]["DES"] != System.DBNull.Value)
+                if (dt.Rows.Count > 0 && dt.Rows[0]["DES"] != System.DBNull.Value)
                 {
                     cmbName = dt.Rows[0]["DES"].ToString();
                 }

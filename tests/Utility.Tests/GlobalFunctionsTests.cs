@@ -65,6 +65,9 @@ namespace Utility.Tests
                     GlobalFunctions.SetStaticData(cmb, "F", StaticDataType.Gender);
                     Assert.Equal("F", cmb.SelectedValue);
                     Assert.Equal("Female", cmb.Text);
+                    // A child code without its parent matches nothing: the combo is left unselected.
+                    GlobalFunctions.SetStaticData(cmb, "T", StaticDataType.Gender);
+                    Assert.Equal("", cmb.Text);
                     GlobalFunctions.SetStaticData(cmb, "", StaticDataType.Gender);
                     Assert.Equal("", cmb.Text);
                 }
@@ -93,6 +96,7 @@ namespace Utility.Tests
                 // GetSetcmboName reads children too, and the code alone.
                 Assert.Equal("Other", GlobalFunctions.GetSetcmboName(StaticDataType.Gender, "T"));
                 Assert.Equal("", GlobalFunctions.GetSetcmboName(StaticDataType.Gender, ""));
+                Assert.Equal("", GlobalFunctions.GetSetcmboName(StaticDataType.Gender, "X"));
             }
             finally
             {
@@ -139,6 +143,7 @@ namespace Utility.Tests
                 Assert.Equal("", GlobalFunctions.getCDSLcodeName("11", "00"));
                 Assert.Equal("36", GlobalFunctions.getCode("11", "TELANGANA"));
                 Assert.Equal("Telangana", GlobalFunctions.GetValueByCode("11", "36"));
+                Assert.Equal("", GlobalFunctions.GetValueByCode("11", "00"));
                 Assert.Equal("TG", GlobalFunctions.getExchangeCode("NSE_CODE", "11", "36"));
                 Assert.Equal("", GlobalFunctions.getExchangeCode("NSE_CODE FROM DUAL --", "11", "36"));
                 Assert.Equal("37", GlobalFunctions.getStateMSTCode("36"));
