@@ -24,11 +24,9 @@ namespace Utility
         public static string StateListCode(string sname)
         {
             string aaa = "";
-            // Andaman & Nicobar returns "1" with no leading zero, unlike the other single-digit
-            // codes ("02", "07"), so callers comparing codes should not assume two characters.
             if (sname.ToUpper() == "ANDAMAN & NICOBAR ISLANDS")
             {
-                aaa = "1";
+                aaa = "01";
             }
             else if (sname.ToUpper() == "ANDHRA PRADESH")
             {

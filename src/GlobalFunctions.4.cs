@@ -465,9 +465,10 @@ namespace Utility
             }
             finally
             {
-                // The message is always disposed, whatever the outcome, so callers must not reuse
-                // it after this call.
+                // The message and the client are always disposed, whatever the outcome, so callers
+                // must not reuse the message after this call.
                 NetMail.Dispose();
+                sClient.Dispose();
             }
         }
 

@@ -65,6 +65,7 @@ namespace Utility
                     GlobalVariable.DatabasePassword = configArray[2].ToString();
                 }
             }
+            reader.Close();
             // These format strings are set on every call, whether or not the connection then
             // succeeds.
             GlobalVariable.DatabaseProvider = "Provider=MSDAORA.1";
@@ -128,6 +129,7 @@ namespace Utility
                         GlobalVariable.CdslUser = Reader["dbuser"].ToString();
                     }
                 }
+                Reader.Close();
                 // These fixed values replace whatever the DBMAST loop set for the DP and DPC rows.
                 // From here on, the NSDL and CDSL link and user are always these constants.
                 GlobalVariable.NsdlLink = "DPDATA";
