@@ -329,7 +329,7 @@ namespace Utility
             #region ObtainRecords #31
             cmd = null;
             cmd = GlobalFunctions.CreateCommand();
-            cmd.CommandText = "SELECT 0-NVL(((SALEV+SALEBROK)-(PURV-PURBROK)),0) VAL,(ABS(SALEV)-ABS(PURV)) VAL1 FROM (SELECT SUM(DECODE(SIGN(TRN_QTY), -1, (0 - (ABS(TRN_QTY) * TRADEPRICE)),0)) SALEV, SUM(DECODE(SIGN(TRN_QTY), 1, (0 - (ABS(TRN_QTY) * TRADEPRICE)), 0)) PURV,SUM(DECODE(SIGN(TRN_QTY), -1, (TRN_BROK), 0)) SALEBROK, SUM(DECODE(SIGN(TRN_QTY), 1,(TRN_BROK), 0)) PURBROK  from SYSADM.FOTRNMAST @SISLDATA where clientcOdE = '" + Code + "' and trADE_date = TO_DATE('" + date + "', 'DD-MM-YYYY')  and nvl(exchange, 'NFO') = 'NFO')";
+            cmd.CommandText = "SELECT 0-NVL(((SALEV+SALEBROK)-(PURV-PURBROK)),0) VAL,(ABS(SALEV)-ABS(PURV)) VAL1 FROM (SELECT SUM(DECODE(SIGN(TRN_QTY), -1, (0 - (ABS(TRN_QTY) * TRADEPRICE)),0)) SALEV, SUM(DECODE(SIGN(TRN_QTY), 1, (0 - (ABS(TRN_QTY) * TRADEPRICE)), 0)) PURV,SUM(DECODE(SIGN(TRN_QTY), -1, (TRN_BROK), 0)) SALEBROK, SUM(DECODE(SIGN(TRN_QTY), 1,(TRN_BROK), 0)) PURBROK  from SYSADM.FOTRNMAST @SISLDATA where clientcOdE = '" + Code + "' and trADE_date = TO_DATE('" + date + "', 'DD-MM-YYYY')  and nvl(exchange, 'NFO') = 'BFO')";
             masterlst1 = GlobalFunctions.GetDataTable(cmd);
             masterDs.Tables.Add(masterlst1);
             masterlst1 = null;
@@ -817,7 +817,12 @@ SYSADM.partymst p,SYSADM.para pa where s.code(+)=p.statecode  and p.par_code='" 
             #endregion
 
             #endregion
-            int no = Convert.ToInt32(tableNo);
+            int no;
+            if (!int.TryParse(tableNo, out no) || no < 0 || no >= masterDs.Tables.Count)
+            {
+                MessageBox.Show("Table No must be a number from 0 to " + (masterDs.Tables.Count - 1));
+                return null;
+            }
             return masterDs.Tables[no];
         }
     }

@@ -104,12 +104,25 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void TableNumberPastTheLastOrNotANumberFails()
+        public void TableNumberEmptyNotANumberOrPastTheLastIsToldAndClearsTheGrid()
         {
             using (var form = new ContractNoteApi())
             {
-                Assert.Throws<IndexOutOfRangeException>(() => form.GetDataAPIContractNote("CN1", "14-12-2026", "65"));
-                Assert.Throws<FormatException>(() => form.GetDataAPIContractNote("CN1", "14-12-2026", "x"));
+                form.Controls.Find("txtcode", true)[0].Text = "CN1";
+                form.Controls.Find("txtdate", true)[0].Text = "14-12-2026";
+                var grid = (DataGridView)form.Controls.Find("datagrdReport", true)[0];
+                foreach (string no in new[] { "", "x", "65" })
+                {
+                    form.Controls.Find("txtTable", true)[0].Text = "0";
+                    Database.Click(form, "btnSubmit_Click");
+                    form.Controls.Find("txtTable", true)[0].Text = no;
+                    using (var dialogs = new Dialogs())
+                    {
+                        Database.Click(form, "btnSubmit_Click");
+                        Assert.Equal(new[] { "Table No must be a number from 0 to 64" }, dialogs.Texts);
+                    }
+                    Assert.Null(grid.DataSource);
+                }
             }
         }
 
