@@ -123,6 +123,7 @@ namespace Utility
                     SecretKey = arrayLine[3].ToString();
                 }
             }
+            sr.Close();
 
 
 
@@ -183,9 +184,10 @@ namespace Utility
 
             }
 
-            // The token must be fetched before any upload. An empty token is still sent, so a
-            // failed login surfaces as a server error.
+            // The token must be fetched before any upload. An empty token means the login failed
+            // (getToken has shown why), and nothing is sent.
             Location = getToken();
+            if (Location == "") return;
             TmpLocation = "";
 
 
@@ -209,6 +211,9 @@ namespace Utility
                     requestUpload.AddHeader("Authorization", "Bearer " + Location ?? "");
                     requestUpload.AddFile("", fileToUpload);
                     IRestResponse responseUpload = clientUpload.Execute(requestUpload);
+                    // NSE's reply is gzip-compressed JSON: each account's status, or the code of a refusal.
+                    MessageBox.Show(responseUpload.ResponseStatus != ResponseStatus.Completed ? responseUpload.ErrorMessage
+                        : Encoding.UTF8.GetString(gzCompress.Decompress(responseUpload.RawBytes)));
                 }
 
 
@@ -324,6 +329,7 @@ namespace Utility
                         SecretKey = arrayLine[3].ToString();
                     }
                 }
+                sr.Close();
 
 
                 string strEncrptAPI_Passkey = "";

@@ -149,7 +149,7 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void MseiEodSubmitToNseHasItsGoodAccountsKept()
+        public void MseiEodSubmitToNseHasItsGoodAccountsKeptAndShowsTheAnswer()
         {
             string file = Path.Combine(Path.GetTempPath(), "BANK_" + DateTime.Now.Ticks + ".csv");
             File.WriteAllLines(file, new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026",
@@ -162,6 +162,8 @@ namespace Utility.Tests
                 form.Controls.Find("txtFilePath", true)[0].Text = file;
                 Database.Click(form, "btnUpload_Click");
                 Database.Click(form, "btnAPIHolding_Click");
+                // The service's answer is shown: the refused account with its status.
+                Assert.Contains("\"IFSC\":\"ICIC000004\",\"Bank Account Type\":\"Current\",\"Status\":\"Invalid IFSC\"", dialogs.Texts.Last());
             }
             string kept = Path.Combine(Environment.GetEnvironmentVariable("UTILITY_STUBS") ?? "/tmp/utility-stubs", "exchanges", "nse-bank", Path.GetFileName(file));
             Assert.Equal(new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026", "50100012345678,HDFC0000123,Current,1000000" }, File.ReadAllLines(kept));
