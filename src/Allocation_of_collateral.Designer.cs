@@ -73,7 +73,8 @@ namespace Utility
         private void btnAPIHolding_Click(object sender, EventArgs e)
         {
             getToken();
-            getCmiAllocation();
+            // Sent only with a token that was given and has not expired.
+            if (tokenExpiry > DateTime.Now) getCmiAllocation();
         }
         #region API
 
@@ -182,7 +183,7 @@ namespace Utility
         }
         private string getNounce()
         {
-            return Base64Encode(DateTime.Now.ToString("ddMMyyyyHHmmssSSS") + ":" + "120457");
+            return Base64Encode(DateTime.Now.ToString("ddMMyyyyHHmmssfff") + ":" + "120457");
         }
 
         public string Base64Encode(string plainText)
@@ -214,7 +215,7 @@ namespace Utility
                 request.AddHeader("cache-control", "no-cache");
                 request.AddHeader("authorization", "Basic " + ConfigurationManager.AppSettings["NscclClientCredentials"]);
                 request.AddHeader("accept", "application/json");
-                request.AddHeader("nonce", "MjAwMTIwMTcxNjEyMjE1OTE6ODk0MjY3");
+                request.AddHeader("nonce", getNounce());
                 request.AddHeader("content-type", "application/x-www-form-urlencoded");
                 request.AddParameter("application/x-www-form-urlencoded", "grant_type=client_credentials", ParameterType.RequestBody);
                 IRestResponse response = client.Execute(request);
@@ -225,7 +226,7 @@ namespace Utility
                 access_token = dicAll["access_token"];
                 token_type = dicAll["token_type"];
                 scope = dicAll["scope"];
-                tokenExpiry = DateTime.Now.AddMinutes((expires_in - 10));
+                tokenExpiry = DateTime.Now.AddSeconds((expires_in - 10));
                 addLog("Token Generated.", "getToken");
             }
             catch (Exception ex)

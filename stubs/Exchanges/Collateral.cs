@@ -11,6 +11,7 @@ namespace Exchanges
     {
         private const int Lifetime = 3600;
         private static readonly Dictionary<string, (JsonNode Client, DateTime Expiry)> Tokens = new Dictionary<string, (JsonNode, DateTime)>();
+        private static readonly HashSet<string> Nonces = new HashSet<string>();
 
         public static void Register(Dictionary<string, Func<Request, Response>> routes)
         {
@@ -20,7 +21,8 @@ namespace Exchanges
 
         /// <summary>
         /// Form body grant_type=client_credentials with "Basic base64(clientId:clientSecret)":
-        /// {access_token, token_type, expires_in, scope}; 401 invalid_client, 400 unsupported_grant_type.
+        /// {access_token, token_type, expires_in, scope}; 401 invalid_client, 400 unsupported_grant_type,
+        /// 401 invalid_nonce for a nonce header it has seen before (a replayed request).
         /// </summary>
         private static Response Token(Request request)
         {
@@ -30,6 +32,8 @@ namespace Exchanges
             catch (FormatException) { }
             var client = Program.Settings["collateral"].AsArray().FirstOrDefault(c => (string)c["clientId"] + ":" + (string)c["clientSecret"] == credentials);
             if (client == null) return Error("invalid_client", 401);
+            string nonce = request.Headers["nonce"];
+            if (nonce != null && !Nonces.Add(nonce)) return Error("invalid_nonce", 401);
 
             var form = Encoding.UTF8.GetString(request.Body).Split('&').Select(p => p.Split('=', 2))
                 .ToDictionary(p => Uri.UnescapeDataString(p[0]), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "");

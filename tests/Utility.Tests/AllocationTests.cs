@@ -47,7 +47,7 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void WrongCredentialsGiveNoTokenAndMarkNothing()
+        public void WrongCredentialsGiveNoTokenAndSendNothing()
         {
             // Mono hands out a fresh copy of appSettings at each read: the setting is changed in the
             // configuration it copies them from.
@@ -60,7 +60,7 @@ namespace Utility.Tests
             {
                 using (var form = new Allocation_of_collateral())
                 {
-                    Assert.Contains("invalid_token", Submit(form));
+                    Assert.DoesNotContain("getCmiAllocation", Submit(form));
                     Assert.Null(form.access_token);
                     Assert.Equal(0m, Marked());
                 }
