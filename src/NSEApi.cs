@@ -122,6 +122,7 @@ namespace Utility
                     Intemediary_Type = Result[3].ToString();
                 }
             }
+            File.Close();
 
 
             DayOfWeek fromDay = DayOfWeek.Saturday;
@@ -402,6 +403,7 @@ namespace Utility
                     Employee_Code = Result[4].ToString();
                 }
             }
+            File.Close();
 
 
             System.Net.ServicePointManager.Expect100Continue = true;

@@ -128,10 +128,12 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void NseApiGetsItsTokenAndGeneratesTheBankFileKeyedByTheDay()
+        public void NseApiGetsItsTokenAndGeneratesTheBankFileKeyedByTheDayAndTheCashFile()
         {
             string file = Path.Combine(Path.GetTempPath(), "AAACS1234F_BA_05122026.csv");
             File.WriteAllLines(file, new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026", "50100012345678,HDFC0000123,Current,1000000" });
+            string cash = Path.Combine(Path.GetTempPath(), "AAACS1234F_CE_05122026_01.csv");
+            File.WriteAllLines(cash, new[] { "Trading member PAN,Date,UCC,Client PAN,Client name,Ledger A", "AAACS1234F,05-12-2026,C001,ABCPK1234D,RAVI KUMAR,1000" });
             using (var dialogs = new Dialogs())
             using (var form = new NSEApi())
             {
@@ -142,8 +144,14 @@ namespace Utility.Tests
                 form.Controls.Find("txtFilePath", true)[0].Text = file;
                 Database.Click(form, "btnUpload_Click");
                 Database.Click(form, "btnAPIHolding_Click");
-                Assert.Equal(new[] { "Eod Balance File Uploaded", "Bank File Genrated" }, dialogs.Texts);
+                // The cash file is gzipped where Upload staged it.
+                form.Controls.Find("cmbAPiTyp", true)[0].Text = "Cash & Cash Equivalent";
+                form.Controls.Find("txtFilePath", true)[0].Text = cash;
+                Database.Click(form, "btnUpload_Click");
+                Database.Click(form, "btnAPIHolding_Click");
+                Assert.Equal(new[] { "Eod Balance File Uploaded", "Bank File Genrated", "Cash & Cash Equivalent File Uploaded", "Cash File Genrated" }, dialogs.Texts);
             }
+            Assert.Equal(File.ReadAllBytes(cash), gzCompress.Decompress(File.ReadAllBytes(Path.Combine("NSECASH", "AAACS1234F_CE_05122026_01.csv.gz"))));
             string json = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz"))));
             Assert.Equal("{\"BankBalanceData\":[{\"Bank Account No\":\"50100012345678\",\"IFSC\":\"HDFC0000123\",\"Bank Account Type\":\"Current\",\"05-12-2026\":\"1000000\"}]}", json);
         }
