@@ -136,6 +136,7 @@ namespace Utility
                     Passcode = ss[3].ToString();
                 }
             }
+            f.Close();
 
 
             
@@ -185,9 +186,10 @@ namespace Utility
 
             string Token;
             // getToken sets TLS 1.2 for the whole process, so it must run before the upload
-            // request. It returns an empty string on failure, and the upload still goes ahead with
-            // it.
+            // request. It returns an empty string on failure, after showing why, and nothing is
+            // sent.
             Token = getToken();
+            if (Token == "") return;
 
 
 
@@ -277,6 +279,7 @@ namespace Utility
                         Passcode = ss[3].ToString();
                     }
                 }
+                f.Close();
 
                 //Token GENERATION
 
