@@ -37,6 +37,7 @@ namespace Utility
                     mystring = sutdevei[3].ToString();
                 }
             }
+            calistates.Close();
 
             try
             {
@@ -75,12 +76,14 @@ namespace Utility
                 if (access_token == "")
                 {
                     string errorCode = dicAll["errorCode"];
+                    MessageBox.Show(errorCode);
                 }
                 httpResponse.Close();
                 gzipStream.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show(e.ToString());
             }
             return access_token;
         }
