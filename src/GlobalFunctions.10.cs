@@ -10,10 +10,10 @@ namespace Utility
     {
         /// <summary>
         /// Copies the approved KYC changes for one client, segment and registration number from
-        /// KDC_MASTER into the commodity tables. The only early exit is when no KYC row exists:
-        /// that shows a message box and returns false. Every other path returns true once the final
-        /// PARTYMST update has run. Each section runs only when its CHK* column in the KYC row is
-        /// exactly "Y".
+        /// KDC_MASTER into the commodity tables. When no KYC row exists, a message box is shown and
+        /// false is returned; when the client has no commodity PARTYMST row, false is returned
+        /// before any write. Every other path returns true once the final PARTYMST update has run.
+        /// Each section runs only when its CHK* column in the KYC row is exactly "Y".
         /// </summary>
         public static bool UpdateToCommodity(string ClientCode, string scode, string RegNo)
         {
@@ -142,7 +142,7 @@ namespace Utility
                     }
                     if (dRow["ISDSTD"].ToString() != "" && dRow["PHONENO"].ToString() != "")
                     {
-                        strSql += ", PHNOS=:PPHNOS ";
+                        strSql += ", PHNOS=:PPHNOS, STDCODE=:PSTDCODE ";
                     }
                     else
                     {
@@ -159,6 +159,10 @@ namespace Utility
                 // PPAR_CODE is bound just before execution.
                 strSql += "  WHERE SHORTNM = :PPAR_CODE ";
 
+            }
+            else
+            {
+                return false;
             }
 
             // This command holds the assembled PARTYMST update. Its parameters are added in
@@ -201,8 +205,8 @@ namespace Utility
                         string strnom_NAME = dtNom.Rows[0]["NOM_NAME"].ToString().Trim();
                         // The name is split on single spaces. The first word becomes the first
                         // name, and the middle name always ends up empty. The remaining words are
-                        // joined in reverse order into the last name. For example, "A B" gives
-                        // F=A, L=B; "A B C" gives F=A, L="C B"; "A B C D" gives F=A, L="D C B".
+                        // joined in order into the last name. For example, "A B" gives F=A, L=B;
+                        // "A B C" gives F=A, L="B C"; "A B C D" gives F=A, L="B C D".
                         // Two spaces in a row produce an empty word that still counts toward the
                         // position.
                         string[] splitnom_NAME = strnom_NAME.Split(' ');
@@ -220,7 +224,7 @@ namespace Utility
                             }
                             if (strcountNom_NAME > 2)
                             {
-                                strnomLname = spnom_NAME + " " + strnomLname;
+                                strnomLname = strnomLname + " " + spnom_NAME;
                             }
                             else
                             {
@@ -235,8 +239,8 @@ namespace Utility
                         string strnomGurlname = "";
                         string strnomGurFullName = dtNom.Rows[0]["GRDN_NAME"].ToString().Trim();
                         // This uses the same split rules as the nominee name: the first word is
-                        // the first name, the middle name stays empty, and the later words are
-                        // reversed into the last name.
+                        // the first name, the middle name stays empty, and the later words make
+                        // up the last name.
                         string[] splitnomGurFullName = strnomGurFullName.Split(' ');
                         int strcountnomGurFullName = 0;
                         foreach (string spnomGurFullName in splitnomGurFullName)
@@ -252,7 +256,7 @@ namespace Utility
                             }
                             if (strcountnomGurFullName > 2)
                             {
-                                strnomGurlname = spnomGurFullName + " " + strnomGurlname;
+                                strnomGurlname = strnomGurlname + " " + spnomGurFullName;
                             }
                             else
                             {
@@ -308,7 +312,7 @@ namespace Utility
 
 
                         strmemeber = null;
-                        strmemeber = GetDatabaseValue(dRow["NOM_DOB"], GlobalVariable.DateFormat);
+                        strmemeber = GetDatabaseValue(dtNom.Rows[0]["NOM_DOB"], GlobalVariable.DateFormat);
                         if (String.IsNullOrEmpty(strmemeber))
                         {
                             strmemeber = string.Empty;
@@ -413,7 +417,7 @@ namespace Utility
                             }
                             if (strcountNom_NAME > 2)
                             {
-                                strnomLname = spnom_NAME + " " + strnomLname;
+                                strnomLname = strnomLname + " " + spnom_NAME;
                             }
                             else
                             {
@@ -441,7 +445,7 @@ namespace Utility
                             }
                             if (strcountnomGurFullName > 2)
                             {
-                                strnomGurlname = spnomGurFullName + " " + strnomGurlname;
+                                strnomGurlname = strnomGurlname + " " + spnomGurFullName;
                             }
                             else
                             {
@@ -577,7 +581,7 @@ namespace Utility
                 System.Data.DataTable dtLoa = GetDataTable(iDbComLOA);
                 // COUNT(*) always returns exactly one row, so indexing Rows[0] is always valid
                 // here.
-                if (Convert.ToInt32(dtLoa.Rows[0][0]) == 0)
+                if (Convert.ToInt32(dtLoa.Rows[0][0]) != 0)
                 {
                     iDbComLOA = null;
                     iDbComLOA = CreateCommand();
@@ -1042,7 +1046,6 @@ namespace Utility
                     else
                     {
                         STRMOBLNO = dRow["PHONENO"].ToString();
-                        AddParameter(iDbComm, "PPHNOS", STRMOBLNO);
                     }
                     if (dRow["ISDSTD"].ToString() != "")
                     {
@@ -1126,7 +1129,7 @@ namespace Utility
                     strOCCUPATION = "SELF EMPLOYED";
                     AddParameter(iDbComm, "POCC_ICEX", strOCCUPATION);
                 }
-                else
+                else if (dRow["OCCUPATION"] != DBNull.Value)
                 {
 
                     strOCCUPATION = dRow["OCCUPATION"].ToString();

@@ -267,6 +267,13 @@ namespace Utility
                     AddParameter(CMD_CDSL, "PNGPIN", GetDatabaseValue(dr_nom["GRDN_PIN"], 21));
                     AddParameter(CMD_CDSL, "PNGCOUNTRY", "India");
                 }
+                else
+                {
+                    // Without a nominee row the nominee columns are sent empty.
+                    foreach (string sName in new string[] { "PNNAME", "PNDOB", "PNADD1", "PNADD2", "PNADD3", "PNCITY", "PNCOUNTRY", "PNPIN", "PNPHNO", "PNOMRELATION",
+                        "PNUID", "PNPAN", "PNEMAILID", "PNOMPERCENT", "PNGNAME", "PNGADD1", "PNGADD2", "PNGADD3", "PNGCITY", "PNGPIN", "PNGCOUNTRY" })
+                        AddParameter(CMD_CDSL, sName, DBNull.Value);
+                }
 
             }
 

@@ -32,8 +32,8 @@ namespace Utility
             DataTable dt = GetDataTable(xcmd);
             string par_code = string.Empty;
             DataRow dr = null;
-            // A missing request row stops everything before any write, and that is the only path
-            // that returns false.
+            // A missing request row or a missing PARTYMST row stops everything before any write
+            // and returns false.
             if (dt.Rows.Count == 0)
             {
                 MessageBox.Show("Client Code " + ClientCode + " Not Found in KDC Master");
@@ -88,8 +88,6 @@ namespace Utility
 
                 if (dr["CHKPOA"].ToString() == "Y")
                 {
-                    // The POA placeholders are bound further down only when POA_STATUS is
-                    // "Accept".
                     sqlQry = sqlQry + ",POAFLAG=:PPOAFLAG,POASECDATE=:PPOASECDATE,POA_MARGIN=:PPOA_MARGIN";
                 }
                 if (dr["CHKACTIVE"].ToString() == "Y")
@@ -109,8 +107,10 @@ namespace Utility
                     if (dr["DP_PRIMERY"].ToString() == "1")
                     {
                         // Only a primary DP (DP_PRIMERY "1") is copied into PARTYMST, and doing so
-                        // resets POAFLAG to 'N'.
-                        sqlQry = sqlQry + ",DPACCOUNTNO=:PDPACCOUNTNO,DPCODE=:PDPCODE,POAFLAG='N' ";
+                        // resets POAFLAG to 'N' unless the request sets the POA itself.
+                        sqlQry = sqlQry + ",DPACCOUNTNO=:PDPACCOUNTNO,DPCODE=:PDPCODE";
+                        if (dr["CHKPOA"].ToString() != "Y")
+                            sqlQry = sqlQry + ",POAFLAG='N' ";
                     }
                 }
 
@@ -165,7 +165,7 @@ namespace Utility
                     }
                 }
 
-                if (dr["CHKMOBILE"].ToString() == "Y" || dr["CHKMOBILE"].ToString() == "Y")
+                if (dr["CHKEMAIL"].ToString() == "Y" || dr["CHKMOBILE"].ToString() == "Y")
                 {
                     sqlQry = sqlQry + " ,EMUL_DATE=SYSDATE,EMUL_NAME=:PEMUL_NAME";
                 }
@@ -173,6 +173,10 @@ namespace Utility
                 // The WHERE clause is appended last, and its PPAR_CODE parameter is added just
                 // before execution.
                 sqlQry = sqlQry + "  WHERE SHORTNM = :PPAR_CODE ";
+            }
+            else
+            {
+                return false;
             }
 
 
@@ -230,7 +234,7 @@ namespace Utility
                 xcmd = null;
                 xcmd = CreateCommand();
                 // The nominee comes from the first KDC_NOMINEEMASTER row for the registration
-                // number. If there is none, PNOMIEE is never bound.
+                // number. If there is none, NOMIEE is blanked as the transfer does.
                 xcmd.CommandText = "SELECT * FROM SYSADM.KDC_NOMINEEMASTER WHERE REG_NO=:PREG_NO";
                 AddParameter(xcmd, "PREG_NO", RegNo);
                 DataTable dt2 = GetDataTable(xcmd);
@@ -262,8 +266,8 @@ namespace Utility
                         string NomLname = "";
                         string nomname = dt2.Rows[0]["NOM_NAME"].ToString().Trim();
                         // The name is split on single spaces. One token becomes the first name. "A
-                        // B" gives first name A and last name B. "A B C" gives first A and last "C
-                        // B", because tokens after the second are prepended to the last name. The
+                        // B" gives first name A and last name B. "A B C" gives first A and last "B
+                        // C", because tokens after the second are appended to the last name. The
                         // middle name always ends up empty.
                         string[] s = nomname.Split(' ');
                         int ix = 0;
@@ -275,7 +279,7 @@ namespace Utility
                             if (ix == 2)
                                 NomMname = nstr;
                             if (ix > 2)
-                                NomLname = nstr + " " + NomLname;
+                                NomLname = NomLname + " " + nstr;
                             else
                             {
                                 NomLname = NomMname;
@@ -297,7 +301,7 @@ namespace Utility
                             if (ig == 2)
                                 GrdnNameMname = nstr;
                             if (ig > 2)
-                                GrdnNameLname = nstr + " " + GrdnNameLname;
+                                GrdnNameLname = GrdnNameLname + " " + nstr;
                             else
                             {
                                 GrdnNameLname = GrdnNameMname;
@@ -416,7 +420,7 @@ namespace Utility
                             if (ix == 2)
                                 NomMname = nstr;
                             if (ix > 2)
-                                NomLname = nstr + " " + NomLname;
+                                NomLname = NomLname + " " + nstr;
                             else
                             {
                                 NomLname = NomMname;
@@ -437,7 +441,7 @@ namespace Utility
                             if (ig == 2)
                                 GrdnNameMname = nstr;
                             if (ig > 2)
-                                GrdnNameLname = nstr + " " + GrdnNameLname;
+                                GrdnNameLname = GrdnNameLname + " " + nstr;
                             else
                             {
                                 GrdnNameLname = GrdnNameMname;
@@ -528,6 +532,10 @@ namespace Utility
                         ExecuteNonQuery(cmd1);
                     }
                 }
+                else
+                {
+                    AddParameter(cmd, "PNOMIEE", " ");
+                }
             }
             if (dr["CHKLOA"].ToString() == "Y")
             {
@@ -558,23 +566,20 @@ namespace Utility
 
             if (dr["CHKPOA"].ToString() == "Y")
             {
-                // POA with an ID sets the flag to Y, takes the security date from the request
-                // entry time and sets the margin to "POA". Without an ID, all three are cleared.
-                if (dr["POA_STATUS"].ToString() == "Accept")
+                // An accepted POA with an ID sets the flag to Y, takes the security date from the
+                // request entry time and sets the margin to "POA". Otherwise all three are cleared.
+                if (dr["POA_STATUS"].ToString() == "Accept" && dr["POAID"] != DBNull.Value)
                 {
-                    if (dr["POAID"] != DBNull.Value)
-                    {
-                        AddParameter(cmd, "PPOAFLAG", "Y");
-                        tRes = GetDatabaseValue(dr["ENTRYDATETIME"], GlobalVariable.DateFormat);
-                        AddParameter(cmd, "PPOASECDATE", tRes);
-                        AddParameter(cmd, "PPOA_MARGIN", "POA");
-                    }
-                    else
-                    {
-                        AddParameter(cmd, "PPOAFLAG", "N");
-                        AddParameter(cmd, "PPOASECDATE", System.DBNull.Value);
-                        AddParameter(cmd, "PPOA_MARGIN", "");
-                    }
+                    AddParameter(cmd, "PPOAFLAG", "Y");
+                    tRes = GetDatabaseValue(dr["ENTRYDATETIME"], GlobalVariable.DateFormat);
+                    AddParameter(cmd, "PPOASECDATE", tRes);
+                    AddParameter(cmd, "PPOA_MARGIN", "POA");
+                }
+                else
+                {
+                    AddParameter(cmd, "PPOAFLAG", "N");
+                    AddParameter(cmd, "PPOASECDATE", System.DBNull.Value);
+                    AddParameter(cmd, "PPOA_MARGIN", "");
                 }
             }
 
@@ -1014,7 +1019,7 @@ namespace Utility
                             AddParameter(bcmd, "PBANKADD3", Mid(tRes, 40, 20));
                         }
 
-                        if (dr["BANKPRI"].ToString() == "1")
+                        if (dr["BANKPRI"].ToString() == "2")
                         {
                             int NMSBANK = 1;
                             xcmd = null;
@@ -1165,7 +1170,7 @@ namespace Utility
 
             }
 
-            if (dr["CHKMOBILE"].ToString() == "Y" || dr["CHKMOBILE"].ToString() == "Y")
+            if (dr["CHKEMAIL"].ToString() == "Y" || dr["CHKMOBILE"].ToString() == "Y")
             {
                 //EMUL_NAME
 
@@ -1204,7 +1209,6 @@ namespace Utility
                     else
                     {
                         phnos1 = dr["PHONENO"].ToString();
-                        AddParameter(cmd, "PPHNOS", phnos1);
                     }
                     if (dr["ISDSTD"].ToString() != "")
                     {

@@ -227,13 +227,11 @@ namespace Utility
 						string NMName = "";
 						string NLName = "";
 						Name = objDR1.Rows[0]["NOM_NAME"].ToString().Trim();
-						// Splits the name on single spaces: the first word goes to first name, the
-						// second to middle name, and the rest to last name. Each later word is put
-						// in front of the previous ones, so words after the second come out in
-						// reverse order. Example: "A B" gives F="A", M="", L="B". "A B C D" gives
-						// F="A", M="", L="D C B" with a trailing space, because when i is 2 the
-						// middle name is moved into NLName and then cleared. Repeated spaces
-						// produce empty words, which shift these positions.
+						// Splits the name on single spaces: the first word goes to first name and
+						// the rest, in order, to last name, because when i is 2 the middle name is
+						// moved into NLName and then cleared. Example: "A B" gives F="A", M="",
+						// L="B". "A B C D" gives F="A", M="", L="B C D". Repeated spaces produce
+						// empty words, which shift these positions.
 						string[] NomArrName = Name.Split(' ');
 						int i = 0;
 						foreach (var strName in NomArrName)
@@ -249,7 +247,7 @@ namespace Utility
 							}
 							if (i > 2)
 							{
-								NLName = strName + " " + NLName;
+								NLName = NLName + " " + strName;
 							}
 							else
 							{
@@ -277,7 +275,7 @@ namespace Utility
 							}
 							if (j > 2)
 							{
-								GLName = strName + " " + GLName;
+								GLName = GLName + " " + strName;
 							}
 							else
 							{
@@ -432,7 +430,7 @@ namespace Utility
 							}
 							if (i > 2)
 							{
-								NLName = strName + " " + NLName;
+								NLName = NLName + " " + strName;
 							}
 							else
 							{
@@ -460,7 +458,7 @@ namespace Utility
 							}
 							if (j > 2)
 							{
-								GLName = strName + " " + GLName;
+								GLName = GLName + " " + strName;
 							}
 							else
 							{

@@ -41,11 +41,20 @@ namespace Utility.Tests
                 "VALUES (:PREG_NO, 'ANITA SHARMA', '02', DATE '1960-01-10', '45 LINK ROAD,MALAD WEST,MUMBAI', '400064', 100)", "PREG_NO", regNo);
         }
 
-        [Fact]
-        public void UpdateToCapitalChangesAddressBankAndNomineeInCapitalAndCurrency()
+        /// <summary>Client K10001 as the capital transfer made it.</summary>
+        private static void CapitalClient()
         {
             KycTransferTests.Client("R10001", "01", "0101");
             GlobalFunctions.TransferToCapital("K10001", "01", "R10001");
+        }
+
+        /// <summary>A column of K10001's capital PARTYMST row.</summary>
+        private static object Party(string column) => Database.Query("SELECT " + column + " FROM PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0][0];
+
+        [Fact]
+        public void UpdateToCapitalChangesAddressBankAndNomineeInCapitalAndCurrency()
+        {
+            CapitalClient();
             Database.Execute("INSERT INTO CURR.CUPARTYMST (PAR_CODE, PAR_NAME, BANKACNO1) VALUES ('K10001', 'RAHUL KUMAR SHARMA', '50100012345678')");
             Modification("M10001", "01", "CHKADDRESS", "CHKBANK", "CHKNOMINEE");
 
@@ -65,8 +74,7 @@ namespace Utility.Tests
         [Fact]
         public void UpdateToCapitalWithBrokerageFlagGoesOnToTheOtherFlags()
         {
-            KycTransferTests.Client("R10001", "01", "0101");
-            GlobalFunctions.TransferToCapital("K10001", "01", "R10001");
+            CapitalClient();
             Modification("M10001", "01", "CHKBROKRAGE", "CHKTRDPLTFM", "CHKEXCHANGE", "CHKADDRESS");
             Database.Execute("INSERT INTO KDC_CLIENT_SEGMENTS (REG_NO, SEGMENT, EXCH, EXCH_STATUS) VALUES ('M10001', '03', '01', 'Y')");
 
@@ -75,7 +83,7 @@ namespace Utility.Tests
             Assert.Equal("Y", Database.Query("SELECT USERDEFINED17 FROM PARTYMST_USERDEF WHERE PARTY_CD = 'K10001'").Rows[0][0]);
             Assert.Single(Database.Query("SELECT * FROM CLIENTDETAIL WHERE CLIENTCODE = 'K10001' AND EXCHANGE = 'CURR'").Rows);
             Assert.Equal("K10001", Database.Query("SELECT PCODE FROM MASTER_UPDATE_CALLS").Rows[0][0]);
-            Assert.Equal("45 LINK ROAD", Database.Query("SELECT PAR_ADD1 FROM PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0][0]);
+            Assert.Equal("45 LINK ROAD", Party("PAR_ADD1"));
         }
 
         [Fact]
@@ -119,6 +127,110 @@ namespace Utility.Tests
             Assert.Equal("45 LINK ROAD", row["LADD1"]);
             Assert.Equal("MAHARASHTRA", row["STATE"]);
             Assert.Equal("60100099998888", row["BKACNO"]);
+        }
+
+        [Fact]
+        public void UpdateOfAClientMissingFromThePartyMasterReturnsFalse()
+        {
+            Modification("M10001", "01", "CHKADDRESS", "CHKNOMINEE");
+            Modification("M10002", "02", "CHKADDRESS", "CHKNOMINEE");
+
+            Assert.False(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+            Assert.False(GlobalFunctions.UpdateToCommodity("K10001", "02", "M10002"));
+            Assert.Empty(Database.Query("SELECT * FROM NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows);
+        }
+
+        [Fact]
+        public void UpdateToCapitalSetsThePoaFlagOfARejectedPoaAndOfAPoaWithAPrimaryDp()
+        {
+            CapitalClient();
+            Modification("M10001", "01", "CHKPOA");
+            Database.Execute("UPDATE KDC_MASTER SET POA_STATUS = 'Reject', POAID = '1208160000000001' WHERE REG_NO = 'M10001'");
+            Modification("M10002", "01", "CHKPOA", "CHKDP");
+            Database.Execute("UPDATE KDC_MASTER SET POA_STATUS = 'Accept', POAID = '1208160000000001' WHERE REG_NO = 'M10002'");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+            Assert.Equal("N", Party("POAFLAG"));
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10002"));
+            Assert.Equal("Y", Party("POAFLAG"));
+        }
+
+        [Fact]
+        public void UpdateToCapitalKeepsTheFirstOfTwoNewBanksPrimary()
+        {
+            CapitalClient();
+            Modification("M10001", "01", "CHKBANK");
+            Database.Execute("UPDATE KDC_MASTER SET BANK_ACNO2 = '30099999999' WHERE REG_NO = 'M10001'");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+
+            Assert.Equal("60100099998888", Party("BANKACNO1"));
+            Assert.Equal(DBNull.Value, Database.Query("SELECT SLNO FROM BANKDETAILS WHERE BANKACNO = '30099999999'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void UpdateToCapitalWithTheEmailFlagAloneSetsTheEmailMobileRelation()
+        {
+            CapitalClient();
+            Modification("M10001", "01", "CHKEMAIL");
+            Database.Execute("UPDATE KDC_MASTER SET REL_EMAIL = '02' WHERE REG_NO = 'M10001'");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+
+            Assert.Equal("M01E02", Party("EMUL_NAME"));
+        }
+
+        [Fact]
+        public void NomineeChangeWithoutANomineeRowClearsTheNomineeInCapitalAndCdsl()
+        {
+            CapitalClient();
+            Modification("M10001", "01", "CHKNOMINEE");
+            Modification("M10003", "03", "CHKNOMINEE");
+            Database.Execute("DELETE FROM KDC_NOMINEEMASTER");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+            Assert.True(GlobalFunctions.UpdateToCDSL("03", "M10003"));
+
+            Assert.Equal(" ", Party("NOMIEE"));
+            Assert.Equal(DBNull.Value, Database.Query("SELECT NNAME FROM SYSADM.PARTYMST_MODIFY@CDSLDATA WHERE CLIENTID = '1208160000012345'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void NewNomineeOfFourWordsKeepsItsLastNameInOrderAndItsBirthDate()
+        {
+            CapitalClient();
+            Database.Execute("INSERT INTO CURR.CUPARTYMST (PAR_CODE, PAR_NAME) VALUES ('K10001', 'RAHUL KUMAR SHARMA')");
+            KycTransferTests.Client("R10002", "02", "0401");
+            GlobalFunctions.TransferToCommodity("K10001", "02", "R10002");
+            Database.Execute("DELETE FROM COMM.NOMINEE_DETAIL");
+            Modification("M10001", "01", "CHKNOMINEE");
+            Modification("M10002", "02", "CHKNOMINEE");
+            Database.Execute("UPDATE KDC_NOMINEEMASTER SET NOM_NAME = 'ANITA KUMARI DEVI SHARMA'");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+            Assert.True(GlobalFunctions.UpdateToCommodity("K10001", "02", "M10002"));
+
+            foreach (var schema in new[] { "SYSADM", "CURR", "COMM" })
+                Assert.Equal("KUMARI DEVI SHARMA", Database.Query("SELECT NOM_LNAME FROM " + schema + ".NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0][0]);
+            Assert.Equal("10-01-1960", Database.Query("SELECT NOM_DOB FROM COMM.NOMINEE_DETAIL WHERE CODE = 'K10001'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void UpdateToCommodityWritesTheLoaTheLandlineAndANullOccupation()
+        {
+            KycTransferTests.Client("R10002", "02", "0401");
+            GlobalFunctions.TransferToCommodity("K10001", "02", "R10002");
+            Modification("M10002", "02", "CHKLOA", "CHKMOBILE");
+            Database.Execute("UPDATE KDC_MASTER SET LOA_NAME = 'MEENA SHARMA', LOA_MOBILE = '9820099999', LOA_PAN = 'ABCPS9999M', " +
+                "ISDSTD = '022', PHONENO = '28881234', OCCUPATION = NULL WHERE REG_NO = 'M10002'");
+
+            Assert.True(GlobalFunctions.UpdateToCommodity("K10001", "02", "M10002"));
+
+            Assert.Equal("MEENA SHARMA", Database.Query("SELECT USERDEFINED29 FROM COMM.PARTYMST_USERDEF WHERE PARTY_CD = 'K10001'").Rows[0][0]);
+            var party = Database.Query("SELECT * FROM COMM.PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0];
+            Assert.Equal("28881234", party["PHNOS"]);
+            Assert.Equal("022", party["STDCODE"]);
+            Assert.Equal("NOT CATEGORISED", party["OCC_ICEX"]);
         }
 
         [Fact]
