@@ -937,7 +937,9 @@ namespace Utility
                     {
                         iDbCom = null;
                         iDbCom = CreateCommand();
-                        iDbCom.CommandText = "UPDATE COMM.BANKDETAILS SET SLNO='' WHERE CLIENTCODE=:PCLIENTCODE ";
+                        // Account 2 becomes the one primary row of the client.
+                        iDbCom.CommandText = "UPDATE COMM.BANKDETAILS SET SLNO=DECODE(BANKACNO,:PBANKACNO,'1','') WHERE CLIENTCODE=:PCLIENTCODE ";
+                        AddParameter(iDbCom, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO2"], 51));
                         AddParameter(iDbCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
                         ExecuteNonQuery(iDbCom);
                         UpdateBankPriCommodity(ClientCode);

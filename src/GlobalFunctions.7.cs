@@ -985,7 +985,8 @@ namespace Utility
                 }
 
                 Query = CreateCommand();
-                // Bank account 2 is only ever inserted. An existing row for it is not updated.
+                // Bank account 2 is inserted when new; an existing row for it is only marked primary
+                // when BANKPRI is "2".
                 sqlQry = "SELECT * FROM BANKDETAILS WHERE CLIENTCODE=:PCLIENTCODE AND BANKACNO=:PBANKACNO";
                 Query.CommandText = sqlQry;
                 AddParameter(Query, "PBANKACNO", GetDatabaseValue(dr["BANK_ACNO2"], 51));
@@ -1042,6 +1043,15 @@ namespace Utility
 
                         ExecuteNonQuery(bcmd);
                     }
+                }
+                else if (dr["BANKPRI"].ToString() == "2")
+                {
+                    // Account 2 on file becomes the one primary row of the client.
+                    xcmd = CreateCommand();
+                    xcmd.CommandText = "UPDATE BANKDETAILS SET SLNO=DECODE(BANKACNO,:PBANKACNO,'1','') WHERE CLIENTCODE=:PCLIENTCODE ";
+                    AddParameter(xcmd, "PBANKACNO", GetDatabaseValue(dr["BANK_ACNO2"], 51));
+                    AddParameter(xcmd, "PCLIENTCODE", getParCodeBYShortnm("CAP", ClientCode));
+                    ExecuteNonQuery(xcmd);
                 }
                 // Runs after both accounts are written, so it sees their final SLNO values.
                 UpdateBankPriCapital(getParCodeBYShortnm("CAP", ClientCode));

@@ -656,7 +656,15 @@ namespace Utility
 					AddParameter(objCmdBk1, "PBANKADD1", Mid(Name, 0, 20));
 					AddParameter(objCmdBk1, "PBANKADD2", Mid(Name, 20, 20));
 					AddParameter(objCmdBk1, "PBANKADD3", Mid(Name, 40, 20));
-					AddParameter(objCmdBk1, "PSLNO", string.Empty);
+					// When account 2 is marked primary, the client's other rows lose their SLNO first.
+					if (ObjRow["BANKPRI"].ToString() == "2")
+					{
+						ObjCmd = CreateCommand();
+						ObjCmd.CommandText = "UPDATE CURR.BANKDETAILS SET SLNO='' WHERE CLIENTCODE=:PCLIENTCODE ";
+						AddParameter(ObjCmd, "PCLIENTCODE", ClientCode);
+						ExecuteNonQuery(ObjCmd);
+					}
+					AddParameter(objCmdBk1, "PSLNO", ObjRow["BANKPRI"].ToString() == "2" ? "1" : string.Empty);
 					AddParameter(objCmdBk1, "PAC_TYPE", getcodeName("19", ObjRow["BANK_ACTYPE2"].ToString()));
 					AddParameter(objCmdBk1, "PMICRNO", GetDatabaseValue(ObjRow["BANK_MICR2"], 51));
 					AddParameter(objCmdBk1, "PIFCCODE", GetDatabaseValue(ObjRow["BANK_IFSC2"], 51));

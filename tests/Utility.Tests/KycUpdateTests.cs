@@ -48,6 +48,20 @@ namespace Utility.Tests
             GlobalFunctions.TransferToCapital("K10001", "01", "R10001");
         }
 
+        /// <summary>
+        /// Client K10001 in the capital, currency and commodity masters, with a modification of
+        /// segment 01 (M10001) and 02 (M10002) that sets the named flags.
+        /// </summary>
+        private static void EveryMaster(params string[] flags)
+        {
+            CapitalClient();
+            Database.Execute("INSERT INTO CURR.CUPARTYMST (PAR_CODE, PAR_NAME, BANKACNO1) VALUES ('K10001', 'RAHUL KUMAR SHARMA', '50100012345678')");
+            KycTransferTests.Client("R10002", "02", "0401");
+            GlobalFunctions.TransferToCommodity("K10001", "02", "R10002");
+            Modification("M10001", "01", flags);
+            Modification("M10002", "02", flags);
+        }
+
         /// <summary>A column of K10001's capital PARTYMST row.</summary>
         private static object Party(string column) => Database.Query("SELECT " + column + " FROM PARTYMST WHERE PAR_CODE = 'K10001'").Rows[0][0];
 
@@ -169,6 +183,19 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void SecondBankOnFileMadePrimaryReachesCapitalCurrencyAndCommodity()
+        {
+            EveryMaster("CHKBANK");
+            Database.Execute("UPDATE KDC_MASTER SET BANKPRI = '2'");
+
+            Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
+            Assert.True(GlobalFunctions.UpdateToCommodity("K10001", "02", "M10002"));
+
+            foreach (var master in new[] { "PARTYMST", "CURR.CUPARTYMST", "COMM.PARTYMST" })
+                Assert.Equal("30012345678", Database.Query("SELECT BANKACNO1 FROM " + master + " WHERE PAR_CODE = 'K10001'").Rows[0][0]);
+        }
+
+        [Fact]
         public void UpdateToCapitalWithTheEmailFlagAloneSetsTheEmailMobileRelation()
         {
             CapitalClient();
@@ -198,13 +225,8 @@ namespace Utility.Tests
         [Fact]
         public void NewNomineeOfFourWordsKeepsItsLastNameInOrderAndItsBirthDate()
         {
-            CapitalClient();
-            Database.Execute("INSERT INTO CURR.CUPARTYMST (PAR_CODE, PAR_NAME) VALUES ('K10001', 'RAHUL KUMAR SHARMA')");
-            KycTransferTests.Client("R10002", "02", "0401");
-            GlobalFunctions.TransferToCommodity("K10001", "02", "R10002");
+            EveryMaster("CHKNOMINEE");
             Database.Execute("DELETE FROM COMM.NOMINEE_DETAIL");
-            Modification("M10001", "01", "CHKNOMINEE");
-            Modification("M10002", "02", "CHKNOMINEE");
             Database.Execute("UPDATE KDC_NOMINEEMASTER SET NOM_NAME = 'ANITA KUMARI DEVI SHARMA'");
 
             Assert.True(GlobalFunctions.UpdateToCapital("K10001", "01", "M10001"));
