@@ -28,11 +28,6 @@ namespace Utility
 
         public static void FileLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            // Staging is cleared first. The control file also says TRUNCATE, so the loader clears
-            // it again at load time.
-            delCom.CommandText = "delete from HOLDING_APIRECORD  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -48,16 +43,21 @@ namespace Utility
             // nullcols, a short record loads its missing last columns as NULL instead of being
             // rejected.
             UPLDCTLContent += "(RECID,MPAN,WDATE,MDEMATACC,MTYPE,UCC,CNAME,CPAN,ISIN,SECURITY_COMM_TYPE,NCOMMODITIES,UTYPE,PLEDGE_BALQTY,FREE_BALQTY,TOTAL)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
-            // The lock covers the credential read, the loader run and the follow-up SQL. Only one
-            // load at a time can use the shared static credentials and the C:\API\TEMP loader
-            // directory. The control file is written before the lock is taken.
+            // The lock covers clearing staging, the control file, the credential read, the loader
+            // run and the follow-up SQL. Only one load at a time can use the staging table, the
+            // shared static credentials and the C:\API\TEMP loader directory.
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                // Staging is cleared first. The control file also says TRUNCATE, so the loader clears
+                // it again at load time.
+                delCom.CommandText = "delete from HOLDING_APIRECORD  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 // Every line with exactly three '|'-separated parts overwrites dbname, dbuser and
                 // dbpass, so the last such line wins. Lines with any other number of parts are
                 // ignored. If there is no valid line, the values from a previous call, or "" at
@@ -106,9 +106,6 @@ namespace Utility
         /// </summary>
         public static void FileBankLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table EODBALANCE_UPLOAD  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -119,15 +116,18 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             // BANK.CTL is also written by FileBankNewLoading and MSEIFileBankLoading with
-            // different tables and fields. The file holds whichever of these wrote it last.
+            // different tables and fields; each writes it under the lock, before its own run.
             UPLDCTLContent += "(BANCKACNO,IFSC,AC_TYPE,DAY1,DAY2,DAY3,DAY4,DAY5,DAY6)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table EODBALANCE_UPLOAD  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -170,9 +170,6 @@ namespace Utility
         /// </summary>
         public static void FileBankNewLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table EODBALANCE_UPLOADNEW  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -183,13 +180,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(BANCKACNO,IFSC,AC_TYPE,DAY1)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table EODBALANCE_UPLOADNEW  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -232,9 +232,6 @@ namespace Utility
         /// </summary>
         public static void FileCashLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table CashAndCashEquivalent_Upload  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -245,13 +242,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(TMPAN,WDATE,UCCB,CPAN,CNAME,FLEDGER_BAL_A,FLEDGER_BAL_B,FLEDGER_BAL_C,FLEDGER_BAL_MCX,FLEDGER_BAL_NCDEX,FLEDGER_BAL_ICEX,BG ,FDR ,GSEC ,GILT_FUND ,EPI ,POOL_ACCOUNT ,UNCLEARED_CHQUE ,VALUE_OF_COMM ,CASH_COLLATERAL_MTFPOSITIONS ,UNCLAIMED_UNSETTLED_CFUNDS  ,CLNT_BANK_ACNO  ,LSTATEMENT_DATE  ,ES_INFORMATION,TYPE,VALUE)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table CashAndCashEquivalent_Upload  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -283,13 +283,10 @@ namespace Utility
 
         /// <summary>
         /// Same as FileLoading, but it targets the *_MSEI holding tables. It reuses UPLD.CTL, so
-        /// both methods depend on the lock and the write order to run with their own control file.
+        /// both methods write and run their own control file under the lock.
         /// </summary>
         public static void MSEIFileLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "delete from HOLDING_APIRECORD_MSEI  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -300,13 +297,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(RECID,MPAN,WDATE,MDEMATACC,MTYPE,UCC,CNAME,CPAN,ISIN,SECURITY_COMM_TYPE,NCOMMODITIES,UTYPE,PLEDGE_BALQTY,FREE_BALQTY,TOTAL)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "delete from HOLDING_APIRECORD_MSEI  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -343,9 +343,6 @@ namespace Utility
         /// </summary>
         public static void MSEIFileBankLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table EODBALANCE_UPLOAD_MSEI  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -356,13 +353,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(BANCKACNO,IFSC,AC_TYPE,DAY1,DAY2,DAY3,DAY4,DAY5,DAY6)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table EODBALANCE_UPLOAD_MSEI  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -405,9 +405,6 @@ namespace Utility
         /// </summary>
         public static void MSEIFileCashLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table CashAndCashEquivalent_Upload  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -418,13 +415,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(TMPAN,WDATE,UCCB,CPAN,CNAME,FLEDGER_BAL_A,FLEDGER_BAL_B,FLEDGER_BAL_C,FLEDGER_BAL_MCX,FLEDGER_BAL_NCDEX,FLEDGER_BAL_ICEX,BG ,FDR ,GSEC ,GILT_FUND ,EPI ,POOL_ACCOUNT ,UNCLEARED_CHQUE ,VALUE_OF_COMM ,CASH_COLLATERAL_MTFPOSITIONS ,UNCLAIMED_UNSETTLED_CFUNDS  ,CLNT_BANK_ACNO  ,LSTATEMENT_DATE  ,ES_INFORMATION,TYPE,VALUE)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table CashAndCashEquivalent_Upload  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -459,9 +459,6 @@ namespace Utility
         /// </summary>
         public static void FileAllocationLoading(string pathname)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table CmiAllocation  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"C:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -472,13 +469,16 @@ namespace Utility
             UPLDCTLContent += "fields terminated by ',' optionally enclosed by ','  \r\n";
             UPLDCTLContent += "trailing nullcols  \r\n";
             UPLDCTLContent += "(CurrentDate,Segment,CmCode,TmCode,CpCode,CliCode,AccountType,Amount,Filler1,Filler2,Filler3,Filler4,Filler5,Filler6,Action)  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table CmiAllocation  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
@@ -512,9 +512,6 @@ namespace Utility
         /// </summary>
         public static void CmiAllocation1(string pathname, string columnList)
         {
-            System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
-            delCom.CommandText = "truncate table CmiAllocation  ";
-            GlobalFunctions.ExecuteNonQuery(delCom);
             string loaderPath = @"D:\API\TEMP";
             string UPLDCTLContent = string.Empty;
             UPLDCTLContent = "OPTIONS  \r\n";
@@ -539,13 +536,16 @@ namespace Utility
             Columns = Columns.Replace(",~~~~~~", "");
                 
             UPLDCTLContent += "("+ Columns + ")  \r\n";
-            using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
-            {
-                sw.WriteAsync(UPLDCTLContent.ToString());
-            }
 
             lock (obj)
             {
+                System.Data.IDbCommand delCom = GlobalFunctions.CreateCommand();
+                delCom.CommandText = "truncate table CmiAllocation  ";
+                GlobalFunctions.ExecuteNonQuery(delCom);
+                using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
+                {
+                    sw.Write(UPLDCTLContent.ToString());
+                }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
