@@ -157,11 +157,12 @@ namespace Utility
             IRestResponse response = client1.Execute(request);
             Console.WriteLine(response.Content);
 
-            IRestResponse response1 = client1.Execute(request1);
+            // The file goes out once; its reply is the one read and kept below.
+            IRestResponse response1 = response;
             Console.WriteLine(response1.Content);
             string file = response1.Content;
 
-            byte[] bytes = client1.DownloadData(request1); //save your https response in byte
+            byte[] bytes = response1.RawBytes; //save your https response in byte
             byte[] decompressedData = gzCompress.Decompress(bytes); // DeCOmpress the GZip File
             string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
             dynamic dynObj = JsonConvert.DeserializeObject(decodedData);
@@ -346,13 +347,13 @@ namespace Utility
 
                 IRestResponse response = client1.Execute(request1);
 
-                byte[] bytes2 = client1.DownloadData(request1); //save your https response in byte
+                byte[] bytes2 = response.RawBytes; //save your https response in byte
 
                 string file = response.Content;
 
-                // DownloadData issues its own POST, apart from Execute above, and returns the raw
-                // body. That body is gzip, which is why it is decompressed before JSON parsing.
-                byte[] bytes = client1.DownloadData(request1); //save your https response in byte
+                // The file is posted once, by Execute above; its raw body is gzip, which is why it
+                // is decompressed before JSON parsing.
+                byte[] bytes = response.RawBytes; //save your https response in byte
                 byte[] decompressedData = gzCompress.Decompress(bytes); // DeCOmpress the GZip File
                 string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
                 // Exact text match: the same error with other spacing or key order is not caught
@@ -528,10 +529,10 @@ namespace Utility
 
                 IRestResponse response = client.Execute(request);
 
-                byte[] bytes = client.DownloadData(request); //save your https response in byte
+                byte[] bytes = response.RawBytes; //save your https response in byte
                 string file = response.Content;
 
-                byte[] bytes2 = client.DownloadData(request);
+                byte[] bytes2 = response.RawBytes;
                 // The login reply is gzip-compressed JSON.
                 byte[] decompressedData = gzCompress.Decompress(bytes2); // DeCOmpress the GZip File
                 var text = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
@@ -748,7 +749,7 @@ namespace Utility
 
             string file = response.Content;
 
-            byte[] bytes2 = client.DownloadData(request); //save your https response in byte
+            byte[] bytes2 = response.RawBytes; //save your https response in byte
             byte[] decompressedData = gzCompress.Decompress(bytes2); // DeCOmpress the GZip File
             string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
 

@@ -21,6 +21,15 @@ namespace Utility.Tests
             Database.Execute("DELETE FROM EODBALANCE_UPLOAD_REPORTNEW");
         }
 
+        static readonly string Store = Path.Combine(Environment.GetEnvironmentVariable("UTILITY_STUBS") ?? "/tmp/utility-stubs", "exchanges");
+
+        /// <summary>How many times the stand-in has accepted a file of this name for the service.</summary>
+        static int Accepted(string service, string name)
+        {
+            string log = Path.Combine(Store, "accepted.log");
+            return File.Exists(log) ? File.ReadLines(log).Count(l => l.EndsWith(" " + service + " " + name)) : 0;
+        }
+
         const string HoldingHeader = "Sr No,Trading member PAN,Date,Demat account number,Account type,UCC,Client name,Client PAN,ISIN,Security/Commodity type,Name of commodities,Unit type,Pledge balance quantity,Free balance quantity,Total";
 
         [Fact]
@@ -30,6 +39,7 @@ namespace Utility.Tests
                 "1,AAACS1234F,01/12/2026,1201090000012345,B,C001,RAVI KUMAR,ABCPK1234D,INE002A01018,EQ,,Shares,0,100,100",
                 "2,AAACS1234F,05/12/2026,1201090000012346,B,C002,SITA DEVI,BCDPS2345E,XYZ009A01021,EQ,,Shares,10,40,50",
                 "3,AAACS1234F,05/12/2026,1201090000012347,B,C003,AMIT SHAH,CDEPS3456F,INE467B01029,EQ,,Shares,5,5,10"));
+            int sent = Accepted("nse-holding", "AAACS1234F_HS_12052026_01.txt.gz");
 
             using (var dialogs = new Dialogs())
             using (var form = new ApiData())
@@ -37,6 +47,7 @@ namespace Utility.Tests
                 form.getdata();
                 Assert.Contains("PARTIAL_SUBMISSION", dialogs.Texts.Last());
             }
+            Assert.Equal(sent + 1, Accepted("nse-holding", "AAACS1234F_HS_12052026_01.txt.gz"));
 
             var rows = Database.Query("SELECT RECID, STATUS FROM HOLDING_APIRECORD_REPORT WHERE TRUNC(ENTRYDATE) = TRUNC(SYSDATE) ORDER BY RECID").Rows;
             Assert.Equal(new[] { "1", "2", "3" }, rows.Cast<System.Data.DataRow>().Select(r => (string)r["RECID"]));
@@ -90,12 +101,14 @@ namespace Utility.Tests
             Loader.FileBankLoading(Database.DataFile("Bank Account No,IFSC,Bank Account Type,30-11-2026,01-12-2026,02-12-2026,03-12-2026,04-12-2026,05-12-2026",
                 "50100012345678,HDFC0000123,Current,1500000.50,1400000,1300000,1200000,1100000,1000000",
                 "000405012345,ICIC000004,Current,25000,26000,27000,28000,29000,30000"));
+            int sent = Accepted("nse-bank", "AAACS1234F_BA_05122026.txt.gz");
 
             using (var dialogs = new Dialogs())
             using (var form = new ApiData())
             {
                 Database.Click(form, "btnToken_Click");
                 Database.Click(form, "btnAPIBank_Click");
+                Assert.Equal(sent + 1, Accepted("nse-bank", "AAACS1234F_BA_05122026.txt.gz"));
                 form.Controls.Find("txtToken1", true)[0].Text = "expired";
                 Database.Click(form, "btnAPIBank_Click");
 
@@ -119,9 +132,11 @@ namespace Utility.Tests
                 Database.Click(form, "btnCashUpload_Click");
                 Assert.Equal("1", form.Controls.Find("lblCash", true)[0].Text);
                 Database.Click(form, "btnToken_Click");
+                int sent = Accepted("nse-cash", "AAACS1234F_CE_05122026_01.csv.gz");
                 form.getCashdata();
 
                 Assert.Equal("Response File Downloaded", dialogs.Texts.Last());
+                Assert.Equal(sent + 1, Accepted("nse-cash", "AAACS1234F_CE_05122026_01.csv.gz"));
             }
             string reply = Encoding.UTF8.GetString(gzCompress.Decompress(File.ReadAllBytes(Path.Combine("CASH", "success.csv.gz"))));
             Assert.StartsWith("{\"Code\":\"601\"", reply);
@@ -163,7 +178,7 @@ namespace Utility.Tests
                 Database.Click(form, "btnUpload_Click");
                 Database.Click(form, "btnAPIHolding_Click");
             }
-            string kept = Path.Combine(Environment.GetEnvironmentVariable("UTILITY_STUBS") ?? "/tmp/utility-stubs", "exchanges", "nse-bank", Path.GetFileName(file));
+            string kept = Path.Combine(Store, "nse-bank", Path.GetFileName(file));
             Assert.Equal(new[] { "Bank Account No,IFSC,Bank Account Type,05-12-2026", "50100012345678,HDFC0000123,Current,1000000" }, File.ReadAllLines(kept));
         }
     }
