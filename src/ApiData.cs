@@ -219,7 +219,7 @@ namespace Utility
             // WDATE is text in dd/mm/yyyy, so max and min go through to_date to compare as dates,
             // not strings. The header row, whose WDATE is 'Date', is filtered out because to_date
             // would fail on it.
-            cmd.CommandText = "select to_char(to_date(max(wdate),'dd/mm/yyyy'),'dd/mm/yyyy') maxdate,to_char(to_date(min(wdate),'dd/mm/yyyy'),'dd/mm/yyyy') mindate from  HOLDING_APIRECORD where wdate!='Date'";
+            cmd.CommandText = "select to_char(max(to_date(wdate,'dd/mm/yyyy')),'dd/mm/yyyy') maxdate,to_char(min(to_date(wdate,'dd/mm/yyyy')),'dd/mm/yyyy') mindate from  HOLDING_APIRECORD where wdate!='Date'";
             DataTable dt1 = GlobalFunctions.GetDataTable(cmd);
             DateTime lastSaturday;
             DateTime lastMonday;
@@ -451,8 +451,8 @@ namespace Utility
 
         /// <summary>
         /// A null status leaves the row untouched, so the later delete of rows with no STATUS
-        /// removes it. The update matches every report row with this RECID, whatever its ENTRYDATE,
-        /// since recId restarts at 1 on each run.
+        /// removes it. As recId restarts at 1 on each run, only today's rows, which getdata has just
+        /// inserted, are matched; earlier days' statuses stay.
         /// </summary>
         public void getUpdateData(string RECID, string STATUS)
         {
@@ -460,7 +460,7 @@ namespace Utility
             {
                 IDbCommand cmd2 = null;
                 cmd2 = GlobalFunctions.CreateCommand();
-                cmd2.CommandText = "update HOLDING_APIRECORD_REPORT set STATUS=:PSTATUS where RECID=:PRECID";
+                cmd2.CommandText = "update HOLDING_APIRECORD_REPORT set STATUS=:PSTATUS where RECID=:PRECID and trunc(ENTRYDATE)=trunc(sysdate)";
                 GlobalFunctions.AddParameter(cmd2, "PRECID", RECID);
                 GlobalFunctions.AddParameter(cmd2, "PSTATUS", STATUS);
                 GlobalFunctions.ExecuteNonQuery(cmd2);
@@ -793,14 +793,15 @@ namespace Utility
         }
 
         /// <summary>
-        /// Sets the status on every report row for this account number, whatever its UPLOAD_DATE.
+        /// Sets the status on the report rows of this account number copied with the upload just
+        /// sent (their UPLOAD_DATE is the staging rows'); earlier uploads' statuses stay.
         /// </summary>
         public void getBankUpdateData(string BANK, string STATUS)
         {
 
             IDbCommand cmd2 = null;
             cmd2 = GlobalFunctions.CreateCommand();
-            cmd2.CommandText = "update EODBALANCE_UPLOAD_REPORT set STATUS=:PSTATUS where BANCKACNO=:PBANCKACNO";
+            cmd2.CommandText = "update EODBALANCE_UPLOAD_REPORT set STATUS=:PSTATUS where BANCKACNO=:PBANCKACNO and UPLOAD_DATE=(select max(UPLOAD_DATE) from EODBALANCE_UPLOAD)";
             GlobalFunctions.AddParameter(cmd2, "PBANCKACNO", BANK);
             GlobalFunctions.AddParameter(cmd2, "PSTATUS", STATUS);
             GlobalFunctions.ExecuteNonQuery(cmd2);

@@ -36,9 +36,11 @@ namespace Utility.Tests
         public void HoldingSubmitSendsEveryRecordAndWritesTheirStatuses()
         {
             Loader.FileLoading(Database.DataFile(HoldingHeader,
-                "1,AAACS1234F,01/12/2026,1201090000012345,B,C001,RAVI KUMAR,ABCPK1234D,INE002A01018,EQ,,Shares,0,100,100",
+                "1,AAACS1234F,30/11/2026,1201090000012345,B,C001,RAVI KUMAR,ABCPK1234D,INE002A01018,EQ,,Shares,0,100,100",
                 "2,AAACS1234F,05/12/2026,1201090000012346,B,C002,SITA DEVI,BCDPS2345E,XYZ009A01021,EQ,,Shares,10,40,50",
                 "3,AAACS1234F,05/12/2026,1201090000012347,B,C003,AMIT SHAH,CDEPS3456F,INE467B01029,EQ,,Shares,5,5,10"));
+            // An earlier day's record under the same recId keeps its status.
+            Database.Execute("INSERT INTO HOLDING_APIRECORD_REPORT (RECID, STATUS, ENTRYDATE) VALUES ('2', '601', :PDATE)", "PDATE", DateTime.Today.AddDays(-7));
             int sent = Accepted("nse-holding", "AAACS1234F_HS_12052026_01.txt.gz");
 
             using (var dialogs = new Dialogs())
@@ -48,13 +50,15 @@ namespace Utility.Tests
                 Assert.Contains("PARTIAL_SUBMISSION", dialogs.Texts.Last());
             }
             Assert.Equal(sent + 1, Accepted("nse-holding", "AAACS1234F_HS_12052026_01.txt.gz"));
+            Assert.Equal("601", Database.Query("SELECT STATUS FROM HOLDING_APIRECORD_REPORT WHERE ENTRYDATE < :PDATE", "PDATE", DateTime.Today).Rows[0]["STATUS"]);
 
             var rows = Database.Query("SELECT RECID, STATUS FROM HOLDING_APIRECORD_REPORT WHERE TRUNC(ENTRYDATE) = TRUNC(SYSDATE) ORDER BY RECID").Rows;
             Assert.Equal(new[] { "1", "2", "3" }, rows.Cast<System.Data.DataRow>().Select(r => (string)r["RECID"]));
             Assert.Equal(new[] { "601", "906", "601" }, rows.Cast<System.Data.DataRow>().Select(r => (string)r["STATUS"]));
-            // The week runs from the earliest to the latest stored WDATE; the file is named by the latter.
+            // The week runs from the earliest to the latest stored WDATE, as dates across the month's
+            // end; the file is named by the latter.
             string json = File.ReadAllText(Path.Combine("Holding", "AAACS1234F_HS_12052026_01.txt"));
-            Assert.StartsWith("{ \"memberPan\": \"AAACS1234F\", \"lastWeekDay\": \"05-12-2026\", \"weekDay\": \"01-12-2026\",\"holdingData\": [{ \"recId\": \"1\",", json);
+            Assert.StartsWith("{ \"memberPan\": \"AAACS1234F\", \"lastWeekDay\": \"05-12-2026\", \"weekDay\": \"30-11-2026\",\"holdingData\": [{ \"recId\": \"1\",", json);
             Assert.DoesNotContain("Trading member PAN", json);
         }
 
@@ -101,6 +105,8 @@ namespace Utility.Tests
             Loader.FileBankLoading(Database.DataFile("Bank Account No,IFSC,Bank Account Type,30-11-2026,01-12-2026,02-12-2026,03-12-2026,04-12-2026,05-12-2026",
                 "50100012345678,HDFC0000123,Current,1500000.50,1400000,1300000,1200000,1100000,1000000",
                 "000405012345,ICIC000004,Current,25000,26000,27000,28000,29000,30000"));
+            // An earlier upload's row of the same account keeps its status.
+            Database.Execute("INSERT INTO EODBALANCE_UPLOAD_REPORT (BANCKACNO, IFSC, STATUS, UPLOAD_DATE) VALUES ('000405012345', 'ICIC0000004', 'Success', :PDATE)", "PDATE", DateTime.Today.AddDays(-1));
             int sent = Accepted("nse-bank", "AAACS1234F_BA_05122026.txt.gz");
 
             using (var dialogs = new Dialogs())
@@ -114,9 +120,10 @@ namespace Utility.Tests
 
                 Assert.Equal(new[] { "Successfully Submited", "Kindly check Auth token. Token is wrong or Token has expired" }, dialogs.Texts);
             }
-            var rows = Database.Query("SELECT BANCKACNO, STATUS FROM EODBALANCE_UPLOAD_REPORT WHERE IFSC != 'IFSC' ORDER BY BANCKACNO").Rows;
+            var rows = Database.Query("SELECT BANCKACNO, STATUS FROM EODBALANCE_UPLOAD_REPORT WHERE IFSC != 'IFSC' AND UPLOAD_DATE >= :PDATE ORDER BY BANCKACNO", "PDATE", DateTime.Today).Rows;
             Assert.Equal("Invalid IFSC", rows[0]["STATUS"]);
             Assert.Equal("Success", rows[1]["STATUS"]);
+            Assert.Equal("Success", Database.Query("SELECT STATUS FROM EODBALANCE_UPLOAD_REPORT WHERE UPLOAD_DATE < :PDATE", "PDATE", DateTime.Today).Rows[0]["STATUS"]);
             Assert.True(File.Exists(Path.Combine("Bank", "AAACS1234F_BA_05122026.txt.gz")));
         }
 
