@@ -382,7 +382,7 @@ namespace Utility
                     // SetErrorCode.
                     string errormsg = ErrorCode[errorCode];
 
-                    if (errormsg != "601")
+                    if (errorCode != "601")
                     {
                         int tradingholding = 0;
                         while (tradingholding < holdData.Count)
@@ -406,7 +406,7 @@ namespace Utility
                             getUpdateData(holdData[tradingholding].recId, holdData[tradingholding].status);
                             tradingholding++;
                         }
-                        string returnMsgCode = dynObj["hdrCode"].ToString();
+                        string returnMsgCode = errorCode;
                         string status = ErrorCode[returnMsgCode];
 
                         MessageBox.Show(status);
