@@ -759,7 +759,8 @@ namespace Utility
                 // A success reply is a JSON array of per-account statuses. Any other reply, such
                 // as an object carrying a Code, makes the cast to JArray throw, and the catch
                 // below reads Code from it instead. A failure while updating a status also lands
-                // in that catch, after the earlier accounts were already updated.
+                // in that catch, after the earlier accounts were already updated, and its message
+                // is shown.
                 foreach (JToken responseE in (JArray)dynObj)
                 {
                     string Bank = responseE["Bank Account No"].ToString();
@@ -771,9 +772,9 @@ namespace Utility
 
                 MessageBox.Show("Successfully Submited");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                string errormsg = dynObj["Code"].ToString();
+                string errormsg = dynObj is JArray ? ex.Message : dynObj["Code"].ToString();
 
                 // These are exactly the keys added in SetErrorCode, so the lookup below cannot
                 // miss; any other code is shown as it came. A code added to one place must be

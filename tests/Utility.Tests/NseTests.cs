@@ -115,10 +115,17 @@ namespace Utility.Tests
                 Database.Click(form, "btnToken_Click");
                 Database.Click(form, "btnAPIBank_Click");
                 Assert.Equal(sent + 1, Accepted("nse-bank", "AAACS1234F_BA_05122026.txt.gz"));
+                // Statuses that cannot be written: the error is shown.
+                Database.Execute("ALTER TABLE EODBALANCE_UPLOAD_REPORT RENAME TO EODBALANCE_UPLOAD_OFF");
+                try { Database.Click(form, "btnAPIBank_Click"); }
+                finally { Database.Execute("ALTER TABLE EODBALANCE_UPLOAD_OFF RENAME TO EODBALANCE_UPLOAD_REPORT"); }
                 form.Controls.Find("txtToken1", true)[0].Text = "expired";
                 Database.Click(form, "btnAPIBank_Click");
 
-                Assert.Equal(new[] { "Successfully Submited", "Kindly check Auth token. Token is wrong or Token has expired" }, dialogs.Texts);
+                Assert.Equal(3, dialogs.Texts.Count);
+                Assert.Equal("Successfully Submited", dialogs.Texts[0]);
+                Assert.Contains("eodbalance_upload_report", dialogs.Texts[1].ToLower());
+                Assert.Equal("Kindly check Auth token. Token is wrong or Token has expired", dialogs.Texts[2]);
             }
             var rows = Database.Query("SELECT BANCKACNO, STATUS FROM EODBALANCE_UPLOAD_REPORT WHERE IFSC != 'IFSC' AND UPLOAD_DATE >= :PDATE ORDER BY BANCKACNO", "PDATE", DateTime.Today).Rows;
             Assert.Equal("Invalid IFSC", rows[0]["STATUS"]);
