@@ -986,11 +986,21 @@ namespace Utility
             if (dt.Rows.Count == 0)
             {
                 string query1 = " CREATE TABLE SYSADM.HOLDING_APIRECORD_REPORT  (RECID               VARCHAR2(10 BYTE), MPAN                VARCHAR2(100 BYTE), WDATE               VARCHAR2(100 BYTE), MDEMATACC           VARCHAR2(100 BYTE), MTYPE               VARCHAR2(100 BYTE), UCC                 VARCHAR2(100 BYTE), CNAME               VARCHAR2(100 BYTE), CPAN                VARCHAR2(100 BYTE), ISIN                VARCHAR2(100 BYTE), SECURITY_COMM_TYPE  VARCHAR2(100 BYTE), NCOMMODITIES        VARCHAR2(100 BYTE), UTYPE               VARCHAR2(100 BYTE), PLEDGE_BALQTY       VARCHAR2(100 BYTE), FREE_BALQTY         VARCHAR2(100 BYTE), TOTAL               VARCHAR2(100 BYTE), STATUS              VARCHAR2(100 BYTE), ENTRYDATE           DATE)";
-                string query2 = " CREATE TABLE SYSADM.EODBALANCE_UPLOAD_REPORT  (BANCKACNO    VARCHAR2(50 BYTE), IFSC         VARCHAR2(20 BYTE), AC_TYPE      VARCHAR2(50 BYTE), DAY1         VARCHAR2(10 BYTE), DAY2         VARCHAR2(10 BYTE), DAY3         VARCHAR2(10 BYTE), DAY4         VARCHAR2(10 BYTE), DAY5         VARCHAR2(10 BYTE), DAY6         VARCHAR2(10 BYTE), STATUS       VARCHAR2(100 BYTE), UPLOAD_DATE  DATE)";
                 cmd = null;
                 cmd = GlobalFunctions.CreateCommand();
                 cmd.CommandText = query1;
                 GlobalFunctions.ExecuteNonQuery(cmd);
+            }
+
+
+            dt = null;
+            cmd = null;
+            cmd = GlobalFunctions.CreateCommand();
+            cmd.CommandText = "SELECT * FROM dba_tables where table_name='EODBALANCE_UPLOAD_REPORT' ";
+            dt = GlobalFunctions.GetDataTable(cmd);
+            if (dt.Rows.Count == 0)
+            {
+                string query2 = " CREATE TABLE SYSADM.EODBALANCE_UPLOAD_REPORT  (BANCKACNO    VARCHAR2(50 BYTE), IFSC         VARCHAR2(20 BYTE), AC_TYPE      VARCHAR2(50 BYTE), DAY1         VARCHAR2(10 BYTE), DAY2         VARCHAR2(10 BYTE), DAY3         VARCHAR2(10 BYTE), DAY4         VARCHAR2(10 BYTE), DAY5         VARCHAR2(10 BYTE), DAY6         VARCHAR2(10 BYTE), STATUS       VARCHAR2(100 BYTE), UPLOAD_DATE  DATE)";
                 cmd = null;
                 cmd = GlobalFunctions.CreateCommand();
                 cmd.CommandText = query2;

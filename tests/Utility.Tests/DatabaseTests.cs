@@ -117,6 +117,9 @@ namespace Utility.Tests
                     Database.Execute("DROP TABLE HOLDING_APIRECORD_REPORT");
                     Database.Execute("DROP TABLE EODBALANCE_UPLOAD_REPORT");
                     form.CreateTable();
+                    // A database that has the holding report but not the bank report gets the latter.
+                    Database.Execute("DROP TABLE EODBALANCE_UPLOAD_REPORT");
+                    form.CreateTable();
                 }
                 Assert.Single(Database.Query("SELECT * FROM DBA_TABLES WHERE TABLE_NAME = 'HOLDING_APIRECORD_REPORT'").Rows);
                 Assert.Single(Database.Query("SELECT * FROM DBA_TABLES WHERE TABLE_NAME = 'EODBALANCE_UPLOAD_REPORT'").Rows);
