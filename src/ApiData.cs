@@ -157,11 +157,12 @@ namespace Utility
             IRestResponse response = client1.Execute(request);
             Console.WriteLine(response.Content);
 
-            IRestResponse response1 = client1.Execute(request1);
+            // The file goes out once; its reply is the one read and kept below.
+            IRestResponse response1 = response;
             Console.WriteLine(response1.Content);
             string file = response1.Content;
 
-            byte[] bytes = client1.DownloadData(request1); //save your https response in byte
+            byte[] bytes = response1.RawBytes; //save your https response in byte
             byte[] decompressedData = gzCompress.Decompress(bytes); // DeCOmpress the GZip File
             string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
             dynamic dynObj = JsonConvert.DeserializeObject(decodedData);
@@ -218,7 +219,7 @@ namespace Utility
             // WDATE is text in dd/mm/yyyy, so max and min go through to_date to compare as dates,
             // not strings. The header row, whose WDATE is 'Date', is filtered out because to_date
             // would fail on it.
-            cmd.CommandText = "select to_char(to_date(max(wdate),'dd/mm/yyyy'),'dd/mm/yyyy') maxdate,to_char(to_date(min(wdate),'dd/mm/yyyy'),'dd/mm/yyyy') mindate from  HOLDING_APIRECORD where wdate!='Date'";
+            cmd.CommandText = "select to_char(max(to_date(wdate,'dd/mm/yyyy')),'dd/mm/yyyy') maxdate,to_char(min(to_date(wdate,'dd/mm/yyyy')),'dd/mm/yyyy') mindate from  HOLDING_APIRECORD where wdate!='Date'";
             DataTable dt1 = GlobalFunctions.GetDataTable(cmd);
             DateTime lastSaturday;
             DateTime lastMonday;
@@ -346,13 +347,13 @@ namespace Utility
 
                 IRestResponse response = client1.Execute(request1);
 
-                byte[] bytes2 = client1.DownloadData(request1); //save your https response in byte
+                byte[] bytes2 = response.RawBytes; //save your https response in byte
 
                 string file = response.Content;
 
-                // DownloadData issues its own POST, apart from Execute above, and returns the raw
-                // body. That body is gzip, which is why it is decompressed before JSON parsing.
-                byte[] bytes = client1.DownloadData(request1); //save your https response in byte
+                // The file is posted once, by Execute above; its raw body is gzip, which is why it
+                // is decompressed before JSON parsing.
+                byte[] bytes = response.RawBytes; //save your https response in byte
                 byte[] decompressedData = gzCompress.Decompress(bytes); // DeCOmpress the GZip File
                 string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
                 // Exact text match: the same error with other spacing or key order is not caught
@@ -381,7 +382,7 @@ namespace Utility
                     // SetErrorCode.
                     string errormsg = ErrorCode[errorCode];
 
-                    if (errormsg != "601")
+                    if (errorCode != "601")
                     {
                         int tradingholding = 0;
                         while (tradingholding < holdData.Count)
@@ -405,7 +406,7 @@ namespace Utility
                             getUpdateData(holdData[tradingholding].recId, holdData[tradingholding].status);
                             tradingholding++;
                         }
-                        string returnMsgCode = dynObj["hdrCode"].ToString();
+                        string returnMsgCode = errorCode;
                         string status = ErrorCode[returnMsgCode];
 
                         MessageBox.Show(status);
@@ -450,8 +451,8 @@ namespace Utility
 
         /// <summary>
         /// A null status leaves the row untouched, so the later delete of rows with no STATUS
-        /// removes it. The update matches every report row with this RECID, whatever its ENTRYDATE,
-        /// since recId restarts at 1 on each run.
+        /// removes it. As recId restarts at 1 on each run, only today's rows, which getdata has just
+        /// inserted, are matched; earlier days' statuses stay.
         /// </summary>
         public void getUpdateData(string RECID, string STATUS)
         {
@@ -459,7 +460,7 @@ namespace Utility
             {
                 IDbCommand cmd2 = null;
                 cmd2 = GlobalFunctions.CreateCommand();
-                cmd2.CommandText = "update HOLDING_APIRECORD_REPORT set STATUS=:PSTATUS where RECID=:PRECID";
+                cmd2.CommandText = "update HOLDING_APIRECORD_REPORT set STATUS=:PSTATUS where RECID=:PRECID and trunc(ENTRYDATE)=trunc(sysdate)";
                 GlobalFunctions.AddParameter(cmd2, "PRECID", RECID);
                 GlobalFunctions.AddParameter(cmd2, "PSTATUS", STATUS);
                 GlobalFunctions.ExecuteNonQuery(cmd2);
@@ -528,10 +529,10 @@ namespace Utility
 
                 IRestResponse response = client.Execute(request);
 
-                byte[] bytes = client.DownloadData(request); //save your https response in byte
+                byte[] bytes = response.RawBytes; //save your https response in byte
                 string file = response.Content;
 
-                byte[] bytes2 = client.DownloadData(request);
+                byte[] bytes2 = response.RawBytes;
                 // The login reply is gzip-compressed JSON.
                 byte[] decompressedData = gzCompress.Decompress(bytes2); // DeCOmpress the GZip File
                 var text = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
@@ -748,7 +749,7 @@ namespace Utility
 
             string file = response.Content;
 
-            byte[] bytes2 = client.DownloadData(request); //save your https response in byte
+            byte[] bytes2 = response.RawBytes; //save your https response in byte
             byte[] decompressedData = gzCompress.Decompress(bytes2); // DeCOmpress the GZip File
             string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
 
@@ -758,7 +759,8 @@ namespace Utility
                 // A success reply is a JSON array of per-account statuses. Any other reply, such
                 // as an object carrying a Code, makes the cast to JArray throw, and the catch
                 // below reads Code from it instead. A failure while updating a status also lands
-                // in that catch, after the earlier accounts were already updated.
+                // in that catch, after the earlier accounts were already updated, and its message
+                // is shown.
                 foreach (JToken responseE in (JArray)dynObj)
                 {
                     string Bank = responseE["Bank Account No"].ToString();
@@ -770,9 +772,9 @@ namespace Utility
 
                 MessageBox.Show("Successfully Submited");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                string errormsg = dynObj["Code"].ToString();
+                string errormsg = dynObj is JArray ? ex.Message : dynObj["Code"].ToString();
 
                 // These are exactly the keys added in SetErrorCode, so the lookup below cannot
                 // miss; any other code is shown as it came. A code added to one place must be
@@ -792,14 +794,15 @@ namespace Utility
         }
 
         /// <summary>
-        /// Sets the status on every report row for this account number, whatever its UPLOAD_DATE.
+        /// Sets the status on the report rows of this account number copied with the upload just
+        /// sent (their UPLOAD_DATE is the staging rows'); earlier uploads' statuses stay.
         /// </summary>
         public void getBankUpdateData(string BANK, string STATUS)
         {
 
             IDbCommand cmd2 = null;
             cmd2 = GlobalFunctions.CreateCommand();
-            cmd2.CommandText = "update EODBALANCE_UPLOAD_REPORT set STATUS=:PSTATUS where BANCKACNO=:PBANCKACNO";
+            cmd2.CommandText = "update EODBALANCE_UPLOAD_REPORT set STATUS=:PSTATUS where BANCKACNO=:PBANCKACNO and UPLOAD_DATE=(select max(UPLOAD_DATE) from EODBALANCE_UPLOAD)";
             GlobalFunctions.AddParameter(cmd2, "PBANCKACNO", BANK);
             GlobalFunctions.AddParameter(cmd2, "PSTATUS", STATUS);
             GlobalFunctions.ExecuteNonQuery(cmd2);
@@ -983,11 +986,21 @@ namespace Utility
             if (dt.Rows.Count == 0)
             {
                 string query1 = " CREATE TABLE SYSADM.HOLDING_APIRECORD_REPORT  (RECID               VARCHAR2(10 BYTE), MPAN                VARCHAR2(100 BYTE), WDATE               VARCHAR2(100 BYTE), MDEMATACC           VARCHAR2(100 BYTE), MTYPE               VARCHAR2(100 BYTE), UCC                 VARCHAR2(100 BYTE), CNAME               VARCHAR2(100 BYTE), CPAN                VARCHAR2(100 BYTE), ISIN                VARCHAR2(100 BYTE), SECURITY_COMM_TYPE  VARCHAR2(100 BYTE), NCOMMODITIES        VARCHAR2(100 BYTE), UTYPE               VARCHAR2(100 BYTE), PLEDGE_BALQTY       VARCHAR2(100 BYTE), FREE_BALQTY         VARCHAR2(100 BYTE), TOTAL               VARCHAR2(100 BYTE), STATUS              VARCHAR2(100 BYTE), ENTRYDATE           DATE)";
-                string query2 = " CREATE TABLE SYSADM.EODBALANCE_UPLOAD_REPORT  (BANCKACNO    VARCHAR2(50 BYTE), IFSC         VARCHAR2(20 BYTE), AC_TYPE      VARCHAR2(50 BYTE), DAY1         VARCHAR2(10 BYTE), DAY2         VARCHAR2(10 BYTE), DAY3         VARCHAR2(10 BYTE), DAY4         VARCHAR2(10 BYTE), DAY5         VARCHAR2(10 BYTE), DAY6         VARCHAR2(10 BYTE), STATUS       VARCHAR2(100 BYTE), UPLOAD_DATE  DATE)";
                 cmd = null;
                 cmd = GlobalFunctions.CreateCommand();
                 cmd.CommandText = query1;
                 GlobalFunctions.ExecuteNonQuery(cmd);
+            }
+
+
+            dt = null;
+            cmd = null;
+            cmd = GlobalFunctions.CreateCommand();
+            cmd.CommandText = "SELECT * FROM dba_tables where table_name='EODBALANCE_UPLOAD_REPORT' ";
+            dt = GlobalFunctions.GetDataTable(cmd);
+            if (dt.Rows.Count == 0)
+            {
+                string query2 = " CREATE TABLE SYSADM.EODBALANCE_UPLOAD_REPORT  (BANCKACNO    VARCHAR2(50 BYTE), IFSC         VARCHAR2(20 BYTE), AC_TYPE      VARCHAR2(50 BYTE), DAY1         VARCHAR2(10 BYTE), DAY2         VARCHAR2(10 BYTE), DAY3         VARCHAR2(10 BYTE), DAY4         VARCHAR2(10 BYTE), DAY5         VARCHAR2(10 BYTE), DAY6         VARCHAR2(10 BYTE), STATUS       VARCHAR2(100 BYTE), UPLOAD_DATE  DATE)";
                 cmd = null;
                 cmd = GlobalFunctions.CreateCommand();
                 cmd.CommandText = query2;
