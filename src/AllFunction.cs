@@ -20,36 +20,36 @@ namespace Utility
             string memberCode = string.Empty;
             string password = string.Empty;
             string loginId = string.Empty;
-            string mystring = string.Empty;
-            string[] sutdevei;
-            string dStudevui = string.Empty;
-            StreamReader calistates = new StreamReader(@"ApiUser.ini");
+            string secretKey = string.Empty;
+            string[] fields;
+            string line = string.Empty;
+            StreamReader iniReader = new StreamReader(@"ApiUser.ini");
 
-            while (!calistates.EndOfStream)
+            while (!iniReader.EndOfStream)
             {
-                dStudevui = calistates.ReadLine();
-                sutdevei = dStudevui.Split('|');
-                if (sutdevei.Length > 3)
+                line = iniReader.ReadLine();
+                fields = line.Split('|');
+                if (fields.Length > 3)
                 {
-                    memberCode = sutdevei[1].ToString();
-                    password = sutdevei[2].ToString();
-                    loginId = sutdevei[0].ToString();
-                    mystring = sutdevei[3].ToString();
+                    memberCode = fields[1];
+                    password = fields[2];
+                    loginId = fields[0];
+                    secretKey = fields[3];
                 }
             }
-            calistates.Close();
+            iniReader.Close();
 
             try
             {
                 byte[] passwordbytes = Encoding.UTF8.GetBytes(password);
-                byte[] buffers = Convert.FromBase64String(mystring);
+                byte[] buffers = Convert.FromBase64String(secretKey);
                 Console.WriteLine("Key : {0}", new string('*', buffers.Length));
                 //Encrypt password
                 byte[] cipher_text = PaswordGenrator.Encrypt(passwordbytes, buffers);
                 //covert to base64
                 string base64encryt = Convert.ToBase64String(cipher_text);
-                string logincredrntials007 ="{\"memberCode\":\"" + memberCode + "\",\"loginId\":\"" + loginId + "\",\"password\":\"" + base64encryt + "\"}";
-                byte[] ba = Encoding.UTF8.GetBytes(logincredrntials007);
+                string loginJson ="{\"memberCode\":\"" + memberCode + "\",\"loginId\":\"" + loginId + "\",\"password\":\"" + base64encryt + "\"}";
+                byte[] ba = Encoding.UTF8.GetBytes(loginJson);
                 byte[] compressData = gzCompress.Compress(ba);
                 string strPassword = Encoding.UTF8.GetString(compressData);
                 var httpWebRequest = (HttpWebRequest)WebRequest.Create(ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login");

@@ -101,8 +101,8 @@ namespace Utility
 
             DayOfWeek fdow = DayOfWeek.Monday;
             int offsetN = fdow - DateTime.Now.DayOfWeek;
-            DayOfWeek saturdayOffset = DayOfWeek.Saturday;
-            int offsetS = saturdayOffset - DateTime.Now.DayOfWeek;
+            DayOfWeek saturday = DayOfWeek.Saturday;
+            int offsetS = saturday - DateTime.Now.DayOfWeek;
 
             var lastSaturday = DateTime.Now.AddDays(-7 + offsetS);
             var lastMonday = DateTime.Now.AddDays(-7 + offsetN);
@@ -117,7 +117,7 @@ namespace Utility
 
             FileInfo fi = new System.IO.FileInfo(CSVPath);
 
-            string CSVFile = fi.Name.ToString();
+            string CSVFile = fi.Name;
 
             string GZPath1 = CSVFile + ".gz";
 
@@ -158,11 +158,10 @@ namespace Utility
             Console.WriteLine(response.Content);
 
             // The file goes out once; its reply is the one read and kept below.
-            IRestResponse response1 = response;
-            Console.WriteLine(response1.Content);
-            string file = response1.Content;
+            Console.WriteLine(response.Content);
+            string file = response.Content;
 
-            byte[] bytes = response1.RawBytes; //save your https response in byte
+            byte[] bytes = response.RawBytes; //save your https response in byte
             byte[] decompressedData = gzCompress.Decompress(bytes); // DeCOmpress the GZip File
             string decodedData = System.Text.Encoding.UTF8.GetString(decompressedData); //convert your byte to string
             dynamic dynObj = JsonConvert.DeserializeObject(decodedData);
@@ -239,8 +238,8 @@ namespace Utility
                 // are today minus 48 and minus 43.
                 DayOfWeek fdow = DayOfWeek.Monday;
                 int offsetN = fdow - DateTime.Now.DayOfWeek;
-                DayOfWeek saturdayOffset = DayOfWeek.Saturday;
-                int offsetS = saturdayOffset - DateTime.Now.DayOfWeek;
+                DayOfWeek saturday = DayOfWeek.Saturday;
+                int offsetS = saturday - DateTime.Now.DayOfWeek;
                 lastSaturday = DateTime.Now.AddDays(-49 + offsetS);
                 lastMonday = DateTime.Now.AddDays(-49 + offsetN);
             }
@@ -384,11 +383,11 @@ namespace Utility
 
                     if (errorCode != "601")
                     {
-                        int tradingholding = 0;
-                        while (tradingholding < holdData.Count)
+                        int index = 0;
+                        while (index < holdData.Count)
                         {
-                            getUpdateData(holdData[tradingholding].recId, holdData[tradingholding].status);
-                            tradingholding++;
+                            getUpdateData(holdData[index].recId, holdData[index].status);
+                            index++;
                         }
                         cmd = null;
                         cmd = GlobalFunctions.CreateCommand();
@@ -400,11 +399,11 @@ namespace Utility
                     }
                     else
                     {
-                        int tradingholding = 0;
-                        while (tradingholding < holdData.Count)
+                        int index = 0;
+                        while (index < holdData.Count)
                         {
-                            getUpdateData(holdData[tradingholding].recId, holdData[tradingholding].status);
-                            tradingholding++;
+                            getUpdateData(holdData[index].recId, holdData[index].status);
+                            index++;
                         }
                         string returnMsgCode = errorCode;
                         string status = ErrorCode[returnMsgCode];
@@ -489,14 +488,14 @@ namespace Utility
                 while (!reader.EndOfStream)
                 {
                     Line = reader.ReadLine();
-                    string[] token = Line.Split('|');
+                    string[] fields = Line.Split('|');
 
-                    if (token.Length > 3)
+                    if (fields.Length > 3)
                     {
-                        Userid = token[0].ToString();
-                        Password = token[2].ToString();
-                        MemberId = token[1].ToString();
-                        SecretKey = token[3].ToString();
+                        Userid = fields[0];
+                        Password = fields[2];
+                        MemberId = fields[1];
+                        SecretKey = fields[3];
                     }
                 }
 
@@ -688,11 +687,11 @@ namespace Utility
             while (!reader.EndOfStream)
             {
                 Line = reader.ReadLine();
-                string[] token = Line.Split('|');
+                string[] fields = Line.Split('|');
 
-                if (token.Length > 3)
+                if (fields.Length > 3)
                 {
-                    MemberId = token[1].ToString();
+                    MemberId = fields[1];
                 }
             }
 
@@ -774,19 +773,19 @@ namespace Utility
             }
             catch (Exception ex)
             {
-                string errormsg = dynObj is JArray ? ex.Message : dynObj["Code"].ToString();
+                string code = dynObj is JArray ? ex.Message : dynObj["Code"].ToString();
 
                 // These are exactly the keys added in SetErrorCode, so the lookup below cannot
                 // miss; any other code is shown as it came. A code added to one place must be
                 // added to the other.
-                if (errormsg == "601" || errormsg == "602" || errormsg == "603" || errormsg == "604" || errormsg == "605" || errormsg == "606" || errormsg == "608" || errormsg == "701" || errormsg == "702" || errormsg == "703" || errormsg == "704" || errormsg == "705" || errormsg == "706" || errormsg == "803" || errormsg == "804" || errormsg == "805" || errormsg == "806" || errormsg == "807" || errormsg == "808" || errormsg == "809" || errormsg == "810" || errormsg == "901" || errormsg == "902" || errormsg == "903" || errormsg == "904" || errormsg == "905" || errormsg == "906" || errormsg == "907" || errormsg == "908" || errormsg == "909" || errormsg == "910" || errormsg == "911" || errormsg == "912" || errormsg == "913" || errormsg == "914" || errormsg == "916" || errormsg == "917" || errormsg == "918" || errormsg == "919" || errormsg == "920" || errormsg == "921" || errormsg == "922" || errormsg == "923" || errormsg == "924" || errormsg == "925" || errormsg == "926" || errormsg == "927" || errormsg == "928" || errormsg == "929" || errormsg == "930" || errormsg == "931" || errormsg == "932" || errormsg == "933" || errormsg == "510" || errormsg == "511" || errormsg == "512" || errormsg == "513" || errormsg == "514" || errormsg == "515" || errormsg == "516" || errormsg == "517" || errormsg == "518" || errormsg == "519" || errormsg == "200" || errormsg == "400" || errormsg == "401" || errormsg == "404" || errormsg == "409" || errormsg == "412" || errormsg == "413" || errormsg == "500" || errormsg == "501" || errormsg == "503")
+                if (code == "601" || code == "602" || code == "603" || code == "604" || code == "605" || code == "606" || code == "608" || code == "701" || code == "702" || code == "703" || code == "704" || code == "705" || code == "706" || code == "803" || code == "804" || code == "805" || code == "806" || code == "807" || code == "808" || code == "809" || code == "810" || code == "901" || code == "902" || code == "903" || code == "904" || code == "905" || code == "906" || code == "907" || code == "908" || code == "909" || code == "910" || code == "911" || code == "912" || code == "913" || code == "914" || code == "916" || code == "917" || code == "918" || code == "919" || code == "920" || code == "921" || code == "922" || code == "923" || code == "924" || code == "925" || code == "926" || code == "927" || code == "928" || code == "929" || code == "930" || code == "931" || code == "932" || code == "933" || code == "510" || code == "511" || code == "512" || code == "513" || code == "514" || code == "515" || code == "516" || code == "517" || code == "518" || code == "519" || code == "200" || code == "400" || code == "401" || code == "404" || code == "409" || code == "412" || code == "413" || code == "500" || code == "501" || code == "503")
                 {
-                    string errorcode = ErrorCode[errormsg];
-                    MessageBox.Show(errorcode);
+                    string message = ErrorCode[code];
+                    MessageBox.Show(message);
                 }
                 else
                 {
-                    MessageBox.Show(errormsg);
+                    MessageBox.Show(code);
                 }
 
 
@@ -828,7 +827,7 @@ namespace Utility
             string CsvPath = txtCashEq.Text;
 
             System.IO.FileInfo fi = new System.IO.FileInfo(CsvPath);
-            string CSVFile = fi.Name.ToString();
+            string CSVFile = fi.Name;
             // File.Copy without overwrite throws IOException when the target exists, so an earlier
             // copy with the same name is deleted first. CASH is where getCashdata reads the file
             // from.
@@ -1020,14 +1019,14 @@ namespace Utility
             while (!reader.EndOfStream)
             {
                 Line = reader.ReadLine();
-                string[] token = Line.Split('|');
+                string[] fields = Line.Split('|');
 
-                if (token.Length > 3)
+                if (fields.Length > 3)
                 {
-                    Userid = token[0].ToString();
-                    Password = token[2].ToString();
-                    MemberId = token[1].ToString();
-                    SecretKey = token[3].ToString();
+                    Userid = fields[0];
+                    Password = fields[2];
+                    MemberId = fields[1];
+                    SecretKey = fields[3];
                 }
             }
 
