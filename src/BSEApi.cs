@@ -73,7 +73,7 @@ namespace Utility
 
             System.IO.FileInfo fileInfo = new System.IO.FileInfo(filepath);
 
-            string filename = fileInfo.Name.ToString();
+            string filename = fileInfo.Name;
 
             // File.Copy without overwrite throws if the target exists; File.Delete on a missing
             // file does not throw.
@@ -117,23 +117,23 @@ namespace Utility
             var Pwd = string.Empty;
             var MemberCode = string.Empty;
             var Passcode = string.Empty;
-            string[] ss;
+            string[] fields;
 
-            string str1 = string.Empty;
+            string line = string.Empty;
             StreamReader f = new StreamReader("ApiUserBSE.ini");
 
             // Each line is UserName|MemberCode|Pwd|Passcode; lines with fewer than four fields are
             // skipped and the last full line wins. With none, all four stay empty.
             while (!f.EndOfStream)
             {
-                str1 = f.ReadLine();
-                ss = str1.Split('|');
-                if (ss.Length > 3)
+                line = f.ReadLine();
+                fields = line.Split('|');
+                if (fields.Length > 3)
                 {
-                    UserName = ss[0].ToString();
-                    Pwd = ss[2].ToString();
-                    MemberCode = ss[1].ToString();
-                    Passcode = ss[3].ToString();
+                    UserName = fields[0];
+                    Pwd = fields[2];
+                    MemberCode = fields[1];
+                    Passcode = fields[3];
                 }
             }
             f.Close();
@@ -144,7 +144,7 @@ namespace Utility
             // a Wednesday daysToadd is 3, giving -4 days; on a Sunday it is 6, giving -1; on a
             // Saturday it is 0, giving the Saturday a week back.
             DayOfWeek day = DayOfWeek.Saturday;
-            int daysToadd = (int)day - (int)DateTime.Now.DayOfWeek;
+            int daysToadd = day - DateTime.Now.DayOfWeek;
             DateTime lastSaterDay = DateTime.Now.AddDays(-7 + daysToadd);
 
 
@@ -240,9 +240,7 @@ namespace Utility
             }
             else
             {
-                var errormsg = message;
-
-                MessageBox.Show(errormsg);
+                MessageBox.Show(message);
             }
 
         }
@@ -261,22 +259,22 @@ namespace Utility
                 var Pwd = string.Empty;
                 var MemberCode = string.Empty;
                 var Passcode = string.Empty;
-                string[] ss;
-                string str1 = string.Empty;
+                string[] fields;
+                string line = string.Empty;
 
-                str1 = string.Empty;
+                line = string.Empty;
                 StreamReader f = new StreamReader("ApiUserBSE.ini");
 
                 while (!f.EndOfStream)
                 {
-                    str1 = f.ReadLine();
-                    ss = str1.Split('|');
-                    if (ss.Length > 3)
+                    line = f.ReadLine();
+                    fields = line.Split('|');
+                    if (fields.Length > 3)
                     {
-                        UserName = ss[0].ToString();
-                        Pwd = ss[2].ToString();
-                        MemberCode = ss[1].ToString();
-                        Passcode = ss[3].ToString();
+                        UserName = fields[0];
+                        Pwd = fields[2];
+                        MemberCode = fields[1];
+                        Passcode = fields[3];
                     }
                 }
                 f.Close();
@@ -358,7 +356,6 @@ namespace Utility
         {
             // Encrypts password with AES under a key and IV both derived from key by PBKDF2, and
             // returns Base64.
-            string encrypt = key;
             byte[] encrypted;
             // UTF-16 little-endian, two bytes per character: "abc" becomes 6 bytes.
             byte[] bytes = System.Text.Encoding.Unicode.GetBytes(password);
@@ -367,7 +364,7 @@ namespace Utility
             {
                 // The same key and salt always derive the same key and IV, so equal passwords give
                 // equal output.
-                System.Security.Cryptography.Rfc2898DeriveBytes keydrive = new System.Security.Cryptography.Rfc2898DeriveBytes(encrypt, Encoding.ASCII.GetBytes("SALT_PLACEHOLDER"));
+                System.Security.Cryptography.Rfc2898DeriveBytes keydrive = new System.Security.Cryptography.Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes("SALT_PLACEHOLDER"));
 
                 // Order matters: the first 32 bytes (default 256-bit key) become the key and the
                 // next 16 the IV; swapping the two calls changes both.

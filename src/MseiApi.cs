@@ -77,7 +77,7 @@ namespace Utility
 
             string path = txtFilePath.Text;
             FileInfo fi = new FileInfo(path);
-            string filename = fi.Name.ToString();
+            string filename = fi.Name;
             File.Delete(folderName + "\\" + filename);
             // File.Copy does not overwrite, so the target must not exist; deleting a missing file
             // does not throw.
@@ -117,21 +117,21 @@ namespace Utility
 
                 if (arrayLine.Length > 3)
                 {
-                    LoginId = arrayLine[0].ToString();
-                    API_PassKey = arrayLine[2].ToString();
-                    MemberCode = arrayLine[1].ToString();
-                    SecretKey = arrayLine[3].ToString();
+                    LoginId = arrayLine[0];
+                    API_PassKey = arrayLine[2];
+                    MemberCode = arrayLine[1];
+                    SecretKey = arrayLine[3];
                 }
             }
             sr.Close();
 
 
 
-            // Despite the variable name, the target is Saturday (6). toAdd = 6 - today, so from =
-            // now + (toAdd - 7), which is always the latest Saturday before today. On a Wednesday
-            // (3) that is 4 days back; on a Saturday, 7 days back; on a Sunday, 1 day back.
-            DayOfWeek friday = DayOfWeek.Saturday;
-            int toAdd = friday - DateTime.Now.DayOfWeek;
+            // toAdd = 6 - today, so from = now + (toAdd - 7), which is always the latest Saturday
+            // before today. On a Wednesday (3) that is 4 days back; on a Saturday, 7 days back; on
+            // a Sunday, 1 day back.
+            DayOfWeek saturday = DayOfWeek.Saturday;
+            int toAdd = saturday - DateTime.Now.DayOfWeek;
             DateTime from = DateTime.Now.AddDays(-7 + toAdd);
 
             string folderName = "";
@@ -172,43 +172,43 @@ namespace Utility
 
 
 
-            string Location = "";
-            string TmpLocation = "";
-            var srce2 = Directory.GetFiles(folderName);
-            using (var zip2 = new ZipFile())
+            string token = "";
+            string uploadUrl = "";
+            var filePaths = Directory.GetFiles(folderName);
+            using (var zip = new ZipFile())
             {
                 // The folder holds just the copied CSV, and the old archive was deleted above, so
                 // the zip never contains itself. The empty path puts entries at the archive root.
-                zip2.AddFiles(srce2, "");
-                zip2.Save(folderName + "\\" + zipfilename);
+                zip.AddFiles(filePaths, "");
+                zip.Save(folderName + "\\" + zipfilename);
 
             }
 
             // The token must be fetched before any upload. An empty token means the login failed
             // (getToken has shown why), and nothing is sent.
-            Location = getToken();
-            if (Location == "") return;
-            TmpLocation = "";
+            token = getToken();
+            if (token == "") return;
+            uploadUrl = "";
 
 
             if (cmbExch.Text == "NSE")
             {
                 if (cmbAPiTyp.Text == "Holding")
-                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
+                    uploadUrl = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
 
                 if (cmbAPiTyp.Text == "Cash & Cash Equivalent")
-                    TmpLocation = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
+                    uploadUrl = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingCashAndCashEquivalentUpload/1.0";
 
                 if (cmbAPiTyp.Text == "Eod Balance")
-                    TmpLocation = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingEodBalanceUpload/1.0";
+                    uploadUrl = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/tradingEodBalanceUpload/1.0";
 
                 if (cmbAPiTyp.Text != "Holding")
                 {
-                    var clientUpload = new RestClient(TmpLocation);
+                    var clientUpload = new RestClient(uploadUrl);
                     clientUpload.Timeout = -1;
                     var requestUpload = new RestRequest(Method.POST);
                     requestUpload.AddHeader("Content-Type", "multipart/form-data");
-                    requestUpload.AddHeader("Authorization", "Bearer " + Location ?? "");
+                    requestUpload.AddHeader("Authorization", "Bearer " + token ?? "");
                     requestUpload.AddFile("", fileToUpload);
                     IRestResponse responseUpload = clientUpload.Execute(requestUpload);
                     // NSE's reply is gzip-compressed JSON: each account's status, or the code of a refusal.
@@ -221,20 +221,20 @@ namespace Utility
             else
             {
                 if (cmbAPiTyp.Text == "Holding")
-                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
+                    uploadUrl = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/HoldingFileUpload";
 
                 if (cmbAPiTyp.Text == "Cash & Cash Equivalent")
-                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
+                    uploadUrl = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/CashBalanceFileUpload";
 
                 if (cmbAPiTyp.Text == "Eod Balance")
-                    TmpLocation = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
+                    uploadUrl = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/BankBalanceFileUpload";
 
 
 
-                var clientResponse = new RestClient(TmpLocation);
+                var clientResponse = new RestClient(uploadUrl);
                 clientResponse.Timeout = -1;
                 var requestResponse = new RestRequest(Method.POST);
-                requestResponse.AddHeader("TOKEN", Location);
+                requestResponse.AddHeader("TOKEN", token);
                 // Sent as dd-MM-yyyy; the table's 809 and 810 codes concern this week-end date and
                 // its format.
                 requestResponse.AddHeader("LASTWEEKDATE", from.ToString("dd-MM-yyyy"));
@@ -323,10 +323,10 @@ namespace Utility
 
                     if (arrayLine.Length > 3)
                     {
-                        LoginId = arrayLine[0].ToString();
-                        API_PassKey = arrayLine[2].ToString();
-                        MemberCode = arrayLine[1].ToString();
-                        SecretKey = arrayLine[3].ToString();
+                        LoginId = arrayLine[0];
+                        API_PassKey = arrayLine[2];
+                        MemberCode = arrayLine[1];
+                        SecretKey = arrayLine[3];
                     }
                 }
                 sr.Close();
@@ -338,10 +338,10 @@ namespace Utility
                 // through AES256Encrypt.
                 if (cmbExch.Text == "NSE")
                 {
-                    var strKey = System.Text.Encoding.UTF8.GetBytes(API_PassKey);
+                    var passKeyBytes = System.Text.Encoding.UTF8.GetBytes(API_PassKey);
                     var SecretKeyConvert = Convert.FromBase64String(SecretKey);
 
-                    var enPassd = PaswordGenrator.Encrypt(strKey, SecretKeyConvert);
+                    var enPassd = PaswordGenrator.Encrypt(passKeyBytes, SecretKeyConvert);
 
 
                     strEncrptAPI_Passkey = Convert.ToBase64String(enPassd);
@@ -357,23 +357,23 @@ namespace Utility
                 string data = "{\"memberCode\":\"" + MemberCode + "\",\"loginId\":\"" + LoginId
                     + "\",\"password\":\"" + strEncrptAPI_Passkey + "\"}";
 
-                string UrlToUbuntu = "";
+                string loginUrl = "";
                 // This setting is process-wide and happens before any request here, so the later
                 // uploads also use TLS 1.2.
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 if (cmbExch.Text == "NSE")
                 {
-                    UrlToUbuntu = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login";
+                    loginUrl = ConfigurationManager.AppSettings["NseApi"] + "/inspectionapi/login";
                 }
                 else
                 {
-                    UrlToUbuntu = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/login";
+                    loginUrl = ConfigurationManager.AppSettings["BseBefs"] + "/BEFS_Service/BEFS.svc/login";
                 }
 
                 var bytesToEncode = Encoding.UTF8.GetBytes(data);
                 var encodedBytes = gzCompress.Compress(bytesToEncode);
                 var encodedData = Encoding.UTF8.GetString(encodedBytes);
-                var client = new RestClient(UrlToUbuntu);
+                var client = new RestClient(loginUrl);
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Content-Type", "application/json");
@@ -432,12 +432,10 @@ namespace Utility
         /// </summary>
         public static string AES256Encrypt(string password, string key)
         {
-            string encriptPwd = key;
-
             byte[] encbuff = System.Text.Encoding.Unicode.GetBytes(password);
             using (Aes aes = Aes.Create())
             {
-                Rfc2898DeriveBytes pdb = new Rfc2898DeriveBytes(encriptPwd, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
+                Rfc2898DeriveBytes pdb = new Rfc2898DeriveBytes(key, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
                 aes.Key = pdb.GetBytes(32);
                 aes.IV = pdb.GetBytes(16);
                 aes.Padding = PaddingMode.Zeros;

@@ -58,7 +58,7 @@ namespace Utility
 
             System.IO.FileInfo FI = new System.IO.FileInfo(fileName);
             String File = "";
-            File = FI.Name.ToString();
+            File = FI.Name;
 
 
             System.IO.File.Delete(sDir + "\\" + File);
@@ -116,10 +116,10 @@ namespace Utility
                 Result = tmp.Split('|');
                 if (Result.Length > 3)
                 {
-                    Employee_Code = Result[0].ToString();
-                    AA_Name = Result[2].ToString();
-                    AA_Code = Result[1].ToString();
-                    Intemediary_Type = Result[3].ToString();
+                    Employee_Code = Result[0];
+                    AA_Name = Result[2];
+                    AA_Code = Result[1];
+                    Intemediary_Type = Result[3];
                 }
             }
             File.Close();
@@ -195,7 +195,7 @@ namespace Utility
         {
             string postApiResult = string.Empty;
             string HoldingData = "";
-            string JM = "";
+            string separator = "";
             HoldingResponseBody MyJsonB = new HoldingResponseBody();
             Utility.HoldingData MyJson = new Utility.HoldingData();
             HoldingRecord MyJsonDD = new HoldingRecord();
@@ -204,11 +204,11 @@ namespace Utility
             string fileName = txtFilePath.Text;
 
             System.IO.FileInfo FI = new System.IO.FileInfo(fileName);
-            String File = FI.Name.ToString();
+            String File = FI.Name;
 
-            var access = File.Split('_');
+            var nameParts = File.Split('_');
 
-            string str = access[2];
+            string str = nameParts[2];
             string lastweekday = str.Substring(0, 2) + "-" + str.Substring(2, 2) + "-" + str.Substring(4, 4);
 
 
@@ -252,8 +252,8 @@ namespace Utility
                             MyJson.freeBalQty = dr["FREE_BALQTY"].ToString();
                             MyJson.totalQty = dr["TOTAL"].ToString();
 
-                            postApiResult = postApiResult + JM + JsonConvert.SerializeObject(MyJson);
-                            JM = ",";
+                            postApiResult = postApiResult + separator + JsonConvert.SerializeObject(MyJson);
+                            separator = ",";
                             i++;
                         
 
@@ -295,13 +295,13 @@ namespace Utility
         {
             string postApiResult = string.Empty;
             string HoldingData = "";
-            string JM = "";
+            string separator = "";
             string sDir = "NSECASH";
 
             string fileName = txtFilePath.Text;
 
             System.IO.FileInfo FI = new System.IO.FileInfo(fileName);
-            String File = FI.Name.ToString();
+            String File = FI.Name;
 
             string gzFileName = File + ".gz";
 
@@ -337,8 +337,8 @@ namespace Utility
         {
             string strLastDay = "";
            string postApiResult = string.Empty;
-            string HoldingData = "";
-            string JM = "";
+            string bankJson = "";
+            string separator = "";
             IDbCommand cmd = null;
             BankEod MyJsonD = new BankEod();
             BankEodD MyJsonDD = new BankEodD();
@@ -365,28 +365,28 @@ namespace Utility
 
                     if (x==0)
                     {
-                        HoldingData = JsonConvert.SerializeObject(MyJsonD);
+                        bankJson = JsonConvert.SerializeObject(MyJsonD);
                        
                     }
                     else
                     {
-                        HoldingData = HoldingData + "," + JsonConvert.SerializeObject(MyJsonD);
+                        bankJson = bankJson + "," + JsonConvert.SerializeObject(MyJsonD);
                     }
 
                   
                     x++;
                 }
-                postApiResult = HoldingData.Replace("Day1", MyJsonDD.DayN1).Replace("Bank_Account_Type", "Bank Account Type").Replace("Bank_Account_No", "Bank Account No");
+                postApiResult = bankJson.Replace("Day1", MyJsonDD.DayN1).Replace("Bank_Account_Type", "Bank Account Type").Replace("Bank_Account_No", "Bank Account No");
                 
             }
 
             BankBalanceData.BankBalanceData = "[" + postApiResult + "]";
 
-            HoldingData = JsonConvert.SerializeObject(BankBalanceData).Replace("\\", "").Replace("\"{", "{").Replace("}\"", "}").Replace("\"[", "[").Replace("]\"", "]");
+            bankJson = JsonConvert.SerializeObject(BankBalanceData).Replace("\\", "").Replace("\"{", "{").Replace("}\"", "}").Replace("\"[", "[").Replace("]\"", "]");
 
             string sDir = "Bank";
 
-            string Employee_Code = string.Empty;
+            string memberPan = string.Empty;
             string AA_Code = string.Empty;
             string AA_Name = string.Empty;
             string Intemediary_Type = string.Empty;
@@ -400,7 +400,7 @@ namespace Utility
                 Result = tmp.Split('|');
                 if (Result.Length > 4)
                 {
-                    Employee_Code = Result[4].ToString();
+                    memberPan = Result[4];
                 }
             }
             File.Close();
@@ -414,11 +414,11 @@ namespace Utility
             if (!exists) System.IO.Directory.CreateDirectory(sDir);
 
             string strLastDay1 = strLastDay.Replace("-", "");
-            string txtFileName = Employee_Code + "_BA_" + strLastDay1 + ".txt";
+            string txtFileName = memberPan + "_BA_" + strLastDay1 + ".txt";
 
 
 
-            byte[] bytesOriginal = Encoding.UTF8.GetBytes(HoldingData);
+            byte[] bytesOriginal = Encoding.UTF8.GetBytes(bankJson);
 
             byte[] bytesZipped = gzCompress.Compress(bytesOriginal);
 
@@ -435,8 +435,7 @@ namespace Utility
         {
 
 
-            string out1 = AllFunction.getToken();
-            txtToken.Text = out1;
+            txtToken.Text = AllFunction.getToken();
 
         }
     }
@@ -484,8 +483,8 @@ namespace Utility
                 rijndael.Padding = PaddingMode.PKCS7;
                 rijndael.Mode = CipherMode.ECB;
 
-                var encryptor = rijndael.CreateDecryptor();
-                return encryptor.TransformFinalBlock(data, 0, data.Length);
+                var decryptor = rijndael.CreateDecryptor();
+                return decryptor.TransformFinalBlock(data, 0, data.Length);
             }
         }
 
