@@ -56,7 +56,7 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 // Every line with exactly three '|'-separated parts overwrites dbname, dbuser and
                 // dbpass, so the last such line wins. Lines with any other number of parts are
@@ -67,12 +67,12 @@ namespace Utility
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -126,18 +126,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -188,18 +188,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -250,18 +250,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -305,18 +305,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLD.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -361,18 +361,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "BANK.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -423,18 +423,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "CASH.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -477,18 +477,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"C:\API\TEMP");
@@ -544,18 +544,18 @@ namespace Utility
                 GlobalFunctions.ExecuteNonQuery(delCom);
                 using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(loaderPath, "UPLDCMI.CTL")))
                 {
-                    sw.Write(UPLDCTLContent.ToString());
+                    sw.Write(UPLDCTLContent);
                 }
                 System.IO.StreamReader file = new System.IO.StreamReader("ApiUser.ini");
                 while (!file.EndOfStream)
                 {
                     string a = file.ReadLine();
-                    string[] arrMakecomment = a.Split('|');
-                    if (arrMakecomment.Length == 3)
+                    string[] fields = a.Split('|');
+                    if (fields.Length == 3)
                     {
-                        dbname = arrMakecomment[0].ToString();
-                        dbuser = arrMakecomment[1].ToString();
-                        dbpass = arrMakecomment[2].ToString();
+                        dbname = fields[0];
+                        dbuser = fields[1];
+                        dbpass = fields[2];
                     }
                 }
                 iRMSdll.DllLoader loader = new iRMSdll.DllLoader(dbuser, dbpass, dbname, @"D:\API\TEMP");
