@@ -90,7 +90,7 @@ namespace Utility
         {
             DataTable Myexch = null;
             string strSql = string.Empty;
-            //#3 Save brokrage details --->
+            // Save brokrage details --->
             IDbCommand cmd = CreateCommand();
             cmd = CreateCommand();
             cmd.CommandText = "select count(*) from SLABMAST where SLB_CLIENTCD = :PCODE ";

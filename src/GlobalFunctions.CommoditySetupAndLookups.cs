@@ -23,161 +23,161 @@ namespace Utility
         /// </summary>
         public static string StateListCode(string sname)
         {
-            string aaa = "";
+            string stateCode = "";
             if (sname.ToUpper() == "ANDAMAN & NICOBAR ISLANDS")
             {
-                aaa = "01";
+                stateCode = "01";
             }
             else if (sname.ToUpper() == "ANDHRA PRADESH")
             {
-                aaa = "02";
+                stateCode = "02";
             }
             else if (sname.ToUpper() == "ARUNACHAL PRADESH")
             {
-                aaa = "03";
+                stateCode = "03";
             }
             else if (sname.ToUpper() == "ASSAM")
             {
-                aaa = "04";
+                stateCode = "04";
             }
             else if (sname.ToUpper() == "BIHAR")
             {
-                aaa = "05";
+                stateCode = "05";
             }
             else if (sname.ToUpper() == "CHANDIGARH")
             {
-                aaa = "06";
+                stateCode = "06";
             }
             else if (sname.ToUpper() == "DELHI")
             {
-                aaa = "09";
+                stateCode = "09";
             }
             else if (sname.ToUpper() == "GOA")
             {
-                aaa = "10";
+                stateCode = "10";
             }
             else if (sname.ToUpper() == "GUJARAT")
             {
-                aaa = "11";
+                stateCode = "11";
             }
             else if (sname.ToUpper() == "HARYANA")
             {
-                aaa = "12";
+                stateCode = "12";
             }
             else if (sname.ToUpper() == "HIMACHAL PRADESH")
             {
-                aaa = "13";
+                stateCode = "13";
             }
             else if (sname.ToUpper() == "KARNATAKA")
             {
-                aaa = "15";
+                stateCode = "15";
             }
             else if (sname.ToUpper() == "KERALA")
             {
-                aaa = "16";
+                stateCode = "16";
             }
             else if (sname.ToUpper() == "MADHYA PRADESH")
             {
-                aaa = "18";
+                stateCode = "18";
             }
             else if (sname.ToUpper() == "MAHARASHTRA")
             {
-                aaa = "19";
+                stateCode = "19";
             }
 
             else if (sname.ToUpper() == "MANIPUR")
             {
-                aaa = "20";
+                stateCode = "20";
             }
             else if (sname.ToUpper() == "MEGHALAYA")
             {
-                aaa = "21";
+                stateCode = "21";
             }
             else if (sname.ToUpper() == "MIZORAM")
             {
-                aaa = "22";
+                stateCode = "22";
             }
             else if (sname.ToUpper() == "NAGALAND")
             {
-                aaa = "23";
+                stateCode = "23";
             }
             else if (sname.ToUpper() == "ODISHA")
             {
-                aaa = "24";
+                stateCode = "24";
             }
             else if (sname.ToUpper() == "PUDUCHERRY")
             {
-                aaa = "25";
+                stateCode = "25";
             }
             else if (sname.ToUpper() == "PUNJAB")
             {
-                aaa = "26";
+                stateCode = "26";
             }
             else if (sname.ToUpper() == "RAJASTHAN")
             {
-                aaa = "27";
+                stateCode = "27";
             }
             else if (sname.ToUpper() == "SIKKIM")
             {
-                aaa = "28";
+                stateCode = "28";
             }
 
             else if (sname.ToUpper() == "TAMIL NADU")
             {
-                aaa = "29";
+                stateCode = "29";
             }
             else if (sname.ToUpper() == "TRIPURA")
             {
-                aaa = "30";
+                stateCode = "30";
             }
             else if (sname.ToUpper() == "UTTAR PRADESH")
             {
-                aaa = "31";
+                stateCode = "31";
             }
             else if (sname.ToUpper() == "WEST BENGAL")
             {
-                aaa = "32";
+                stateCode = "32";
             }
             else if (sname.ToUpper() == "CHHATTISGARH")
             {
-                aaa = "33";
+                stateCode = "33";
             }
             else if (sname.ToUpper() == "UTTARAKHAND")
             {
-                aaa = "34";
+                stateCode = "34";
             }
 
             else if (sname.ToUpper() == "JHARKHAND")
             {
-                aaa = "35";
+                stateCode = "35";
             }
             else if (sname.ToUpper() == "TELANGANA")
             {
-                aaa = "37";
+                stateCode = "37";
             }
             else if (sname.ToUpper() == "ARMY POSTAL SERVICES")
             {
                 // Army Postal Services gets code "99", outside the run used for states.
-                aaa = "99";
+                stateCode = "99";
             }
             else if (sname.ToUpper() == "DADRA AND NAGAR HAVELI")
             {
-                aaa = "07";
+                stateCode = "07";
             }
             else if (sname.ToUpper() == "DAMAN AND DIU")
             {
-                aaa = "08";
+                stateCode = "08";
             }
 
             else if (sname.ToUpper() == "JAMMU AND KASHMIR")
             {
-                aaa = "14";
+                stateCode = "14";
             }
             else if (sname.ToUpper() == "LAKSHADWEEP")
             {
-                aaa = "17";
+                stateCode = "17";
             }
-            return aaa;
+            return stateCode;
 
         }
 
@@ -303,7 +303,7 @@ namespace Utility
         }
         public static string getcodeName(string ctype, string code)
         {
-            string aaa = string.Empty;
+            string codeName = string.Empty;
             IDbCommand cmd3 = CreateCommand();
             cmd3.CommandText = "SELECT DES FROM KYC_CODES WHERE TYPE = :PTYPE AND CODE = :PCODE";
             AddParameter(cmd3, "PTYPE", ctype);
@@ -337,7 +337,7 @@ namespace Utility
 
         public static string getCDSLcodeName(string ctype, string code)
         {
-            string aaa = string.Empty;
+            string codeName = string.Empty;
             IDbCommand cmd3 = CreateCommand();
             cmd3.CommandText = "SELECT DES,CKYC FROM KYC_CODES WHERE TYPE = :PTYPE AND CODE = :PCODE";
             AddParameter(cmd3, "PTYPE", ctype);
@@ -348,14 +348,14 @@ namespace Utility
             {
                 // The result is formatted as "CKYC-DES". If the code is not found, the result is
                 // an empty string with no dash.
-                aaa = dtCodeName.Rows[0]["CKYC"].ToString() + "-" + dtCodeName.Rows[0]["DES"].ToString();
+                codeName = dtCodeName.Rows[0]["CKYC"].ToString() + "-" + dtCodeName.Rows[0]["DES"].ToString();
             }
-            return aaa;
+            return codeName;
         }
 
         public static string getCode(string ctype, string name)
         {
-            string aaa = string.Empty;
+            string codeName = string.Empty;
             IDbCommand cmd3 = CreateCommand();
             // The description is compared without regard to case on both sides. If several codes
             // share a description, the first row the query returns is used.
@@ -452,7 +452,7 @@ namespace Utility
         /// </summary>
         public static double StringtoInt(string no)
         {
-            double aaa = 0;
+            double result = 0;
 
             try
             {
@@ -460,18 +460,18 @@ namespace Utility
                 // to Convert and ends in the message-box path.
                 if (no != "")
                 {
-                    aaa = Convert.ToDouble(no);
+                    result = Convert.ToDouble(no);
                 }
                 else
                 {
-                    aaa = 0;
+                    result = 0;
                 }
             }
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show(e.Message);
             }
-            return aaa;
+            return result;
         }
         /// <summary>
         /// Same contract as StringtoInt but for whole numbers: values with a decimal point or
@@ -479,24 +479,24 @@ namespace Utility
         /// </summary>
         public static int NumtoInt(string no)
         {
-            int aaa = 0;
+            int result = 0;
 
             try
             {
                 if (no != "")
                 {
-                    aaa = Convert.ToInt32(no);
+                    result = Convert.ToInt32(no);
                 }
                 else
                 {
-                    aaa = 0;
+                    result = 0;
                 }
             }
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show(e.Message);
             }
-            return aaa;
+            return result;
         }
 
         /// <summary>

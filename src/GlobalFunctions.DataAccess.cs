@@ -76,7 +76,7 @@ namespace Utility
             parameter.Direction = direction;
             if (direction != ParameterDirection.Output)
                 parameter.Value = value;
-            cmd.Parameters.Add((object)parameter);
+            cmd.Parameters.Add(parameter);
             return parameter;
         }
        
@@ -108,8 +108,8 @@ namespace Utility
             OracleCommand _cmd = new OracleCommand();
             _cmd.Connection =GlobalVariable.GlobalConnection ;
             _cmd.CommandText = "SYSTEM.PKG_BOPARAM_CTX.SET_CONTEXT";
-            AddParameter((IDbCommand)_cmd, "NAME", "USER_NAME");
-            AddParameter((IDbCommand)_cmd, "VALUE", GlobalVariable.LoginUserID);
+            AddParameter(_cmd, "NAME", "USER_NAME");
+            AddParameter(_cmd, "VALUE", GlobalVariable.LoginUserID);
             _cmd.CommandType = CommandType.StoredProcedure;
             if (GlobalVariable.GlobalTransaction != null)
                 _cmd.Transaction = GlobalVariable.GlobalTransaction;

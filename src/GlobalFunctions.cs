@@ -60,9 +60,9 @@ namespace Utility
                 string[] configArray = configLine.Split('|');
                 if (configArray.Length == 3)
                 {
-                    GlobalVariable.DatabaseName = configArray[0].ToString();
-                    GlobalVariable.UserID = configArray[1].ToString();
-                    GlobalVariable.DatabasePassword = configArray[2].ToString();
+                    GlobalVariable.DatabaseName = configArray[0];
+                    GlobalVariable.UserID = configArray[1];
+                    GlobalVariable.DatabasePassword = configArray[2];
                 }
             }
             reader.Close();
