@@ -289,9 +289,9 @@ namespace Utility
                         string GrdnNameFname = "";
                         string GrdnNameMname = "";
                         string GrdnNameLname = "";
-                        string GrdnMname = dt2.Rows[0]["GRDN_NAME"].ToString().Trim();
+                        string GrdnName = dt2.Rows[0]["GRDN_NAME"].ToString().Trim();
                         // The guardian name is split by the same rule as the nominee name.
-                        string[] g = GrdnMname.Split(' ');
+                        string[] g = GrdnName.Split(' ');
                         int ig = 0;
                         foreach (string nstr in g)
                         {
@@ -430,8 +430,8 @@ namespace Utility
                         string GrdnNameFname = "";
                         string GrdnNameMname = "";
                         string GrdnNameLname = "";
-                        string GrdnMname = dt2.Rows[0]["GRDN_NAME"].ToString().Trim();
-                        string[] g = GrdnMname.Split(' ');
+                        string GrdnName = dt2.Rows[0]["GRDN_NAME"].ToString().Trim();
+                        string[] g = GrdnName.Split(' ');
                         int ig = 0;
                         foreach (string nstr in g)
                         {
@@ -1134,10 +1134,10 @@ namespace Utility
 
                     if (dr["POL_EXP_PERSON"].ToString() != "")
                     {
-                        string Relation1 = "";
+                        string PepAff = "";
                         if (dr["POL_EXP_PERSON"] != DBNull.Value)
-                            Relation1 = (Convert.ToInt32(dr["POL_EXP_PERSON"]) - 1).ToString();
-                        AddParameter(cmd, "PPEP_AFF", Relation1);
+                            PepAff = (Convert.ToInt32(dr["POL_EXP_PERSON"]) - 1).ToString();
+                        AddParameter(cmd, "PPEP_AFF", PepAff);
                     }
 
                 }
@@ -1198,9 +1198,9 @@ namespace Utility
             if (dr["CHKMOBILE"].ToString() == "Y")
             {
 
-                string ReportMode1 = "";
+                string EmulRel = "";
                 if (dr["EMUL_REL"] != DBNull.Value)
-                    ReportMode1 = (Convert.ToInt32(dr["EMUL_REL"])).ToString();
+                    EmulRel = (Convert.ToInt32(dr["EMUL_REL"])).ToString();
 
                 if (dr["MOBILE"].ToString() != "")
                 {

@@ -608,10 +608,10 @@ namespace Utility
             {
                 string CHIBT = string.Empty;
                 string CHINOW = string.Empty;
-                string CHIBOW = string.Empty;
+                string CHINOWOFF = string.Empty;
                 string CHIODIN = string.Empty;
                 string CHIMOB = string.Empty;
-                string CHIOWII = string.Empty;
+                string CHIOFFLINE = string.Empty;
 
                 if (dRow["TRD_ODIN"].ToString() == "Y")
                 {
@@ -639,11 +639,11 @@ namespace Utility
                 }
                 if (dRow["TRD_NOWOFFLINE"].ToString() == "Y")
                 {
-                    CHIBOW = "Y";
+                    CHINOWOFF = "Y";
                 }
                 if (dRow["TRD_OFFLINE"].ToString() == "Y")
                 {
-                    CHIOWII = "Y";
+                    CHIOFFLINE = "Y";
                 }
                 System.Data.IDbCommand iDvCom = null;
                 strSql = null;
@@ -655,11 +655,11 @@ namespace Utility
                 iDvCom.CommandText = strSql;
                 AddParameter(iDvCom, "PPARTY_CD", ClientCode);
                 AddParameter(iDvCom, "PUSERDEFINED17", CHIBT);
-                AddParameter(iDvCom, "PUSERDEFINED24", CHIBOW);
+                AddParameter(iDvCom, "PUSERDEFINED24", CHINOWOFF);
                 AddParameter(iDvCom, "PUSERDEFINED27", CHINOW);
                 AddParameter(iDvCom, "PUSERDEFINED16", CHIODIN);
                 AddParameter(iDvCom, "PUSERDEFINED23", CHIMOB);
-                AddParameter(iDvCom, "PUSERDEFINED15", CHIOWII);
+                AddParameter(iDvCom, "PUSERDEFINED15", CHIOFFLINE);
                 ExecuteNonQuery(iDvCom);
             }
             if (dRow["CHKACTIVE"].ToString() == "Y")
@@ -789,7 +789,7 @@ namespace Utility
                     AddParameter(iDbComm, "PBANKADD12", Mid(strmemeber, 20, 20));
                 }
 
-                System.Data.IDbCommand idbb = null;
+                System.Data.IDbCommand iBankSaveCom = null;
                 System.Data.IDbCommand iBankCom = CreateCommand();
                 strSql = "SELECT * FROM COMM.BANKDETAILS WHERE CLIENTCODE=:PCLIENTCODE AND BANKACNO=:PBANKACNO";
                 iBankCom.CommandText = strSql;
@@ -806,23 +806,23 @@ namespace Utility
                         strSql = "INSERT INTO COMM.BANKDETAILS (CLIENTCODE,BANKACNO,BANKNAME,BANKADD1,BANKADD2,BANKADD3,SLNO,AC_TYPE,MICRNO,IFSC)" +
                                 "VALUES (:PCLIENTCODE,:PBANKACNO,:PBANKNAME,:PBANKADD1,:PBANKADD2,:PBANKADD3,:PSLNO,:PAC_TYPE,:PMICRNO,:PIFCCODE)";
 
-                        idbb = CreateCommand();
-                        idbb.CommandText = strSql;
-                        AddParameter(idbb, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
-                        AddParameter(idbb, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO1"], 51));
-                        AddParameter(idbb, "PBANKNAME", GetDatabaseValue(dRow["BANK_NAME1"], 51));
+                        iBankSaveCom = CreateCommand();
+                        iBankSaveCom.CommandText = strSql;
+                        AddParameter(iBankSaveCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
+                        AddParameter(iBankSaveCom, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO1"], 51));
+                        AddParameter(iBankSaveCom, "PBANKNAME", GetDatabaseValue(dRow["BANK_NAME1"], 51));
                         strmemeber = GetDatabaseValue(dRow["BANK_ADDRESS1"]);
                         if (strmemeber == "")
                         {
-                            AddParameter(idbb, "PBANKADD1", "");
-                            AddParameter(idbb, "PBANKADD2", "");
-                            AddParameter(idbb, "PBANKADD3", "");
+                            AddParameter(iBankSaveCom, "PBANKADD1", "");
+                            AddParameter(iBankSaveCom, "PBANKADD2", "");
+                            AddParameter(iBankSaveCom, "PBANKADD3", "");
                         }
                         else
                         {
-                            AddParameter(idbb, "PBANKADD1", Mid(strmemeber, 0, 20));
-                            AddParameter(idbb, "PBANKADD2", Mid(strmemeber, 20, 20));
-                            AddParameter(idbb, "PBANKADD3", Mid(strmemeber, 40, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD1", Mid(strmemeber, 0, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD2", Mid(strmemeber, 20, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD3", Mid(strmemeber, 40, 20));
                         }
                         if (dRow["BANKPRI"].ToString() == "1")
                         {
@@ -835,17 +835,17 @@ namespace Utility
                             AddParameter(iDbCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
                             ExecuteNonQuery(iDbCom);
 
-                            AddParameter(idbb, "PSLNO", 1);
+                            AddParameter(iBankSaveCom, "PSLNO", 1);
                         }
                         else
                         {
-                            AddParameter(idbb, "PSLNO", "");
+                            AddParameter(iBankSaveCom, "PSLNO", "");
                         }
-                        AddParameter(idbb, "PAC_TYPE", getcodeName("19", dRow["BANK_ACTYPE1"].ToString()));
-                        AddParameter(idbb, "PMICRNO", GetDatabaseValue(dRow["BANK_MICR1"], 51));
-                        AddParameter(idbb, "PIFCCODE", GetDatabaseValue(dRow["BANK_IFSC1"], 51));
+                        AddParameter(iBankSaveCom, "PAC_TYPE", getcodeName("19", dRow["BANK_ACTYPE1"].ToString()));
+                        AddParameter(iBankSaveCom, "PMICRNO", GetDatabaseValue(dRow["BANK_MICR1"], 51));
+                        AddParameter(iBankSaveCom, "PIFCCODE", GetDatabaseValue(dRow["BANK_IFSC1"], 51));
 
-                        ExecuteNonQuery(idbb);
+                        ExecuteNonQuery(iBankSaveCom);
                     }
                 }
                 else
@@ -854,10 +854,10 @@ namespace Utility
                     // The account already exists, so only its primary marker changes. It becomes 1
                     // when BANKPRI is "1"; otherwise it is cleared.
                     strSql = "UPDATE  COMM.BANKDETAILS SET SLNO=TO_NUMBER(:PSLNO) WHERE CLIENTCODE=:PCLIENTCODE AND BANKACNO=:PBANKACNO";
-                    idbb = CreateCommand();
-                    idbb.CommandText = strSql;
-                    AddParameter(idbb, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
-                    AddParameter(idbb, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO1"], 51));
+                    iBankSaveCom = CreateCommand();
+                    iBankSaveCom.CommandText = strSql;
+                    AddParameter(iBankSaveCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
+                    AddParameter(iBankSaveCom, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO1"], 51));
                     if (dRow["BANKPRI"].ToString() == "1")
                     {
                         iDbCom = null;
@@ -866,13 +866,13 @@ namespace Utility
                         AddParameter(iDbCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
                         ExecuteNonQuery(iDbCom);
 
-                        AddParameter(idbb, "PSLNO", 1);
+                        AddParameter(iBankSaveCom, "PSLNO", 1);
                     }
                     else
                     {
-                        AddParameter(idbb, "PSLNO", "");
+                        AddParameter(iBankSaveCom, "PSLNO", "");
                     }
-                    ExecuteNonQuery(idbb);
+                    ExecuteNonQuery(iBankSaveCom);
                 }
                 iBankCom = null;
                 iBankCom = CreateCommand();
@@ -891,23 +891,23 @@ namespace Utility
                         strSql = "INSERT INTO COMM.BANKDETAILS (CLIENTCODE,BANKACNO,BANKNAME,BANKADD1,BANKADD2,BANKADD3,SLNO,AC_TYPE,MICRNO,IFSC)" +
                                 "VALUES (:PCLIENTCODE,:PBANKACNO,:PBANKNAME,:PBANKADD1,:PBANKADD2,:PBANKADD3,:PSLNO,:PAC_TYPE,:PMICRNO,:PIFCCODE)";
 
-                        idbb = CreateCommand();
-                        idbb.CommandText = strSql;
-                        AddParameter(idbb, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
-                        AddParameter(idbb, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO2"], 51));
-                        AddParameter(idbb, "PBANKNAME", GetDatabaseValue(dRow["BANK_NAME2"], 51));
+                        iBankSaveCom = CreateCommand();
+                        iBankSaveCom.CommandText = strSql;
+                        AddParameter(iBankSaveCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
+                        AddParameter(iBankSaveCom, "PBANKACNO", GetDatabaseValue(dRow["BANK_ACNO2"], 51));
+                        AddParameter(iBankSaveCom, "PBANKNAME", GetDatabaseValue(dRow["BANK_NAME2"], 51));
                         strmemeber = GetDatabaseValue(dRow["BANK_ADDRESS2"]);
                         if (strmemeber == "")
                         {
-                            AddParameter(idbb, "PBANKADD1", "");
-                            AddParameter(idbb, "PBANKADD2", "");
-                            AddParameter(idbb, "PBANKADD3", "");
+                            AddParameter(iBankSaveCom, "PBANKADD1", "");
+                            AddParameter(iBankSaveCom, "PBANKADD2", "");
+                            AddParameter(iBankSaveCom, "PBANKADD3", "");
                         }
                         else
                         {
-                            AddParameter(idbb, "PBANKADD1", Mid(strmemeber, 0, 20));
-                            AddParameter(idbb, "PBANKADD2", Mid(strmemeber, 20, 20));
-                            AddParameter(idbb, "PBANKADD3", Mid(strmemeber, 40, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD1", Mid(strmemeber, 0, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD2", Mid(strmemeber, 20, 20));
+                            AddParameter(iBankSaveCom, "PBANKADD3", Mid(strmemeber, 40, 20));
 
                         }
                         if (dRow["BANKPRI"].ToString() == "2")
@@ -918,17 +918,17 @@ namespace Utility
                             AddParameter(iDbCom, "PCLIENTCODE", getParCodeBYShortnm("COM", ClientCode));
                             ExecuteNonQuery(iDbCom);
 
-                            AddParameter(idbb, "PSLNO", "1");
+                            AddParameter(iBankSaveCom, "PSLNO", "1");
                         }
                         else
                         {
-                            AddParameter(idbb, "PSLNO", "");
+                            AddParameter(iBankSaveCom, "PSLNO", "");
                         }
 
-                        AddParameter(idbb, "PAC_TYPE", getcodeName("19", dRow["BANK_ACTYPE2"].ToString()));
-                        AddParameter(idbb, "PMICRNO", GetDatabaseValue(dRow["BANK_MICR2"], 51));
-                        AddParameter(idbb, "PIFCCODE", GetDatabaseValue(dRow["BANK_IFSC2"], 51));
-                        ExecuteNonQuery(idbb);
+                        AddParameter(iBankSaveCom, "PAC_TYPE", getcodeName("19", dRow["BANK_ACTYPE2"].ToString()));
+                        AddParameter(iBankSaveCom, "PMICRNO", GetDatabaseValue(dRow["BANK_MICR2"], 51));
+                        AddParameter(iBankSaveCom, "PIFCCODE", GetDatabaseValue(dRow["BANK_IFSC2"], 51));
+                        ExecuteNonQuery(iBankSaveCom);
                     }
                 }
                 else
@@ -1016,15 +1016,15 @@ namespace Utility
             }
             if (dRow["CHKAADHAR"].ToString() == "Y")
             {
-                System.Data.IDbCommand iAaa = null;
+                System.Data.IDbCommand iAadharCom = null;
                 // The Aadhaar number goes to PERSONAL_DETAIL by client code and executes
                 // immediately, separately from the PARTYMST statement.
                 strSql = "UPDATE COMM.PERSONAL_DETAIL SET AADHARNO = :PAADHARNO WHERE CODE = :PCODE ";
-                iAaa = CreateCommand();
-                iAaa.CommandText = strSql;
-                AddParameter(iAaa, "PCODE", ClientCode);
-                AddParameter(iAaa, "PAADHARNO", GetDatabaseValue(dRow["AADHAR"], 13));
-                ExecuteNonQuery(iAaa);
+                iAadharCom = CreateCommand();
+                iAadharCom.CommandText = strSql;
+                AddParameter(iAadharCom, "PCODE", ClientCode);
+                AddParameter(iAadharCom, "PAADHARNO", GetDatabaseValue(dRow["AADHAR"], 13));
+                ExecuteNonQuery(iAadharCom);
             }
             if (dRow["CHKEMAIL"].ToString() == "Y")
             {

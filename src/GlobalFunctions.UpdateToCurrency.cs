@@ -123,7 +123,7 @@ namespace Utility
 			AddParameter(ObjCmd, "STYPE", scode);
 			AddParameter(ObjCmd, "PREG_NO", RegNo);
 			DataTable objDR = GetDataTable(ObjCmd);
-			string STRSQL = string.Empty;
+			string NomDob = string.Empty;
 			if (!(objDR.Rows.Count > 0))
 			{
 				// Shows a modal message box, so this method has to run where a UI thread is
@@ -328,16 +328,16 @@ namespace Utility
 						AddParameter(objCmdNom, "PNOM_LNAME", NLName);
 						AddParameter(objCmdNom, "PNOM_RELATIONSHIP", GetDatabaseValue(objDR1.Rows[0]["NOM_RELATIONS"], 21));
 						AddParameter(objCmdNom, "PNOM_PANNO", GetDatabaseValue(objDR1.Rows[0]["NOM_PAN"], 21));
-						STRSQL = null;
+						NomDob = null;
 						// In the insert path the date of birth is formatted with
 						// GlobalVariable.DateFormat and parsed in SQL as 'DD-MM-YYYY'. The update
 						// path below binds it without either of these.
-						STRSQL = GetDatabaseValue(objDR1.Rows[0]["NOM_DOB"], GlobalVariable.DateFormat);
-						if (string.IsNullOrEmpty(STRSQL))
+						NomDob = GetDatabaseValue(objDR1.Rows[0]["NOM_DOB"], GlobalVariable.DateFormat);
+						if (string.IsNullOrEmpty(NomDob))
 						{
-							STRSQL = string.Empty;
+							NomDob = string.Empty;
 						}
-						AddParameter(objCmdNom, "PNOM_DOB", STRSQL);
+						AddParameter(objCmdNom, "PNOM_DOB", NomDob);
 						AddParameter(objCmdNom, "PNOM_ADD1", NAdd11);
 						AddParameter(objCmdNom, "PNOM_ADD2", NAdd21);
 						AddParameter(objCmdNom, "PNOM_ADD3", NAdd31);
@@ -507,16 +507,16 @@ namespace Utility
 						AddParameter(objCmdNom, "PNOM_LNAME", NLName);
 						AddParameter(objCmdNom, "PNOM_RELATIONSHIP", GetDatabaseValue(objDR1.Rows[0]["NOM_RELATIONS"], 21));
 						AddParameter(objCmdNom, "PNOM_PANNO", GetDatabaseValue(objDR1.Rows[0]["NOM_PAN"], 21));
-						STRSQL = null;
+						NomDob = null;
 						// This call has no format argument, and NOM_DOB is set directly without
 						// TO_DATE. The stored value then depends on how this overload renders the
 						// date and on Oracle's implicit conversion.
-						STRSQL = GetDatabaseValue(objDR1.Rows[0]["NOM_DOB"]);
-						if (string.IsNullOrEmpty(STRSQL))
+						NomDob = GetDatabaseValue(objDR1.Rows[0]["NOM_DOB"]);
+						if (string.IsNullOrEmpty(NomDob))
 						{
-							STRSQL = string.Empty;
+							NomDob = string.Empty;
 						}
-						AddParameter(objCmdNom, "PNOM_DOB", STRSQL);
+						AddParameter(objCmdNom, "PNOM_DOB", NomDob);
 						AddParameter(objCmdNom, "PNOM_ADD1", NAdd11);
 						AddParameter(objCmdNom, "PNOM_ADD2", NAdd21);
 						AddParameter(objCmdNom, "PNOM_ADD3", NAdd31);
