@@ -60,13 +60,13 @@ namespace Utility
             tmpDataTable = GetDataTable(cmd);
             if (tmpDataTable.Rows.Count != 0)
             {
-                DataRow xlwr = tmpDataTable.Rows[0];
-                var bankAdd1 = xlwr["BANKADD1"];
-                var bankAdd2 = xlwr["BANKADD2"];
-                var bankAcNo = xlwr["BANKACNO"];
-                var micrNo = xlwr["MICRNO"];
-                var ifsc = xlwr["IFSC"];
-                var bankName = xlwr["BANKNAME"];
+                DataRow bankRow = tmpDataTable.Rows[0];
+                var bankAdd1 = bankRow["BANKADD1"];
+                var bankAdd2 = bankRow["BANKADD2"];
+                var bankAcNo = bankRow["BANKACNO"];
+                var micrNo = bankRow["MICRNO"];
+                var ifsc = bankRow["IFSC"];
+                var bankName = bankRow["BANKNAME"];
                 cmd = null;
                 cmd = CreateCommand();
                 // The UPDATE binds by parameter name, so the order of the AddParameter calls below
@@ -204,7 +204,7 @@ namespace Utility
                 MessageBox.Show("Registration " + RegNo + " Not Found in KYC Master");
                 return false;
             }
-            DataRow xlwr = dtk.Rows[0];
+            DataRow kycRow = dtk.Rows[0];
             sqlCom = null;
             sqlCom = CreateCommand();
             // The schema and link names are joined into the SQL text because they cannot be bound
@@ -231,11 +231,11 @@ namespace Utility
                 MessageBox.Show("DP ID Already Found in Backoffice");
                 return true;
             }
-            // Parameters are attached to SDF across the rest of the method in no fixed order.
+            // Parameters are attached to cmdPartyAccount across the rest of the method in no fixed order.
             // Oracle binds by name, and each placeholder must be bound exactly once before
             // ExecuteNonQuery.
-            IDbCommand SDF = CreateCommand();
-            SDF.CommandText = SQLSTR;
+            IDbCommand cmdPartyAccount = CreateCommand();
+            cmdPartyAccount.CommandText = SQLSTR;
             string SH_FNAME = "";
             string FF_FNAME2 = "";
             string FF_FNAME3 = "";
@@ -243,20 +243,20 @@ namespace Utility
             // later words are prepended one by one, so their order is reversed and a trailing
             // space is left. "A B C D" gives NAME "A", LASTNAME "B", SHORTNAME "D C ". With
             // exactly two words the second moves to SHORTNAME and LASTNAME becomes "".
-            string[] words = xlwr["CLIENTNAME"].ToString().Trim().Split(' ');
-            int lli = 0;
+            string[] words = kycRow["CLIENTNAME"].ToString().Trim().Split(' ');
+            int wordNo = 0;
             foreach (string Fname in words)
             {
-                lli = 1 + lli;
-                if (lli == 1)
+                wordNo = 1 + wordNo;
+                if (wordNo == 1)
                 {
                     SH_FNAME = Fname;
                 }
-                if (lli == 2)
+                if (wordNo == 2)
                 {
                     FF_FNAME2 = Fname;
                 }
-                if (lli > 2)
+                if (wordNo > 2)
                 {
                     FF_FNAME3 = Fname + " " + FF_FNAME3;
                 }
@@ -271,9 +271,9 @@ namespace Utility
             // Maps KYC income bands "01" to "06" onto 1, 6, 7, 8, 10 and 11. A null or any other
             // value leaves INCOME_CODE as "".
             string INCOME_CODE = "";
-            if (xlwr["ANNUAL_INCOME"]!=DBNull.Value)
+            if (kycRow["ANNUAL_INCOME"]!=DBNull.Value)
             {
-                var varincome = xlwr["ANNUAL_INCOME"].ToString();
+                var varincome = kycRow["ANNUAL_INCOME"].ToString();
                 if (varincome=="01")
                 {
                     INCOME_CODE = "1";
@@ -301,16 +301,16 @@ namespace Utility
             }
             string sSUBSTATUS = "";
             // BSDA_FLAG is "Y" only when UNDER_SCHEME is "04".
-            if (xlwr["UNDER_SCHEME"].ToString() == "04")
+            if (kycRow["UNDER_SCHEME"].ToString() == "04")
             {
-                AddParameter(SDF, "PBSDA_FLAG", "Y");
+                AddParameter(cmdPartyAccount, "PBSDA_FLAG", "Y");
             }
             else
             {
-                AddParameter(SDF, "PBSDA_FLAG", "N");
+                AddParameter(cmdPartyAccount, "PBSDA_FLAG", "N");
             }
             string sSMSFLAG = "";
-            if (xlwr["MOBILE"].ToString() != "")
+            if (kycRow["MOBILE"].ToString() != "")
             {
                 sSMSFLAG = "Y";
             }
@@ -320,9 +320,9 @@ namespace Utility
             }
             // SMS and PAN flags are bound as a fixed "N". The sSMSFLAG and sPANFLAG values
             // computed around here are not used in the insert.
-            AddParameter(SDF, "PSMSFLAG", "N");
+            AddParameter(cmdPartyAccount, "PSMSFLAG", "N");
             string sPANFLAG = "";
-            if (xlwr["PAN"].ToString() != "")
+            if (kycRow["PAN"].ToString() != "")
             {
                 sPANFLAG = "Y";
             }
@@ -330,47 +330,47 @@ namespace Utility
             {
                 sPANFLAG = "N";
             }
-            AddParameter(SDF, "PPANFLAG", "N");
+            AddParameter(cmdPartyAccount, "PPANFLAG", "N");
             // FAMILYFLAG is "Y" for any REL_MOBILE other than "01", and that includes an empty
             // value.
-            if (xlwr["REL_MOBILE"].ToString() != "01")
+            if (kycRow["REL_MOBILE"].ToString() != "01")
             {
-                AddParameter(SDF, "PFAMILYFLAG", "Y");
+                AddParameter(cmdPartyAccount, "PFAMILYFLAG", "Y");
             }
             else
             {
-                AddParameter(SDF, "PFAMILYFLAG", "N");
+                AddParameter(cmdPartyAccount, "PFAMILYFLAG", "N");
             }
-            AddParameter(SDF, "PINCOME_CODE", INCOME_CODE);
+            AddParameter(cmdPartyAccount, "PINCOME_CODE", INCOME_CODE);
             // CONTROLNO is REG_NO after GetDatabaseValue with length 11. FORMNO adds the "CDSL"
             // prefix to that same value, so it must match the FORMNO checked above, "CDSL" +
             // RegNo.
-            AddParameter(SDF, "PFORMNO", "CDSL" + GetDatabaseValue(xlwr["REG_NO"], 11));
-            AddParameter(SDF, "PCONTROLNO", GetDatabaseValue(xlwr["REG_NO"], 11));
-            AddParameter(SDF, "PNAME", GetDatabaseValue(SH_FNAME, 101));
-            AddParameter(SDF, "PLASTNAME", GetDatabaseValue(FF_FNAME2, 101));
-            AddParameter(SDF, "PSHORTNAME", GetDatabaseValue(FF_FNAME3, 19));
-            AddParameter(SDF, "PLADD1", GetDatabaseValue(xlwr["PADD"], 46));
-            AddParameter(SDF, "PLADD2", GetDatabaseValue(xlwr["PADD2"], 46));
+            AddParameter(cmdPartyAccount, "PFORMNO", "CDSL" + GetDatabaseValue(kycRow["REG_NO"], 11));
+            AddParameter(cmdPartyAccount, "PCONTROLNO", GetDatabaseValue(kycRow["REG_NO"], 11));
+            AddParameter(cmdPartyAccount, "PNAME", GetDatabaseValue(SH_FNAME, 101));
+            AddParameter(cmdPartyAccount, "PLASTNAME", GetDatabaseValue(FF_FNAME2, 101));
+            AddParameter(cmdPartyAccount, "PSHORTNAME", GetDatabaseValue(FF_FNAME3, 19));
+            AddParameter(cmdPartyAccount, "PLADD1", GetDatabaseValue(kycRow["PADD"], 46));
+            AddParameter(cmdPartyAccount, "PLADD2", GetDatabaseValue(kycRow["PADD2"], 46));
             string PLADD3 = "";
             // Address lines 3 and 4 are joined with a space and bound without any length argument.
             // When both are empty the result is a single space.
-            PLADD3 = xlwr["PADD3"].ToString() + " " + xlwr["PADD4"].ToString();
-            AddParameter(SDF, "PLADD3", PLADD3);
-            AddParameter(SDF, "PLADD4", GetDatabaseValue(xlwr["PCITY"], 36));
-            AddParameter(SDF, "PPINCODE", GetDatabaseValue(xlwr["PPIN"], 8));
-            AddParameter(SDF, "PCPIN", GetDatabaseValue(xlwr["CPIN"], 21));
-            AddParameter(SDF, "PCSTATE", getCDSLcodeName("11", xlwr["CSTATE"].ToString()));
-            AddParameter(SDF, "PCCOUNTRY", getCDSLcodeName("10", xlwr["CCOUNTRY"].ToString()));
-            AddParameter(SDF, "PCADD1", GetDatabaseValue(xlwr["CADD"], 36));
-            AddParameter(SDF, "PCADD2", GetDatabaseValue(xlwr["CADD2"], 36));
+            PLADD3 = kycRow["PADD3"].ToString() + " " + kycRow["PADD4"].ToString();
+            AddParameter(cmdPartyAccount, "PLADD3", PLADD3);
+            AddParameter(cmdPartyAccount, "PLADD4", GetDatabaseValue(kycRow["PCITY"], 36));
+            AddParameter(cmdPartyAccount, "PPINCODE", GetDatabaseValue(kycRow["PPIN"], 8));
+            AddParameter(cmdPartyAccount, "PCPIN", GetDatabaseValue(kycRow["CPIN"], 21));
+            AddParameter(cmdPartyAccount, "PCSTATE", getCDSLcodeName("11", kycRow["CSTATE"].ToString()));
+            AddParameter(cmdPartyAccount, "PCCOUNTRY", getCDSLcodeName("10", kycRow["CCOUNTRY"].ToString()));
+            AddParameter(cmdPartyAccount, "PCADD1", GetDatabaseValue(kycRow["CADD"], 36));
+            AddParameter(cmdPartyAccount, "PCADD2", GetDatabaseValue(kycRow["CADD2"], 36));
             string PCADD3 = "";
-            PCADD3 = xlwr["CADD3"].ToString() + " " + xlwr["CADD4"].ToString();
-            AddParameter(SDF, "PCADD3", PCADD3);
-            AddParameter(SDF, "PCADD4", GetDatabaseValue(xlwr["CCITY"], 36));
+            PCADD3 = kycRow["CADD3"].ToString() + " " + kycRow["CADD4"].ToString();
+            AddParameter(cmdPartyAccount, "PCADD3", PCADD3);
+            AddParameter(cmdPartyAccount, "PCADD4", GetDatabaseValue(kycRow["CCITY"], 36));
             // Gender codes "01", "02" and "03" become M, F and U. Any other value is passed on as
             // read.
-            sGender = GetDatabaseValue(xlwr["GENDER"], 5);
+            sGender = GetDatabaseValue(kycRow["GENDER"], 5);
             if (sGender == "01")
             {
                 sGender = "M";
@@ -387,33 +387,33 @@ namespace Utility
             string PSISDCODE = "";
             // The secondary phone and ISD code "91" are set only when MOBILE2 is present. PHONENO
             // alone is dropped.
-            if (xlwr["MOBILE2"].ToString() != "")
+            if (kycRow["MOBILE2"].ToString() != "")
             {
-                if (xlwr["PHONENO"].ToString() != "")
+                if (kycRow["PHONENO"].ToString() != "")
                 {
                     PSISDCODE = "91";
-                    sSPHONE = xlwr["PHONENO"].ToString() + ", " + xlwr["MOBILE2"].ToString();
+                    sSPHONE = kycRow["PHONENO"].ToString() + ", " + kycRow["MOBILE2"].ToString();
                 }
                 else
                 {
                     PSISDCODE = "91";
-                    sSPHONE = xlwr["MOBILE2"].ToString();
+                    sSPHONE = kycRow["MOBILE2"].ToString();
                 }
             }
-            AddParameter(SDF, "PSISDCODE", PSISDCODE);
-            AddParameter(SDF, "PSPHONE", sSPHONE);
-            AddParameter(SDF, "PGENDER", sGender);
+            AddParameter(cmdPartyAccount, "PSISDCODE", PSISDCODE);
+            AddParameter(cmdPartyAccount, "PSPHONE", sSPHONE);
+            AddParameter(cmdPartyAccount, "PGENDER", sGender);
             string sPMOBILE = "";
             // Both phone columns get "M" followed by MOBILE. An empty mobile still yields "M".
-            sPMOBILE = "M" + xlwr["MOBILE"].ToString();
-            AddParameter(SDF, "PLPHNOS", sPMOBILE);
-            AddParameter(SDF, "PADDPHONE", sPMOBILE);
-            AddParameter(SDF, "PEmailno", GetDatabaseValue(xlwr["EMAIL"], 151));
+            sPMOBILE = "M" + kycRow["MOBILE"].ToString();
+            AddParameter(cmdPartyAccount, "PLPHNOS", sPMOBILE);
+            AddParameter(cmdPartyAccount, "PADDPHONE", sPMOBILE);
+            AddParameter(cmdPartyAccount, "PEmailno", GetDatabaseValue(kycRow["EMAIL"], 151));
             string packetEmailFlag = "";
             string ldgEmailFlag = "";
             // Both email flags follow the presence of EMAIL: "Y" when it is set and "N" when it is
             // empty.
-            if (xlwr["EMAIL"].ToString() != "")
+            if (kycRow["EMAIL"].ToString() != "")
             {
                 packetEmailFlag = "Y";
                 ldgEmailFlag = "Y";
@@ -423,113 +423,113 @@ namespace Utility
                 ldgEmailFlag = "N";
                 packetEmailFlag = "N";
             }
-            AddParameter(SDF, "PRTA_FLAG", ldgEmailFlag);
-            AddParameter(SDF, "PEMAIL_STATEMENT_FLAG", packetEmailFlag);
-            AddParameter(SDF, "PBKACNO", GetDatabaseValue(xlwr["BANK_ACNO1"], 26));
-            AddParameter(SDF, "PbkNAME", GetDatabaseValue(xlwr["BANK_NAME1"], 51));
-            sGender = GetDatabaseValue(xlwr["BANK_ADDRESS1"]);
-            AddParameter(SDF, "PbkADD1", GetDatabaseValue(xlwr["BANK_ADDRESS1"], 36));
-            AddParameter(SDF, "PbkADD2", GetDatabaseValue(xlwr["BANKCITY1"], 36));
-            AddParameter(SDF, "PBKADD3", GetDatabaseValue(xlwr["BANKCITY1"], 36));
-            AddParameter(SDF, "PBKADD4", GetDatabaseValue(xlwr["BANKSTATE1"], 36));
-            AddParameter(SDF, "PBKPINCODE", GetDatabaseValue(xlwr["BANKPINCODE1"], 36));
-            AddParameter(SDF, "PUID1", GetDatabaseValue(xlwr["AADHAR"], 14));
-            AddParameter(SDF, "PSTATE", getCDSLcodeName("11", xlwr["PSTATE"].ToString()));
+            AddParameter(cmdPartyAccount, "PRTA_FLAG", ldgEmailFlag);
+            AddParameter(cmdPartyAccount, "PEMAIL_STATEMENT_FLAG", packetEmailFlag);
+            AddParameter(cmdPartyAccount, "PBKACNO", GetDatabaseValue(kycRow["BANK_ACNO1"], 26));
+            AddParameter(cmdPartyAccount, "PbkNAME", GetDatabaseValue(kycRow["BANK_NAME1"], 51));
+            sGender = GetDatabaseValue(kycRow["BANK_ADDRESS1"]);
+            AddParameter(cmdPartyAccount, "PbkADD1", GetDatabaseValue(kycRow["BANK_ADDRESS1"], 36));
+            AddParameter(cmdPartyAccount, "PbkADD2", GetDatabaseValue(kycRow["BANKCITY1"], 36));
+            AddParameter(cmdPartyAccount, "PBKADD3", GetDatabaseValue(kycRow["BANKCITY1"], 36));
+            AddParameter(cmdPartyAccount, "PBKADD4", GetDatabaseValue(kycRow["BANKSTATE1"], 36));
+            AddParameter(cmdPartyAccount, "PBKPINCODE", GetDatabaseValue(kycRow["BANKPINCODE1"], 36));
+            AddParameter(cmdPartyAccount, "PUID1", GetDatabaseValue(kycRow["AADHAR"], 14));
+            AddParameter(cmdPartyAccount, "PSTATE", getCDSLcodeName("11", kycRow["PSTATE"].ToString()));
             // Date of birth falls back to the date of incorporation (DOI) when DOB is empty. The
             // result is parsed by TO_DATE with 'DD-MM-YYYY', so GlobalVariable.DateFormat must
             // produce that layout.
-            sGender = GetDatabaseValue(xlwr["DOB"], GlobalVariable.DateFormat);
+            sGender = GetDatabaseValue(kycRow["DOB"], GlobalVariable.DateFormat);
             if (string.IsNullOrEmpty(sGender))
             {
-                sGender = GetDatabaseValue(xlwr["DOI"], GlobalVariable.DateFormat);
+                sGender = GetDatabaseValue(kycRow["DOI"], GlobalVariable.DateFormat);
             }
-            AddParameter(SDF, "PBOdob", sGender);
-            AddParameter(SDF, "PPANNO", GetDatabaseValue(xlwr["PAN"], 12));
-            AddParameter(SDF, "PFATHER", GetDatabaseValue(xlwr["FATHER_NAME"], 51));
-            AddParameter(SDF, "PFATHER2", GetDatabaseValue(xlwr["SH_FNAME"], 51));
-            AddParameter(SDF, "PFATHER3", GetDatabaseValue(xlwr["TH_FNAME"], 51));
-            AddParameter(SDF, "PMICRCODE", GetDatabaseValue(xlwr["BANK_MICR1"], 10));
-            AddParameter(SDF, "PIFSCCODE", GetDatabaseValue(xlwr["BANK_IFSC1"], 12));
-            AddParameter(SDF, "PCOUNTRY", getCDSLcodeName("10", xlwr["PCOUNTRY"].ToString()));
+            AddParameter(cmdPartyAccount, "PBOdob", sGender);
+            AddParameter(cmdPartyAccount, "PPANNO", GetDatabaseValue(kycRow["PAN"], 12));
+            AddParameter(cmdPartyAccount, "PFATHER", GetDatabaseValue(kycRow["FATHER_NAME"], 51));
+            AddParameter(cmdPartyAccount, "PFATHER2", GetDatabaseValue(kycRow["SH_FNAME"], 51));
+            AddParameter(cmdPartyAccount, "PFATHER3", GetDatabaseValue(kycRow["TH_FNAME"], 51));
+            AddParameter(cmdPartyAccount, "PMICRCODE", GetDatabaseValue(kycRow["BANK_MICR1"], 10));
+            AddParameter(cmdPartyAccount, "PIFSCCODE", GetDatabaseValue(kycRow["BANK_IFSC1"], 12));
+            AddParameter(cmdPartyAccount, "PCOUNTRY", getCDSLcodeName("10", kycRow["PCOUNTRY"].ToString()));
 
-            AddParameter(SDF, "PDIVBKMICR", GetDatabaseValue(xlwr["BANK_MICR1"], 10));
-            AddParameter(SDF, "PDIVBKACNO", GetDatabaseValue(xlwr["BANK_ACNO1"], 26));
-            AddParameter(SDF, "PGROUPCODE", GetDatabaseValue(xlwr["DPGCODE"], 26));
+            AddParameter(cmdPartyAccount, "PDIVBKMICR", GetDatabaseValue(kycRow["BANK_MICR1"], 10));
+            AddParameter(cmdPartyAccount, "PDIVBKACNO", GetDatabaseValue(kycRow["BANK_ACNO1"], 26));
+            AddParameter(cmdPartyAccount, "PGROUPCODE", GetDatabaseValue(kycRow["DPGCODE"], 26));
 
-            AddParameter(SDF, "PMOBILENO2", GetDatabaseValue(xlwr["SH_MOBILE"], 51));
-            AddParameter(SDF, "PEMAILID2", GetDatabaseValue(xlwr["SH_EMAIL"], 51));
-            AddParameter(SDF, "PMOBILENO3", GetDatabaseValue(xlwr["TH_MOBILE"], 51));
-            AddParameter(SDF, "PEMAILID3", GetDatabaseValue(xlwr["TH_EMAIL"], 51));
+            AddParameter(cmdPartyAccount, "PMOBILENO2", GetDatabaseValue(kycRow["SH_MOBILE"], 51));
+            AddParameter(cmdPartyAccount, "PEMAILID2", GetDatabaseValue(kycRow["SH_EMAIL"], 51));
+            AddParameter(cmdPartyAccount, "PMOBILENO3", GetDatabaseValue(kycRow["TH_MOBILE"], 51));
+            AddParameter(cmdPartyAccount, "PEMAILID3", GetDatabaseValue(kycRow["TH_EMAIL"], 51));
 
-            string JF = "";
+            string sOccCode = "";
             string oc = "";
-            if (xlwr["OCCUPATION"] != DBNull.Value)
+            if (kycRow["OCCUPATION"] != DBNull.Value)
             {
                 // Convert.ToInt32 strips leading zeros, so "01" and "1" both map to "PS". A
                 // non-numeric OCCUPATION throws here. Codes outside the list below, and "6", leave
                 // OCCDETAIL as "".
-                JF = Convert.ToInt32(xlwr["OCCUPATION"]).ToString();
+                sOccCode = Convert.ToInt32(kycRow["OCCUPATION"]).ToString();
             }
-            if (JF == "1")
+            if (sOccCode == "1")
             {
                 oc = "PS";
             }
-            if (JF == "2")
+            if (sOccCode == "2")
             {
                 oc = "PV";
             }
-            if (JF == "3")
+            if (sOccCode == "3")
             {
                 oc = "GS";
             }
-            if (JF == "4")
+            if (sOccCode == "4")
             {
                 oc = "B";
             }
-            if (JF == "5")
+            if (sOccCode == "5")
             {
                 oc = "P";
             }
-            if (JF == "6")
+            if (sOccCode == "6")
             {
                 oc = "";
             }
-            if (JF == "7")
+            if (sOccCode == "7")
             {
                 oc = "R";
             }
-            if (JF == "8")
+            if (sOccCode == "8")
             {
                 oc = "H";
             }
-            if (JF == "9")
+            if (sOccCode == "9")
             {
                 oc = "ST";
             }
-            if (JF == "99")
+            if (sOccCode == "99")
             {
                 oc = "ST";
             }
-            AddParameter(SDF, "POCCDETAIL", oc);
+            AddParameter(cmdPartyAccount, "POCCDETAIL", oc);
             string SH_FNAME2 = "";
             string FF_FNAME22 = "";
             string FF_FNAME32 = "";
              // Joint holder names are split by the same rule as the first holder: the third and
              // later words come out reversed.
-             words = xlwr["SH_NAME"].ToString().Trim().Split(' ');
-            lli = 0;
+             words = kycRow["SH_NAME"].ToString().Trim().Split(' ');
+            wordNo = 0;
             foreach (string Fname in words)
             {
-                lli = 1 + lli;
-                if (lli == 1)
+                wordNo = 1 + wordNo;
+                if (wordNo == 1)
                 {
                     SH_FNAME2 = Fname;
                 }
-                if (lli == 2)
+                if (wordNo == 2)
                 {
                     FF_FNAME22 = Fname;
                 }
-                if (lli > 2)
+                if (wordNo > 2)
                 {
                     FF_FNAME32 = Fname + " " + FF_FNAME32;
                 }
@@ -538,29 +538,29 @@ namespace Utility
             {
                 FF_FNAME32 = FF_FNAME22; FF_FNAME22 = "";
             }
-            AddParameter(SDF, "PNAME2", SH_FNAME2);
-            AddParameter(SDF, "PNAME2A", FF_FNAME22);
-            AddParameter(SDF, "PNAME2B", FF_FNAME32);
-            AddParameter(SDF, "PUID2", GetDatabaseValue(xlwr["SH_UID"], 14));
-            AddParameter(SDF, "PPANNO2", GetDatabaseValue(xlwr["SH_PAN"], 12));
+            AddParameter(cmdPartyAccount, "PNAME2", SH_FNAME2);
+            AddParameter(cmdPartyAccount, "PNAME2A", FF_FNAME22);
+            AddParameter(cmdPartyAccount, "PNAME2B", FF_FNAME32);
+            AddParameter(cmdPartyAccount, "PUID2", GetDatabaseValue(kycRow["SH_UID"], 14));
+            AddParameter(cmdPartyAccount, "PPANNO2", GetDatabaseValue(kycRow["SH_PAN"], 12));
             string TH_FNAME2 = "";
             string TF_FNAME22 = "";
             string TF_FNAME32 = "";
-             words = xlwr["TH_NAME"].ToString().Trim().Split(' ');
-            lli = 0;
+             words = kycRow["TH_NAME"].ToString().Trim().Split(' ');
+            wordNo = 0;
             foreach (string Fname in words)
             {
-                lli = 1 + lli;
+                wordNo = 1 + wordNo;
 
-                if (lli == 1)
+                if (wordNo == 1)
                 {
                     TH_FNAME2 = Fname;
                 }
-                if (lli == 2)
+                if (wordNo == 2)
                 {
                     TF_FNAME22 = Fname;
                 }
-                if (lli > 2)
+                if (wordNo > 2)
                 {
                     TF_FNAME32 = Fname + " " + TF_FNAME32;
                 }
@@ -569,92 +569,92 @@ namespace Utility
             {
                 TF_FNAME32 = TF_FNAME22; TF_FNAME22 = "";
             }
-            AddParameter(SDF, "PNAME3", TH_FNAME2);
-            AddParameter(SDF, "PNAME3A", TF_FNAME22);
-            AddParameter(SDF, "PNAME3B", TF_FNAME32);
-            AddParameter(SDF, "PUID3", GetDatabaseValue(xlwr["TH_UID"], 13));
-            AddParameter(SDF, "PPANNO3", GetDatabaseValue(xlwr["TH_PAN"], 12));
+            AddParameter(cmdPartyAccount, "PNAME3", TH_FNAME2);
+            AddParameter(cmdPartyAccount, "PNAME3A", TF_FNAME22);
+            AddParameter(cmdPartyAccount, "PNAME3B", TF_FNAME32);
+            AddParameter(cmdPartyAccount, "PUID3", GetDatabaseValue(kycRow["TH_UID"], 13));
+            AddParameter(cmdPartyAccount, "PPANNO3", GetDatabaseValue(kycRow["TH_PAN"], 12));
 
             string POAID1 = "";
             string POAID2 = "";
             // The POA id is taken only when POA_FLAG is "Y" and POA_STATUS is exactly "Accept".
             // Its first 8 characters go to POAID1 and the next 8 to POAID2.
-            if (xlwr["POA_FLAG"].ToString() == "Y")
+            if (kycRow["POA_FLAG"].ToString() == "Y")
             {
-                if (xlwr["POA_STATUS"].ToString() == "Accept")
+                if (kycRow["POA_STATUS"].ToString() == "Accept")
                 {
 
-                    if (xlwr["POAID"] != DBNull.Value)
+                    if (kycRow["POAID"] != DBNull.Value)
                     {
-                        POAID1 = Mid(xlwr["POAID"].ToString(), 0, 8);
-                        POAID2 = Mid(xlwr["POAID"].ToString(), 8, 8);
+                        POAID1 = Mid(kycRow["POAID"].ToString(), 0, 8);
+                        POAID2 = Mid(kycRow["POAID"].ToString(), 8, 8);
                     }
                 }
             }
-            AddParameter(SDF, "PPOAID1", POAID1);
-            AddParameter(SDF, "PPOAID2", POAID2);
-            AddParameter(SDF, "PPOAREGNO", GetDatabaseValue(xlwr["DP_STAMP"], 10));
-            string sTHFLAG = "N";
+            AddParameter(cmdPartyAccount, "PPOAID1", POAID1);
+            AddParameter(cmdPartyAccount, "PPOAID2", POAID2);
+            AddParameter(cmdPartyAccount, "PPOAREGNO", GetDatabaseValue(kycRow["DP_STAMP"], 10));
+            string sNGFLAG = "N";
             // When the PAN value, after GetDatabaseValue with length 11, equals "P", SUBSTATUS
             // depends on nominees: "03" when any exist and "69" when none do. NGFLAG becomes "G"
             // when the first nominee has a guardian. In every other case SUBSTATUS is "03" and
             // NGFLAG is "N".
-            string tmp = GetDatabaseValue(xlwr["PAN"], 11);
+            string tmp = GetDatabaseValue(kycRow["PAN"], 11);
             if (tmp == "P")
             {
                 sqlCom = null;
                 sqlCom = CreateCommand();
                 sqlCom.CommandText = "SELECT * FROM SYSADM.KYC_NOMINEEMASTER WHERE REG_NO=:PREG_NO";
-                AddParameter(sqlCom, "PREG_NO", xlwr["REG_NO"].ToString());
+                AddParameter(sqlCom, "PREG_NO", kycRow["REG_NO"].ToString());
                 DataTable tmpDataTable = GetDataTable(sqlCom);
                 if (tmpDataTable.Rows.Count > 0)
                 {
                     if (tmpDataTable.Rows[0]["GRDN_NAME"].ToString() != "")
                     {
-                        sTHFLAG = "G";
+                        sNGFLAG = "G";
                     }
-                    AddParameter(SDF, "PSUBSTATUS", "03");
+                    AddParameter(cmdPartyAccount, "PSUBSTATUS", "03");
                 }
                 else
                 {
-                    AddParameter(SDF, "PSUBSTATUS", "69");
+                    AddParameter(cmdPartyAccount, "PSUBSTATUS", "69");
                 }
             }
             else
             {
-                AddParameter(SDF, "PSUBSTATUS", "03");
+                AddParameter(cmdPartyAccount, "PSUBSTATUS", "03");
             }
-            AddParameter(SDF, "PNGFLAG", sTHFLAG);
-            AddParameter(SDF, "PINTROCODE", GetDatabaseValue(xlwr["BRANCHIND"], 10));
+            AddParameter(cmdPartyAccount, "PNGFLAG", sNGFLAG);
+            AddParameter(cmdPartyAccount, "PINTROCODE", GetDatabaseValue(kycRow["BRANCHIND"], 10));
             string sNominee = "";
             sqlCom = null;
             sqlCom = CreateCommand();
             sqlCom.CommandText = "SELECT * FROM SYSADM.KYC_NOMINEEMASTER WHERE REG_NO=:PREG_NO";
-            AddParameter(sqlCom, "PREG_NO", xlwr["REG_NO"].ToString());
+            AddParameter(sqlCom, "PREG_NO", kycRow["REG_NO"].ToString());
             // Nominee rows are inserted one at a time, before the PARTYACCOUNT insert and outside
             // any transaction shown here. If a later statement fails, the nominee rows already
             // written remain.
-            DataTable SDFD = GetDataTable(sqlCom);
-            if (SDFD.Rows.Count > 0)
+            DataTable dtNominee = GetDataTable(sqlCom);
+            if (dtNominee.Rows.Count > 0)
             {
                 sNominee = "03";
-                int lii = 0;
-                foreach (DataRow drDatarow in SDFD.Rows)
+                int nomSlNo = 0;
+                foreach (DataRow drDatarow in dtNominee.Rows)
                 {
-                    lii = 1 + lii;
+                    nomSlNo = 1 + nomSlNo;
                     sqlCom = null;
                     sqlCom = CreateCommand();
                     sqlCom.CommandText = " INSERT INTO " + GlobalVariable.CdslUser + ".NOMINEE@" + GlobalVariable.CdslLink + "  (CONTROLNO,NGFLAG,NOMSLNO,NNAME,NDOB,NADD1,NADD2,NADD3,NADD4,NSTATE,NPINCODE,  NCOUNTRY,RELATION,PERCENTAGE,RESIDUAL_SEC_FLAG,NGNAME,NGADD1,NGADD2,NGADD3,NGADD4,NGPINCODE,   NGSTATE,NGCOUNTRY,NGRELATION, NEMAILNO,NMOBILENO ) VALUES " +
                                         " (:PCONTROLNO,'N',:PNOMSLNO,:PNNAME,:PNDOB,:PNADD1,:PNADD2,:PNADD3,:PNADD4,:PNSTATE,:PNPINCODE,   :PNCOUNTRY,:PRELATION,:PPERCENTAGE,'Y',:PNGNAME,:PNGADD1,:PNGADD2,:PNGADD3,:PNGADD4,:PNGPINCODE,:PNGSTATE,:PNGCOUNTRY,:PNGRELATION, :PNEMAILNO,:PNMOBILENO )  ";
-                    AddParameter(sqlCom, "PCONTROLNO", GetDatabaseValue(xlwr["REG_NO"], 11));
+                    AddParameter(sqlCom, "PCONTROLNO", GetDatabaseValue(kycRow["REG_NO"], 11));
                     AddParameter(sqlCom, "PNNAME", drDatarow["NOM_NAME"].ToString());
                     // NOMSLNO is "0" followed by the counter: "01", "02" and so on. A tenth
                     // nominee would give "010".
-                    AddParameter(sqlCom, "PNOMSLNO", "0" + lii.ToString());
+                    AddParameter(sqlCom, "PNOMSLNO", "0" + nomSlNo.ToString());
                     sGender = null;
                     // NOM_DOB is read from the KYC master row, not from the nominee row, so every
                     // nominee gets the same date.
-                    sGender = GetDatabaseValue(xlwr["NOM_DOB"], GlobalVariable.DateFormat);
+                    sGender = GetDatabaseValue(kycRow["NOM_DOB"], GlobalVariable.DateFormat);
                     if (string.IsNullOrEmpty(sGender))
                     {
                         sGender = string.Empty;
@@ -761,8 +761,8 @@ namespace Utility
             }
 
             // SUBTYPEDETAIL is "03" when any nominee row exists and "69" when none do.
-            AddParameter(SDF, "PSUBTYPEDETAIL", sNominee);
-            ExecuteNonQuery(SDF);
+            AddParameter(cmdPartyAccount, "PSUBTYPEDETAIL", sNominee);
+            ExecuteNonQuery(cmdPartyAccount);
             // The segment date is updated only after the account insert succeeds. An exception
             // from that insert skips this step.
             updatesegmentDate(RegNo, "03");

@@ -306,19 +306,19 @@ namespace Utility
             // produce empty words that still count as positions.
             string NameAsYN = dr["CLIENTNAME"].ToString().Trim();
             string[] InName = NameAsYN.Split(' ');
-            int ac = 0;
+            int nameWordNo = 0;
             foreach (string ch in InName)
             {
-                ac = ac + 1;
-                if (ac == 1)
+                nameWordNo = nameWordNo + 1;
+                if (nameWordNo == 1)
                 {
                     Firstname = ch;
                 }
-                if (ac == 2)
+                if (nameWordNo == 2)
                 {
                     Middlename = ch;
                 }
-                if (ac > 2)
+                if (nameWordNo > 2)
                 {
                     Lastname = ch + " " + Lastname;
                 }
@@ -394,11 +394,7 @@ namespace Utility
             // Convert.ToInt32 turns the state master code into a number, which drops leading zeros
             // ("09" becomes "9"). A non-numeric or empty code throws here, before anything is
             // written.
-            string D = getStateMSTNCode(dr["PSTATE"].ToString());
-            int SD2 = Convert.ToInt32(D);
-            string D31 = SD2.ToString();
-
-            AddParameter(objSel, "PPER_UCCSTATECODE", D31);
+            AddParameter(objSel, "PPER_UCCSTATECODE", Convert.ToInt32(getStateMSTNCode(dr["PSTATE"].ToString())).ToString());
 
 
 
@@ -847,10 +843,7 @@ namespace Utility
 
             // The correspondence state code must be numeric, or Convert.ToInt32 throws. Leading
             // zeros are dropped.
-            int ABC = Convert.ToInt32(dr["CSTATE"]);
-            string QWE = ABC.ToString();
-
-            AddParameter(objSel, "PUCCSTATECODE", QWE);
+            AddParameter(objSel, "PUCCSTATECODE", Convert.ToInt32(dr["CSTATE"]).ToString());
             AddParameter(objSel, "PUCCCITYSTATE", GetUCCStateCode(GetDatabaseValue(dr["PCITY"], 21),
                 GetDatabaseValue(dr["PSTATE"], 36, StaticDataType.State).ToUpper()));
             // The state is read back from the PSTATE parameter already added to this command, so
@@ -1186,19 +1179,19 @@ namespace Utility
                 // remaining words in their order as the last name.
                 string NAMEAS = dtNom.Rows[0]["NOM_NAME"].ToString().Trim();
                 string[] InNAME2 = NAMEAS.Split(' ');
-                int ev = 0;
+                int nomWordNo = 0;
                 foreach (string ch in InNAME2)
                 {
-                    ev = ev + 1;
-                    if (ev == 1)
+                    nomWordNo = nomWordNo + 1;
+                    if (nomWordNo == 1)
                     {
                         NOM_FNAME = ch;
                     }
-                    if (ev == 2)
+                    if (nomWordNo == 2)
                     {
                         NOM_MNAME = ch;
                     }
-                    if (ev > 2)
+                    if (nomWordNo > 2)
                     {
                         NOM_LNAME = (NOM_LNAME + " " + ch).Trim();
                     }
@@ -1214,19 +1207,19 @@ namespace Utility
                 string NOM_GUR_LNAME = "";
                 NAMEAS = dtNom.Rows[0]["GRDN_NAME"].ToString().Trim();
                 string[] InNAME3 = NAMEAS.Split(' ');
-                int gw = 0;
+                int grdnWordNo = 0;
                 foreach (string ch in InNAME3)
                 {
-                    gw = gw + 1;
-                    if (gw == 1)
+                    grdnWordNo = grdnWordNo + 1;
+                    if (grdnWordNo == 1)
                     {
                         NOM_GUR_FNAME = ch;
                     }
-                    if (gw == 2)
+                    if (grdnWordNo == 2)
                     {
                         NOM_GUR_MNAME = ch;
                     }
-                    if (gw > 2)
+                    if (grdnWordNo > 2)
                     {
                         NOM_GUR_LNAME = (NOM_GUR_LNAME + " " + ch).Trim();
                     }
@@ -1246,19 +1239,19 @@ namespace Utility
                 // City and state come from their own columns, and the country is always "India".
                 NAMEAS = dtNom.Rows[0]["NOM_ADDRESS"].ToString().Trim();
                 string[] InADD = NAMEAS.Split(',');
-                int ut = 0;
+                int nomAddrPartNo = 0;
                 foreach (string ch in InADD)
                 {
-                    ut = ut + 1;
-                    if (ut == 1)
+                    nomAddrPartNo = nomAddrPartNo + 1;
+                    if (nomAddrPartNo == 1)
                     {
                         ADD = ch;
                     }
-                    if (ut == 2)
+                    if (nomAddrPartNo == 2)
                     {
                         ADD2 = ch;
                     }
-                    if (ut == 3)
+                    if (nomAddrPartNo == 3)
                     {
                         ADD3 = ch;
                     }
@@ -1303,27 +1296,27 @@ namespace Utility
                 // stay empty.
                 NAMEAS = dtNom.Rows[0]["GRDN_ADDRESS"].ToString().Trim();
                 string[] InGADD = NAMEAS.Split(',');
-                int vd = 0;
+                int grdnAddrPartNo = 0;
                 foreach (string ch in InGADD)
                 {
-                    vd = vd + 1;
-                    if (vd == 1)
+                    grdnAddrPartNo = grdnAddrPartNo + 1;
+                    if (grdnAddrPartNo == 1)
                     {
                         GADD = ch;
                     }
-                    if (vd == 2)
+                    if (grdnAddrPartNo == 2)
                     {
                         GADD2 = ch;
                     }
-                    if (vd == 3)
+                    if (grdnAddrPartNo == 3)
                     {
                         GADD3 = ch;
                     }
-                    if (vd == 4)
+                    if (grdnAddrPartNo == 4)
                     {
                         GCITYS = ch;
                     }
-                    if (vd == 5)
+                    if (grdnAddrPartNo == 5)
                     {
                         GSTATED = ch;
                     }
@@ -1532,7 +1525,7 @@ namespace Utility
                 // Settlement is always set to "DAILY", and the F&O flags are fixed to C/Y.
                 if (dt13.Rows.Count != 0)
                 {
-                    DataRow JI = dt13.Rows[0];
+                    DataRow accountFix = dt13.Rows[0];
 
                     PARTYMST = null;
                     PARTYMST = "UPDATE PARTYMST SET  BROKUPTODEC=:PBROKUPTODEC,STAMPDUTYAPPLIED=:PSTAMPDUTYAPPLIED,FOMARGINAPPLIED=:PFOMARGINAPPLIED, demapplied=:Pdemapplied, \r\n ";
@@ -1542,41 +1535,41 @@ namespace Utility
                     PARTYMST = PARTYMST + "capmindelvbrok=:Pcapmindelvbrok, CAPTOTMINBROK=:PCAPTOTMINBROK,  penrequired=:Ppenrequired, SETTLE_AC=:PSETTLE_AC, CLTR_APPLY=:PCLTR_APPLY  WHERE PAR_CODE=:PPAR_CODE \r\n ";
 
                     obj15.CommandText = PARTYMST;
-                    AddParameter(obj15, "PBROKUPTODEC", JI["fobrokuptodec"].ToString());
-                    AddParameter(obj15, "PSTAMPDUTYAPPLIED", JI["fostamp"].ToString());
-                    AddParameter(obj15, "PFOMARGINAPPLIED", JI["marginapplied"].ToString());
-                    AddParameter(obj15, "Pdemapplied", JI["capdemat"].ToString());
+                    AddParameter(obj15, "PBROKUPTODEC", accountFix["fobrokuptodec"].ToString());
+                    AddParameter(obj15, "PSTAMPDUTYAPPLIED", accountFix["fostamp"].ToString());
+                    AddParameter(obj15, "PFOMARGINAPPLIED", accountFix["marginapplied"].ToString());
+                    AddParameter(obj15, "Pdemapplied", accountFix["capdemat"].ToString());
 
-                    AddParameter(obj15, "PCAPBROKUPTODEC", JI["capbrokuptodec"].ToString());
-                    AddParameter(obj15, "PStampApply", JI["capstamp"].ToString());
-                    AddParameter(obj15, "PAUTO_SQUAREOFF", JI["POA_FUND"].ToString());
-                    AddParameter(obj15, "Pstkvar", JI["STKVARPER"].ToString());
+                    AddParameter(obj15, "PCAPBROKUPTODEC", accountFix["capbrokuptodec"].ToString());
+                    AddParameter(obj15, "PStampApply", accountFix["capstamp"].ToString());
+                    AddParameter(obj15, "PAUTO_SQUAREOFF", accountFix["POA_FUND"].ToString());
+                    AddParameter(obj15, "Pstkvar", accountFix["STKVARPER"].ToString());
                     AddParameter(obj15, "PFOBROKFLAG", "C");
                     AddParameter(obj15, "PFOCONTGEN", "Y");
                     AddParameter(obj15, "PFOSTAX", "Y");
-                    AddParameter(obj15, "PSTAX_FONSETAX",JI["RSTAX_FONSETAX"].ToString());
-                    AddParameter(obj15, "PRSTAX_FOSTAMP", JI["stax_fostamp"].ToString());
+                    AddParameter(obj15, "PSTAX_FONSETAX",accountFix["RSTAX_FONSETAX"].ToString());
+                    AddParameter(obj15, "PRSTAX_FOSTAMP", accountFix["stax_fostamp"].ToString());
 
-                    AddParameter(obj15, "PFONSETAX",JI["foturntax"].ToString());
+                    AddParameter(obj15, "PFONSETAX",accountFix["foturntax"].ToString());
                     AddParameter(obj15, "PFOSTT", "Y");
                     AddParameter(obj15, "PSTTCALCULATIONYN", "Y");
-                    AddParameter(obj15, "PFO_TAX1",JI["FO_TAX1"].ToString());
-                    AddParameter(obj15, "PFO_TAX2", JI["FO_TAX2"].ToString());
+                    AddParameter(obj15, "PFO_TAX1",accountFix["FO_TAX1"].ToString());
+                    AddParameter(obj15, "PFO_TAX2", accountFix["FO_TAX2"].ToString());
 
-                    AddParameter(obj15, "PCAP_TAX1", JI["cap_tax1"].ToString());
-                    AddParameter(obj15, "PCAP_TAX2", JI["cap_tax2"].ToString());
-                    AddParameter(obj15, "PCAP_TAX3", JI["cap_tax3"].ToString());
+                    AddParameter(obj15, "PCAP_TAX1", accountFix["cap_tax1"].ToString());
+                    AddParameter(obj15, "PCAP_TAX2", accountFix["cap_tax2"].ToString());
+                    AddParameter(obj15, "PCAP_TAX3", accountFix["cap_tax3"].ToString());
 
-                    AddParameter(obj15, "PFOTAX2APPL", JI["FO_STAX_TAX2"].ToString());
+                    AddParameter(obj15, "PFOTAX2APPL", accountFix["FO_STAX_TAX2"].ToString());
 
-                    AddParameter(obj15, "PFOTAX1APPL", JI["FO_STAX_TAX1"].ToString());
-                    AddParameter(obj15, "Pcapmindelvbrok", JI["MINDELVBROK"].ToString());
-                    AddParameter(obj15, "PCAPTOTMINBROK", JI["CAPTOTMINBROK"].ToString());
+                    AddParameter(obj15, "PFOTAX1APPL", accountFix["FO_STAX_TAX1"].ToString());
+                    AddParameter(obj15, "Pcapmindelvbrok", accountFix["MINDELVBROK"].ToString());
+                    AddParameter(obj15, "PCAPTOTMINBROK", accountFix["CAPTOTMINBROK"].ToString());
 
-                    AddParameter(obj15, "Ppenrequired", JI["PENREQUIRED"].ToString());
+                    AddParameter(obj15, "Ppenrequired", accountFix["PENREQUIRED"].ToString());
                     AddParameter(obj15, "PSETTLE_AC", "DAILY");
 
-                    AddParameter(obj15, "PCLTR_APPLY", JI["CALL_TRADE_CHRG"].ToString());
+                    AddParameter(obj15, "PCLTR_APPLY", accountFix["CALL_TRADE_CHRG"].ToString());
 
                     AddParameter(obj15, "PPAR_CODE", GetDatabaseValue(dr["CLIENT_CODE"], 12));
 
@@ -1629,29 +1622,29 @@ namespace Utility
 
                 if (dt_temp.Rows.Count != 0)
                 {
-                    string vg = "";
-                    string vh = "";
-                    string iu = "";
+                    string eqDone = "";
+                    string eqfoDone = "";
+                    string currDone = "";
                     foreach (DataRow obj2 in dt_temp.Rows)
                     {
                         // Each segment type triggers its brokerage update once, even when several
-                        // exchanges return the same type. The vg/vh/iu markers record which
-                        // updates have already run.
-                        if ((obj2[0].ToString() == "EQ") && (vg == ""))
+                        // exchanges return the same type. The eqDone/eqfoDone/currDone markers record
+                        // which updates have already run.
+                        if ((obj2[0].ToString() == "EQ") && (eqDone == ""))
                         {
-                            vg = "EQ";
+                            eqDone = "EQ";
                             updateEquityBrokrage(ClientCode, StringtoInt(dr["BROK_EQNN_FIX"].ToString()), StringtoInt(dr["BROK_EQNN_MIN"].ToString()), StringtoInt(dr["BROK_EQDL_FIX"].ToString()), StringtoInt(dr["BROK_EQDL_MIN"].ToString()));
                         }
-                        if ((obj2[0].ToString() == "EQFO") && (vh == ""))
+                        if ((obj2[0].ToString() == "EQFO") && (eqfoDone == ""))
                         {
-                            vh = "EQFO";
+                            eqfoDone = "EQFO";
                             // The equity-derivative update also carries the commodity future and
                             // option rates from the same KYC row.
                             updateEquityDerivativeBrokrage(ClientCode, StringtoInt(dr["BROK_FOFUT_FIX"].ToString()), StringtoInt(dr["BROK_FOFUT_MIN"].ToString()), StringtoInt(dr["EqtyFurLot"].ToString()), StringtoInt(dr["BROK_FOOPT_FIX"].ToString()), StringtoInt(dr["BROK_FOOPT_MIN"].ToString()), StringtoInt(dr["EqtyOptLot"].ToString()), StringtoInt(dr["BROK_COMFU_PER"].ToString()), StringtoInt(dr["BROK_COMFUT_MIN"].ToString()), StringtoInt(dr["BROK_COMFU_LOT"].ToString()), StringtoInt(dr["BROK_COMOPT_PER"].ToString()), StringtoInt(dr["BROK_COMOPT_MIN"].ToString()), StringtoInt(dr["BROK_COMOPT_LOT"].ToString()));
                         }
-                        if ((obj2[0].ToString() == "CURR") && (iu == ""))
+                        if ((obj2[0].ToString() == "CURR") && (currDone == ""))
                         {
-                            iu = "CURR";
+                            currDone = "CURR";
                             updateCurrencyBrokrage(ClientCode, StringtoInt(dr["BROK_CDFUT_FIX"].ToString()), StringtoInt(dr["BROK_CDFUT_MIN"].ToString()), StringtoInt(dr["CurryLot"].ToString()), StringtoInt(dr["BROK_CDOPT_FIX"].ToString()), StringtoInt(dr["BROK_CDOPT_MIN"].ToString()), StringtoInt(dr["CurryOptLot"].ToString()));
                         }
                     }

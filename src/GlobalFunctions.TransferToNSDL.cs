@@ -39,7 +39,7 @@ namespace Utility
             DataTable dt = GetDataTable(delCommand);
             string str;
 
-            string Ff;
+            string occupationCode;
             DataRow dRow;
 
             if (dt.Rows.Count == 0)
@@ -66,7 +66,7 @@ namespace Utility
             // one step can be found by the next.
             AddParameter(delCommand, "PFORMNO", "NSDL" + RegNo);
             DataTable dt1 = GetDataTable(delCommand);
-            string dPIN;
+            string insertSql;
 
             if (dt1.Rows.Count > 0)
             {
@@ -84,7 +84,7 @@ namespace Utility
                 // FH_PAN_FLAG 'Y' and POATYPE 'C'. ENTRYdate is the server's SYSDATE. Every :P
                 // placeholder left in this text needs a matching AddParameter call below before
                 // the insert runs.
-                dPIN = "INSERT INTO " + GlobalVariable.NsdlUser + ".ACCOUNTOPEN@" + GlobalVariable.NsdlLink + " " +
+                insertSql = "INSERT INTO " + GlobalVariable.NsdlUser + ".ACCOUNTOPEN@" + GlobalVariable.NsdlLink + " " +
                     "(FORMNO, FH_NAME,LOCAL_ADD1,LOCAL_ADD2,LOCAL_ADD3,LOCAL_ADD4,LOCAL_PIN_CODE, " +
                     "LOCAL_PHONE,FH_mobile,ENTRYdate,FH_Email,bank_NAME,BANK_AC_NO,bank_ADD1,  " +
                     "bank_ADD2,bank_ADD3,bank_ADD4,BANK_PIN_CODE,UID1,dob,FH_PANNO,FH_FATHER,MICR_CODE, " +
@@ -107,14 +107,14 @@ namespace Utility
             #region Inserting Values in NSDL Database
 
             IDbCommand insCommand = CreateCommand();
-            insCommand.CommandText = dPIN;
+            insCommand.CommandText = insertSql;
 
-            string bPIN = "";
-            string bPIN1 = "";
+            string firstName = "";
+            string middleName = "";
             string Stat;
             string SName;
             string SN2;
-            string STCode = "";
+            string lastName = "";
 
             string CADD3 = "";
             string CCity = "";
@@ -122,39 +122,39 @@ namespace Utility
 
             SName = dRow["CLIENTNAME"].ToString().Trim();
 
-            // The name is split on single spaces, and only the first word (bPIN) reaches
-            // PSHORT_NAME below. For "RAM KUMAR SINGH", bPIN is "RAM". Because of the STCode
-            // fallback, a two-word name such as "RAM KUMAR" ends with STCode "KUMAR" and bPIN1
+            // The name is split on single spaces, and only the first word (firstName) reaches
+            // PSHORT_NAME below. For "RAM KUMAR SINGH", firstName is "RAM". Because of the lastName
+            // fallback, a two-word name such as "RAM KUMAR" ends with lastName "KUMAR" and middleName
             // empty. Repeated spaces create empty words that still count as positions.
-            string[] Arr2 = SName.Split(' ');
+            string[] nameParts = SName.Split(' ');
             int a = 0;
 
-            foreach (string ArrMem2 in Arr2)
+            foreach (string namePart in nameParts)
             {
                 a = 1 + a;
 
                 if (a == 1)
                 {
-                    bPIN = ArrMem2;
+                    firstName = namePart;
                 }
 
                 if (a == 2)
                 {
-                    bPIN1 = ArrMem2;
+                    middleName = namePart;
                 }
 
                 if (a > 2)
                 {
                     // Words after the second are prepended, so their order is reversed. "A B C D"
-                    // gives STCode "D C ", with a trailing space.
-                    STCode = ArrMem2 + " " + STCode;
+                    // gives lastName "D C ", with a trailing space.
+                    lastName = namePart + " " + lastName;
                 }
             }
 
-            if (STCode == "")
+            if (lastName == "")
             {
-                STCode = bPIN1;
-                bPIN1 = "";
+                lastName = middleName;
+                middleName = "";
             }
             Stat = "";
 
@@ -193,7 +193,7 @@ namespace Utility
                 AddParameter(insCommand, "PDEMATACCOUNT", "N");
             }
 
-            string ST4 = "";
+            string localPhone = "";
 
             // The phone field combines landline and second mobile. With both present it is
             // "PHONE,MOBILE2" with no country code. With only the second mobile it is "91" plus
@@ -203,81 +203,81 @@ namespace Utility
             {
                 if (dRow["PHONENO"].ToString() != "")
                 {
-                    ST4 = dRow["PHONENO"].ToString() + "," + dRow["MOBILE2"].ToString();
+                    localPhone = dRow["PHONENO"].ToString() + "," + dRow["MOBILE2"].ToString();
                 }
                 else
                 {
-                    ST4 = "91" + dRow["MOBILE2"].ToString();
+                    localPhone = "91" + dRow["MOBILE2"].ToString();
                 }
             }
             else
             {
-                ST4 = dRow["PHONENO"].ToString();
+                localPhone = dRow["PHONENO"].ToString();
             }
 
-            AddParameter(insCommand, "PLOCAL_PHONE", ST4);
+            AddParameter(insCommand, "PLOCAL_PHONE", localPhone);
 
-            string ST2 = "";
+            string fhMobile = "";
 
             // The holder's mobile gets the 91 prefix only when present; an empty MOBILE stays
             // empty rather than becoming "91".
             if (dRow["MOBILE"].ToString() != "")
             {
-                ST2 = "91" + dRow["MOBILE"].ToString();
+                fhMobile = "91" + dRow["MOBILE"].ToString();
             }
 
-            string STFlag = "";
+            string shPanFlag = "";
 
             // The second- and third-holder PAN and SMS flags are Y exactly when the matching
             // source column is non-empty. A DBNull value reads as empty here, so it gives N.
             if (dRow["SH_PAN"].ToString() != "")
             {
-                STFlag = "Y";
+                shPanFlag = "Y";
             }
             else
             {
-                STFlag = "N";
+                shPanFlag = "N";
             }
 
-            AddParameter(insCommand, "PSH_PAN_FLAG", STFlag);
+            AddParameter(insCommand, "PSH_PAN_FLAG", shPanFlag);
 
-            string STFlag1 = "";
+            string shSmsFlag = "";
 
             if (dRow["SH_MOBILE"].ToString() != "")
             {
-                STFlag1 = "Y";
+                shSmsFlag = "Y";
             }
             else
             {
-                STFlag1 = "N";
+                shSmsFlag = "N";
             }
 
-            AddParameter(insCommand, "PSH_SMS", STFlag1);
-            string STFlag2 = "";
+            AddParameter(insCommand, "PSH_SMS", shSmsFlag);
+            string thPanFlag = "";
 
             if (dRow["TH_PAN"].ToString() != "")
             {
-                STFlag2 = "Y";
+                thPanFlag = "Y";
             }
             else
             {
-                STFlag2 = "N";
+                thPanFlag = "N";
             }
 
-            AddParameter(insCommand, "PTH_PAN_FLAG", STFlag2);
-            string STFlag3 = "";
+            AddParameter(insCommand, "PTH_PAN_FLAG", thPanFlag);
+            string thSmsFlag = "";
 
             if (dRow["TH_MOBILE"].ToString() != "")
             {
-                STFlag3 = "Y";
+                thSmsFlag = "Y";
             }
             else
             {
-                STFlag3 = "N";
+                thSmsFlag = "N";
             }
 
-            AddParameter(insCommand, "PTH_SMS", STFlag3);
-            AddParameter(insCommand, "PFH_mobile", ST2);
+            AddParameter(insCommand, "PTH_SMS", thSmsFlag);
+            AddParameter(insCommand, "PFH_mobile", fhMobile);
             AddParameter(insCommand, "PFH_Email", GetDatabaseValue(dRow["EMAIL"], 151));
             AddParameter(insCommand, "Pbank_NAME", GetDatabaseValue(dRow["BANK_NAME1"], 34));
             AddParameter(insCommand, "PBANK_AC_NO", GetDatabaseValue(dRow["BANK_ACNO1"], 26));
@@ -309,7 +309,7 @@ namespace Utility
             AddParameter(insCommand, "PIFSC_CODE", GetDatabaseValue(dRow["BANK_IFSC1"], 12));
 
             str = "";
-            Ff = "";
+            occupationCode = "";
 
             // Convert.ToInt32 requires a numeric OCCUPATION value; text that is not a number
             // throws here, after both lookups and before any insert.
@@ -323,42 +323,42 @@ namespace Utility
             // becomes 02. Any other value, including a null column, leaves the occupation empty.
             if (str == "1" || str == "2" || str == "3")
             {
-                Ff = "01";
+                occupationCode = "01";
             }
 
             if (str == "4")
             {
-                Ff = "05";
+                occupationCode = "05";
             }
 
             if (str == "5")
             {
-                Ff = "06";
+                occupationCode = "06";
             }
 
             if (str == "6")
             {
-                Ff = "07";
+                occupationCode = "07";
             }
 
             if (str == "7")
             {
-                Ff = "08";
+                occupationCode = "08";
             }
 
             if (str == "8")
             {
-                Ff = "03";
+                occupationCode = "03";
             }
 
             if (str == "9")
             {
-                Ff = "02";
+                occupationCode = "02";
             }
 
             if (str == "99")
             {
-                Ff = "08";
+                occupationCode = "08";
             }
 
             CCity = "";
@@ -374,8 +374,8 @@ namespace Utility
                 CCity = dRow["CCITY"].ToString();
             }
 
-            AddParameter(insCommand, "POCCUPATION", Ff);
-            AddParameter(insCommand, "PSHORT_NAME", GetDatabaseValue(bPIN, 101));
+            AddParameter(insCommand, "POCCUPATION", occupationCode);
+            AddParameter(insCommand, "PSHORT_NAME", GetDatabaseValue(firstName, 101));
             AddParameter(insCommand, "PSubtype", GetDatabaseValue(dRow["CATEGORY"], 11));
             AddParameter(insCommand, "PCORR_ADD1", GetDatabaseValue(dRow["CADD"], 36));
             AddParameter(insCommand, "PCORR_ADD2", GetDatabaseValue(dRow["CADD2"], 36));
@@ -495,53 +495,53 @@ namespace Utility
                 AddParameter(delCommand, "PFORMNO", "NSDL" + GetDatabaseValue(dRow["REG_NO"], 11));
                 AddParameter(delCommand, "PNG_NAME", DR["NOM_NAME"].ToString());
 
-                string Gnom_ADD1 = "";
-                string Gnom_ADD2 = "";
-                string Gnom_ADD3 = "";
-                string Gnom_ADD4 = "";
-                string Gnom_CTRY = "";
+                string acNomAdd1 = "";
+                string acNomAdd2 = "";
+                string acNomAdd3 = "";
+                string acNomAdd4 = "";
+                string acNomCountry = "";
                 string Rnom_ADDRESS = DR["NOM_ADDRESS"].ToString().Trim();
                 // The address is split on commas. Parts 1–4 fill ADD1–ADD4 and a fifth part is
                 // read into the country variable. Parts keep their leading spaces, and anything
                 // after the fifth comma-separated part is dropped. For example, "12 Main Rd,
                 // Sector 4, Pune, MH, India" gives ADD2 " Sector 4" and country " India".
-                string[] xnom_ADDRESS = Rnom_ADDRESS.Split(',');
-                int tnom_ADDRESS = 0;
+                string[] acNomAddressParts = Rnom_ADDRESS.Split(',');
+                int acNomIndex = 0;
 
-                foreach (string InxnomADDRESS in xnom_ADDRESS)
+                foreach (string InxnomADDRESS in acNomAddressParts)
                 {
-                    tnom_ADDRESS = 1 + tnom_ADDRESS;
+                    acNomIndex = 1 + acNomIndex;
 
-                    if (tnom_ADDRESS == 1)
+                    if (acNomIndex == 1)
                     {
-                        Gnom_ADD1 = InxnomADDRESS;
+                        acNomAdd1 = InxnomADDRESS;
                     }
 
-                    if (tnom_ADDRESS == 2)
+                    if (acNomIndex == 2)
                     {
-                        Gnom_ADD2 = InxnomADDRESS;
+                        acNomAdd2 = InxnomADDRESS;
                     }
 
-                    if (tnom_ADDRESS == 3)
+                    if (acNomIndex == 3)
                     {
-                        Gnom_ADD3 = InxnomADDRESS;
+                        acNomAdd3 = InxnomADDRESS;
                     }
 
-                    if (tnom_ADDRESS == 4)
+                    if (acNomIndex == 4)
                     {
-                        Gnom_ADD4 = InxnomADDRESS;
+                        acNomAdd4 = InxnomADDRESS;
                     }
 
-                    if (tnom_ADDRESS == 5)
+                    if (acNomIndex == 5)
                     {
-                        Gnom_CTRY = InxnomADDRESS;
+                        acNomCountry = InxnomADDRESS;
                     }
                 }
 
-                AddParameter(delCommand, "PNOM_ADD1", Gnom_ADD1);
-                AddParameter(delCommand, "PNOM_ADD2", Gnom_ADD2);
-                AddParameter(delCommand, "PNOM_ADD3", Gnom_ADD3);
-                AddParameter(delCommand, "PNOM_ADD4", Gnom_ADD4);
+                AddParameter(delCommand, "PNOM_ADD1", acNomAdd1);
+                AddParameter(delCommand, "PNOM_ADD2", acNomAdd2);
+                AddParameter(delCommand, "PNOM_ADD3", acNomAdd3);
+                AddParameter(delCommand, "PNOM_ADD4", acNomAdd4);
                 // These nominee values are cut to the lengths shown (21 or 50 characters). The
                 // same values written into the NOMINEE table further down are sent uncut.
                 AddParameter(delCommand, "PNOM_PIN_CODE", GetDatabaseValue(DR["NOM_PIN"], 21));
@@ -553,51 +553,51 @@ namespace Utility
                 // below.
                 AddParameter(delCommand, "PMNG_NAME", GetDatabaseValue(DR["GRDN_NAME"], 21));
 
-                string Rmng_ADD1 = "";
-                string Rmng_ADD2 = "";
-                string Rmng_ADD3 = "";
-                string Rmng_ADD4 = "";
-                string Rmng_CTRY = "";
+                string acGrdnAdd1 = "";
+                string acGrdnAdd2 = "";
+                string acGrdnAdd3 = "";
+                string acGrdnAdd4 = "";
+                string acGrdnCountry = "";
                 string Fmng_ADDRESS = DR["GRDN_ADDRESS"].ToString().Trim();
                 // This guardian address is split the same way as the nominee address: four lines
                 // plus a fifth part read as the country.
-                string[] Zmng_ADDRESS = Fmng_ADDRESS.Split(',');
-                int rmng_ADDRESS = 0;
+                string[] acGrdnAddressParts = Fmng_ADDRESS.Split(',');
+                int acGrdnIndex = 0;
 
-                foreach (string InxmngADDRESS in Zmng_ADDRESS)
+                foreach (string InxmngADDRESS in acGrdnAddressParts)
                 {
-                    rmng_ADDRESS = 1 + rmng_ADDRESS;
+                    acGrdnIndex = 1 + acGrdnIndex;
 
-                    if (rmng_ADDRESS == 1)
+                    if (acGrdnIndex == 1)
                     {
-                        Rmng_ADD1 = InxmngADDRESS;
+                        acGrdnAdd1 = InxmngADDRESS;
                     }
 
-                    if (rmng_ADDRESS == 2)
+                    if (acGrdnIndex == 2)
                     {
-                        Rmng_ADD2 = InxmngADDRESS;
+                        acGrdnAdd2 = InxmngADDRESS;
                     }
 
-                    if (rmng_ADDRESS == 3)
+                    if (acGrdnIndex == 3)
                     {
-                        Rmng_ADD3 = InxmngADDRESS;
+                        acGrdnAdd3 = InxmngADDRESS;
                     }
 
-                    if (rmng_ADDRESS == 4)
+                    if (acGrdnIndex == 4)
                     {
-                        Rmng_ADD4 = InxmngADDRESS;
+                        acGrdnAdd4 = InxmngADDRESS;
                     }
 
-                    if (rmng_ADDRESS == 5)
+                    if (acGrdnIndex == 5)
                     {
-                        Rmng_CTRY = InxmngADDRESS;
+                        acGrdnCountry = InxmngADDRESS;
                     }
                 }
 
-                AddParameter(delCommand, "PMNG_ADD1", Rmng_ADD1);
-                AddParameter(delCommand, "PMNG_ADD2", Rmng_ADD2);
-                AddParameter(delCommand, "PMNG_ADD3", Rmng_ADD3);
-                AddParameter(delCommand, "PMNG_ADD4", Rmng_ADD4);
+                AddParameter(delCommand, "PMNG_ADD1", acGrdnAdd1);
+                AddParameter(delCommand, "PMNG_ADD2", acGrdnAdd2);
+                AddParameter(delCommand, "PMNG_ADD3", acGrdnAdd3);
+                AddParameter(delCommand, "PMNG_ADD4", acGrdnAdd4);
                 AddParameter(delCommand, "PMNG_PIN_CODE", GetDatabaseValue(DR["GRDN_PIN"], 21));
                 AddParameter(delCommand, "PMNG_EMAILNO", GetDatabaseValue(DR["GRDN_EMAIL"], 50));
                 AddParameter(delCommand, "PMNG_MOBILENO", GetDatabaseValue(DR["GRDN_MOBILE"], 21));
